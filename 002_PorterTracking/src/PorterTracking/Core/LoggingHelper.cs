@@ -1,0 +1,105 @@
+using System;
+using System.Diagnostics;
+using PorterTracking.Core.Data.Handlers;
+
+namespace PorterTracking.Core
+{
+	public static class LoggingHelper
+	{
+		public enum Type
+		{
+			Info,
+			Warning,
+			Exception,
+			Critical,
+			Ignore
+		};
+
+		/// <summary>
+		/// Never throws, even when saving to the database fails, so it is safe to call from inside
+		/// catch blocks. Type.Ignore and null messages write nothing.
+		/// </summary>
+		public static void Log(string inputLog, Type logType = Type.Info)
+		{
+			try {
+			    if (logType == Type.Ignore) return;
+
+				var newLog = CreateLog(inputLog, logType);
+			    if (newLog == null) return;
+
+				saveLogToDB(newLog);
+			}
+			catch (Exception) {
+				//We wont log a log' log'
+			}
+		}
+
+		/// <summary>
+		/// This writes two Log rows, one with the formatted text and one carrying the exception,
+		/// and also reports the event. Type.Ignore suppresses only the text row. A null exception
+		/// causes a throw on the first line, which the catch swallows.
+		/// </summary>
+		public static void Log(Exception inputLog, Type logType = Type.Exception)
+		{
+		    try
+		    {
+                Log(string.Format("{0} {1} {2} {3}", inputLog.Message, inputLog.Source, inputLog.StackTrace, inputLog.InnerException), logType);
+
+                DataManager.Instance.ReportEvent(inputLog);
+		        
+		        var newLog = CreateLog(inputLog, logType);
+		        if (newLog == null) return;
+
+		        saveLogToDB(newLog);
+		    }
+		    catch (Exception)
+		    {
+		        //We wont log a log' log'
+		    }
+		}
+
+		/// <summary>
+		/// Both WriteToConsole overloads are empty and have no effect.
+		/// </summary>
+		public static void WriteToConsole(Exception ex, bool ShouldBreak = true)
+		{   
+		}
+
+		public static void WriteToConsole(String message, bool ShouldBreak = false)
+		{
+		}
+
+		public static Log CreateLog(Exception inputLog, Type logType = Type.Exception)
+		{
+			if (inputLog == null) {
+				return null;
+			}
+
+			return new Log {
+				Message = inputLog.Message,
+				Exception = inputLog,
+				StackTrace = inputLog.StackTrace,
+				Type = logType,
+				Timestamp = DateTime.Now
+			};
+		}
+
+		public static Log CreateLog(string inputLog, Type logType = Type.Info)
+		{
+			if (inputLog == null) {
+				return null;
+			}
+
+			return new Log {
+				Message = inputLog,
+				Type = logType,
+				Timestamp = DateTime.Now
+			};
+		}
+
+		static void saveLogToDB(Log newLog)
+		{
+			DataManager.Instance.saveLogging(newLog);
+		}
+	}
+}
