@@ -1,8 +1,7 @@
 #pragma warning disable 1591
 
-namespace Porter.TrackingService {
     
-    public partial class PorterTrackingRestServiceClient : System.ServiceModel.ClientBase<Porter.TrackingService.IPorterTrackingRestService>, Porter.TrackingService.IPorterTrackingRestService {
+    public partial class PorterTrackingRestServiceClient : System.ServiceModel.ClientBase<IPorterTrackingRestService>, IPorterTrackingRestService {
         
         /// <summary>
         /// Follows the same lazy-delegate pattern as the other operations, with null inValues
@@ -24,7 +23,7 @@ namespace Porter.TrackingService {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult Porter.TrackingService.IPorterTrackingRestService.BeginGetResourceStatuses(Porter.TrackingService.GetResourceStatusesRequest request, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult IPorterTrackingRestService.BeginGetResourceStatuses(GetResourceStatusesRequest request, System.AsyncCallback callback, object asyncState) {
             // Explicit interface methods forward straight to the WCF channel. They are marked
             // Advanced so the event-based methods are the visible surface.
             return base.Channel.BeginGetResourceStatuses(request, callback, asyncState);
@@ -33,15 +32,15 @@ namespace Porter.TrackingService {
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         private System.IAsyncResult BeginGetResourceStatuses(System.AsyncCallback callback, object asyncState) {
             // The request carries no fields. It is only the wrapper the channel contract expects.
-            Porter.TrackingService.GetResourceStatusesRequest inValue = new Porter.TrackingService.GetResourceStatusesRequest();
+            GetResourceStatusesRequest inValue = new GetResourceStatusesRequest();
             // The call goes through the interface cast so that it reaches the explicit
             // implementation above. A direct this.BeginGetResourceStatuses would bind to this
             // private overload instead.
-            return ((Porter.TrackingService.IPorterTrackingRestService)(this)).BeginGetResourceStatuses(inValue, callback, asyncState);
+            return ((IPorterTrackingRestService)(this)).BeginGetResourceStatuses(inValue, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        Porter.TrackingService.GetResourceStatusesResponse Porter.TrackingService.IPorterTrackingRestService.EndGetResourceStatuses(System.IAsyncResult result) {
+        GetResourceStatusesResponse IPorterTrackingRestService.EndGetResourceStatuses(System.IAsyncResult result) {
             // End must be given the IAsyncResult returned by the matching Begin on this same
             // channel.
             return base.Channel.EndGetResourceStatuses(result);
@@ -51,7 +50,7 @@ namespace Porter.TrackingService {
         private ArrayOfXElement EndGetResourceStatuses(System.IAsyncResult result) {
             // The explicit interface method is called to get the wrapped response, and only its
             // result member is returned to the event-based callers.
-            Porter.TrackingService.GetResourceStatusesResponse retVal = ((Porter.TrackingService.IPorterTrackingRestService)(this)).EndGetResourceStatuses(result);
+            GetResourceStatusesResponse retVal = ((IPorterTrackingRestService)(this)).EndGetResourceStatuses(result);
             return retVal.GetResourceStatusesResult;
         }
         
@@ -108,24 +107,24 @@ namespace Porter.TrackingService {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult Porter.TrackingService.IPorterTrackingRestService.BeginGetTaskRejectReasons(Porter.TrackingService.GetTaskRejectReasonsRequest request, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult IPorterTrackingRestService.BeginGetTaskRejectReasons(GetTaskRejectReasonsRequest request, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetTaskRejectReasons(request, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         private System.IAsyncResult BeginGetTaskRejectReasons(System.AsyncCallback callback, object asyncState) {
-            Porter.TrackingService.GetTaskRejectReasonsRequest inValue = new Porter.TrackingService.GetTaskRejectReasonsRequest();
-            return ((Porter.TrackingService.IPorterTrackingRestService)(this)).BeginGetTaskRejectReasons(inValue, callback, asyncState);
+            GetTaskRejectReasonsRequest inValue = new GetTaskRejectReasonsRequest();
+            return ((IPorterTrackingRestService)(this)).BeginGetTaskRejectReasons(inValue, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        Porter.TrackingService.GetTaskRejectReasonsResponse Porter.TrackingService.IPorterTrackingRestService.EndGetTaskRejectReasons(System.IAsyncResult result) {
+        GetTaskRejectReasonsResponse IPorterTrackingRestService.EndGetTaskRejectReasons(System.IAsyncResult result) {
             return base.Channel.EndGetTaskRejectReasons(result);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         private ArrayOfXElement EndGetTaskRejectReasons(System.IAsyncResult result) {
-            Porter.TrackingService.GetTaskRejectReasonsResponse retVal = ((Porter.TrackingService.IPorterTrackingRestService)(this)).EndGetTaskRejectReasons(result);
+            GetTaskRejectReasonsResponse retVal = ((IPorterTrackingRestService)(this)).EndGetTaskRejectReasons(result);
             return retVal.GetTaskRejectReasonsResult;
         }
         
@@ -166,7 +165,7 @@ namespace Porter.TrackingService {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult Porter.TrackingService.IPorterTrackingRestService.BeginSetJobStatus(Porter.TrackingService.SetJobStatusRequest request, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult IPorterTrackingRestService.BeginSetJobStatus(SetJobStatusRequest request, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginSetJobStatus(request, callback, asyncState);
         }
         
@@ -174,20 +173,20 @@ namespace Porter.TrackingService {
         private System.IAsyncResult BeginSetJobStatus(long taskId, long statusId, System.AsyncCallback callback, object asyncState) {
             // taskId and statusId are copied into the request as given. Zero or negative values
             // are not rejected here.
-            Porter.TrackingService.SetJobStatusRequest inValue = new Porter.TrackingService.SetJobStatusRequest();
+            SetJobStatusRequest inValue = new SetJobStatusRequest();
             inValue.taskId = taskId;
             inValue.statusId = statusId;
-            return ((Porter.TrackingService.IPorterTrackingRestService)(this)).BeginSetJobStatus(inValue, callback, asyncState);
+            return ((IPorterTrackingRestService)(this)).BeginSetJobStatus(inValue, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        Porter.TrackingService.SetJobStatusResponse Porter.TrackingService.IPorterTrackingRestService.EndSetJobStatus(System.IAsyncResult result) {
+        SetJobStatusResponse IPorterTrackingRestService.EndSetJobStatus(System.IAsyncResult result) {
             return base.Channel.EndSetJobStatus(result);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         private byte[] EndSetJobStatus(System.IAsyncResult result) {
-            Porter.TrackingService.SetJobStatusResponse retVal = ((Porter.TrackingService.IPorterTrackingRestService)(this)).EndSetJobStatus(result);
+            SetJobStatusResponse retVal = ((IPorterTrackingRestService)(this)).EndSetJobStatus(result);
             return retVal.SetJobStatusResult;
         }
         
@@ -236,25 +235,25 @@ namespace Porter.TrackingService {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult Porter.TrackingService.IPorterTrackingRestService.BeginSetJobComplete(Porter.TrackingService.SetJobCompleteRequest request, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult IPorterTrackingRestService.BeginSetJobComplete(SetJobCompleteRequest request, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginSetJobComplete(request, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         private System.IAsyncResult BeginSetJobComplete(byte[] completedJob, System.AsyncCallback callback, object asyncState) {
-            Porter.TrackingService.SetJobCompleteRequest inValue = new Porter.TrackingService.SetJobCompleteRequest();
+            SetJobCompleteRequest inValue = new SetJobCompleteRequest();
             inValue.completedJob = completedJob;
-            return ((Porter.TrackingService.IPorterTrackingRestService)(this)).BeginSetJobComplete(inValue, callback, asyncState);
+            return ((IPorterTrackingRestService)(this)).BeginSetJobComplete(inValue, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        Porter.TrackingService.SetJobCompleteResponse Porter.TrackingService.IPorterTrackingRestService.EndSetJobComplete(System.IAsyncResult result) {
+        SetJobCompleteResponse IPorterTrackingRestService.EndSetJobComplete(System.IAsyncResult result) {
             return base.Channel.EndSetJobComplete(result);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         private byte[] EndSetJobComplete(System.IAsyncResult result) {
-            Porter.TrackingService.SetJobCompleteResponse retVal = ((Porter.TrackingService.IPorterTrackingRestService)(this)).EndSetJobComplete(result);
+            SetJobCompleteResponse retVal = ((IPorterTrackingRestService)(this)).EndSetJobComplete(result);
             return retVal.SetJobCompleteResult;
         }
         
@@ -300,25 +299,25 @@ namespace Porter.TrackingService {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult Porter.TrackingService.IPorterTrackingRestService.BeginSetSecurityCheckJobComplete(Porter.TrackingService.SetSecurityCheckJobCompleteRequest request, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult IPorterTrackingRestService.BeginSetSecurityCheckJobComplete(SetSecurityCheckJobCompleteRequest request, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginSetSecurityCheckJobComplete(request, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         private System.IAsyncResult BeginSetSecurityCheckJobComplete(byte[] completedJob, System.AsyncCallback callback, object asyncState) {
-            Porter.TrackingService.SetSecurityCheckJobCompleteRequest inValue = new Porter.TrackingService.SetSecurityCheckJobCompleteRequest();
+            SetSecurityCheckJobCompleteRequest inValue = new SetSecurityCheckJobCompleteRequest();
             inValue.completedJob = completedJob;
-            return ((Porter.TrackingService.IPorterTrackingRestService)(this)).BeginSetSecurityCheckJobComplete(inValue, callback, asyncState);
+            return ((IPorterTrackingRestService)(this)).BeginSetSecurityCheckJobComplete(inValue, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        Porter.TrackingService.SetSecurityCheckJobCompleteResponse Porter.TrackingService.IPorterTrackingRestService.EndSetSecurityCheckJobComplete(System.IAsyncResult result) {
+        SetSecurityCheckJobCompleteResponse IPorterTrackingRestService.EndSetSecurityCheckJobComplete(System.IAsyncResult result) {
             return base.Channel.EndSetSecurityCheckJobComplete(result);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         private byte[] EndSetSecurityCheckJobComplete(System.IAsyncResult result) {
-            Porter.TrackingService.SetSecurityCheckJobCompleteResponse retVal = ((Porter.TrackingService.IPorterTrackingRestService)(this)).EndSetSecurityCheckJobComplete(result);
+            SetSecurityCheckJobCompleteResponse retVal = ((IPorterTrackingRestService)(this)).EndSetSecurityCheckJobComplete(result);
             return retVal.SetSecurityCheckJobCompleteResult;
         }
         
@@ -363,26 +362,26 @@ namespace Porter.TrackingService {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult Porter.TrackingService.IPorterTrackingRestService.BeginSetJobStart(Porter.TrackingService.SetJobStartRequest request, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult IPorterTrackingRestService.BeginSetJobStart(SetJobStartRequest request, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginSetJobStart(request, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         private System.IAsyncResult BeginSetJobStart(long resourceId, long taskId, System.AsyncCallback callback, object asyncState) {
-            Porter.TrackingService.SetJobStartRequest inValue = new Porter.TrackingService.SetJobStartRequest();
+            SetJobStartRequest inValue = new SetJobStartRequest();
             inValue.resourceId = resourceId;
             inValue.taskId = taskId;
-            return ((Porter.TrackingService.IPorterTrackingRestService)(this)).BeginSetJobStart(inValue, callback, asyncState);
+            return ((IPorterTrackingRestService)(this)).BeginSetJobStart(inValue, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        Porter.TrackingService.SetJobStartResponse Porter.TrackingService.IPorterTrackingRestService.EndSetJobStart(System.IAsyncResult result) {
+        SetJobStartResponse IPorterTrackingRestService.EndSetJobStart(System.IAsyncResult result) {
             return base.Channel.EndSetJobStart(result);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         private byte[] EndSetJobStart(System.IAsyncResult result) {
-            Porter.TrackingService.SetJobStartResponse retVal = ((Porter.TrackingService.IPorterTrackingRestService)(this)).EndSetJobStart(result);
+            SetJobStartResponse retVal = ((IPorterTrackingRestService)(this)).EndSetJobStart(result);
             return retVal.SetJobStartResult;
         }
         
@@ -430,30 +429,30 @@ namespace Porter.TrackingService {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult Porter.TrackingService.IPorterTrackingRestService.BeginSetJobStartWithDelay(Porter.TrackingService.SetJobStartWithDelayRequest request, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult IPorterTrackingRestService.BeginSetJobStartWithDelay(SetJobStartWithDelayRequest request, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginSetJobStartWithDelay(request, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         private System.IAsyncResult BeginSetJobStartWithDelay(long resourceId, long taskId, long delayReasonId, int delayMinutes, System.AsyncCallback callback, object asyncState) {
-            Porter.TrackingService.SetJobStartWithDelayRequest inValue = new Porter.TrackingService.SetJobStartWithDelayRequest();
+            SetJobStartWithDelayRequest inValue = new SetJobStartWithDelayRequest();
             inValue.resourceId = resourceId;
             inValue.taskId = taskId;
             inValue.delayReasonId = delayReasonId;
             // delayMinutes is an int, while the IDs are long. A negative or zero delay is
             // forwarded without any check.
             inValue.delayMinutes = delayMinutes;
-            return ((Porter.TrackingService.IPorterTrackingRestService)(this)).BeginSetJobStartWithDelay(inValue, callback, asyncState);
+            return ((IPorterTrackingRestService)(this)).BeginSetJobStartWithDelay(inValue, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        Porter.TrackingService.SetJobStartWithDelayResponse Porter.TrackingService.IPorterTrackingRestService.EndSetJobStartWithDelay(System.IAsyncResult result) {
+        SetJobStartWithDelayResponse IPorterTrackingRestService.EndSetJobStartWithDelay(System.IAsyncResult result) {
             return base.Channel.EndSetJobStartWithDelay(result);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         private byte[] EndSetJobStartWithDelay(System.IAsyncResult result) {
-            Porter.TrackingService.SetJobStartWithDelayResponse retVal = ((Porter.TrackingService.IPorterTrackingRestService)(this)).EndSetJobStartWithDelay(result);
+            SetJobStartWithDelayResponse retVal = ((IPorterTrackingRestService)(this)).EndSetJobStartWithDelay(result);
             return retVal.SetJobStartWithDelayResult;
         }
         
@@ -509,30 +508,30 @@ namespace Porter.TrackingService {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult Porter.TrackingService.IPorterTrackingRestService.BeginSetJobPostponed(Porter.TrackingService.SetJobPostponedRequest request, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult IPorterTrackingRestService.BeginSetJobPostponed(SetJobPostponedRequest request, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginSetJobPostponed(request, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         private System.IAsyncResult BeginSetJobPostponed(long resourceId, long taskId, long postponeReasonId, string postponeComments, string TimeSpent, System.AsyncCallback callback, object asyncState) {
-            Porter.TrackingService.SetJobPostponedRequest inValue = new Porter.TrackingService.SetJobPostponedRequest();
+            SetJobPostponedRequest inValue = new SetJobPostponedRequest();
             inValue.resourceId = resourceId;
             inValue.taskId = taskId;
             inValue.postponeReasonId = postponeReasonId;
             inValue.postponeComments = postponeComments;
             // TimeSpent is a free-form string set as given. No format is enforced on this side.
             inValue.TimeSpent = TimeSpent;
-            return ((Porter.TrackingService.IPorterTrackingRestService)(this)).BeginSetJobPostponed(inValue, callback, asyncState);
+            return ((IPorterTrackingRestService)(this)).BeginSetJobPostponed(inValue, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        Porter.TrackingService.SetJobPostponedResponse Porter.TrackingService.IPorterTrackingRestService.EndSetJobPostponed(System.IAsyncResult result) {
+        SetJobPostponedResponse IPorterTrackingRestService.EndSetJobPostponed(System.IAsyncResult result) {
             return base.Channel.EndSetJobPostponed(result);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         private byte[] EndSetJobPostponed(System.IAsyncResult result) {
-            Porter.TrackingService.SetJobPostponedResponse retVal = ((Porter.TrackingService.IPorterTrackingRestService)(this)).EndSetJobPostponed(result);
+            SetJobPostponedResponse retVal = ((IPorterTrackingRestService)(this)).EndSetJobPostponed(result);
             return retVal.SetJobPostponedResult;
         }
         
@@ -587,12 +586,11 @@ namespace Porter.TrackingService {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult Porter.TrackingService.IPorterTrackingRestService.BeginCancelJob(Porter.TrackingService.CancelJobRequest request, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult IPorterTrackingRestService.BeginCancelJob(CancelJobRequest request, System.AsyncCallback callback, object asyncState) {
             // This is a plain forward to the channel. The request type carries the cancellation
             // fields.
             return base.Channel.BeginCancelJob(request, callback, asyncState);
         }
     }
-}
 
 #pragma warning restore 1591

@@ -1,5 +1,4 @@
 using PorterTracking.Core.Configurations;
-using PorterTracking.Core.DataModels;
 using PorterTracking.Core.TimeSpanUtil;
 using System;
 

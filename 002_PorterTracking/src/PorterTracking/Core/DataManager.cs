@@ -342,7 +342,7 @@ namespace PorterTracking.Core
 
                 var AllItems = this.GetItems<T, TKey>().ToList();
                 //remove any items matching those which have been modified by the user
-                var ClientModifiedItems = AllItems.Where(i => i.EntityState == ClientEntityState.Modified && objectList.Exists(si => si.Id.Equals(i.Id))).ToList();
+                var ClientModifiedItems = AllItems.Where(i => i.GetEntityState() == ClientEntityState.Modified && objectList.Exists(si => si.Id.Equals(i.Id))).ToList();
 
                 if (ClientModifiedItems.Any())
                 {

@@ -324,7 +324,7 @@ namespace PorterTracking.Core
 
        
         /// <summary>
-        /// Polls every 300 ms until the session's entity state is Unchanged. There is no exit
+        /// Polls every 300 ms until the session's entity state is Synchronized. There is no exit
         /// condition of its own, so it only stops once that state is reached, and the caller's
         /// timeout does not cancel it.
         /// </summary>
@@ -335,7 +335,7 @@ namespace PorterTracking.Core
             bool HasSessationSynchonise= false;
             do
             {
-                HasSessationSynchonise = DM.Session.EntityState == ClientEntityState.Unchanged;
+                HasSessationSynchonise = DM.Session.GetEntityState() == ClientEntityState.Synchronized;
 
                 if (HasSessationSynchonise)
                 {

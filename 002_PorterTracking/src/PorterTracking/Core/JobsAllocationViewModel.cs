@@ -256,7 +256,7 @@ namespace PorterTracking.Core
 
             currentJob.SetEntityState(ClientEntityState.Modified);
             var modType = minutes > 0
-                ? ModificationType.DelayAcceptJob : ModificationType.AcceptJob;
+                ? ModificationType.AcceptTaskAllocationWithDelay : ModificationType.AcceptTaskAllocation;
             var status = minutes > 0
                 ? JobStatus.Delayed : JobStatus.Not_Started;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using PorterTracking.Core.Data.Handlers;
 
 namespace PorterTracking.Core
 {

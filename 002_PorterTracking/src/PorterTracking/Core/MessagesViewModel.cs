@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
-using WebServices;
 using PorterTracking.Core.Models;
 using System.Runtime.CompilerServices;
 using System.Xml.Serialization;

@@ -2,8 +2,6 @@ using System;
 using System.Threading.Tasks;
 using System.Threading;
 using Amoenus.PclTimer;
-using PorterTracking.Core.Client_RestClient;
-using PorterTracking.Core.Helpers;
 using PorterTracking.Core.Models;
 using PorterTracking.Core.Models.Synch;
 using System.Collections.Generic;

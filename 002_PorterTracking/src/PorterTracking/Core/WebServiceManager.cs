@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
 using System.Xml.Linq;
-using PorterTracking.Core.ServiceReference1;
 using System.ComponentModel;
 
 namespace PorterTracking.Core
@@ -451,7 +450,7 @@ namespace PorterTracking.Core
             ServiceResponse serviceResponse = DataManager.Instance.ServiceResponse_FromJson(e.Result);
             if (serviceResponse != null)
             {
-                DataManager.Instance.HandleServiceResponse<PorterTracking.Core.Models.PorterJob, long>(serviceResponse, PorterTracking.Core.Models.PorterJob.ModificationType.SetJobResume);
+                DataManager.Instance.HandleServiceResponse<PorterJob, long>(serviceResponse, PorterJob.ModificationType.SetJobResume);
             }
             else
             {
@@ -474,7 +473,7 @@ namespace PorterTracking.Core
             ServiceResponse serviceResponse = DataManager.Instance.ServiceResponse_FromJson(e.Result);
             if (serviceResponse != null)
             {
-                DataManager.Instance.HandleServiceResponse<PorterTracking.Core.Models.PorterJob, long>(serviceResponse, PorterTracking.Core.Models.PorterJob.ModificationType.SetJobOnHold);
+                DataManager.Instance.HandleServiceResponse<PorterJob, long>(serviceResponse, PorterJob.ModificationType.SetJobOnHold);
             }
             else
             {
@@ -540,7 +539,7 @@ namespace PorterTracking.Core
             }
 
             DataManager.Instance.DeserializeAndSaveDataSet
-                                    <PorterTracking.Core.Models.PorterJob, long>
+                                    <PorterJob, long>
                                         (e.Result, new DeserializationConfigs { ShouldSetUserId = true, ShouldRemoveOutdatedItems = true });
 
             DataManager.Instance.mSynch.DecreaseActiveService(SynchronisationHelper.ServiceName.GetTasksForResourceForDay);
@@ -566,7 +565,7 @@ namespace PorterTracking.Core
                 {
                     // The reply is applied to Location records with the PorterLocationChange type,
                     // even though the type comes from the job's enum.
-                    DataManager.Instance.HandleServiceResponse<Location, long>(serviceResponse, PorterTracking.Core.Models.PorterJob.ModificationType.PorterLocationChange);
+                    DataManager.Instance.HandleServiceResponse<Location, long>(serviceResponse, PorterJob.ModificationType.PorterLocationChange);
                 }
                 else
                 {
@@ -597,7 +596,7 @@ namespace PorterTracking.Core
                 {
                     // Status changes are applied to PorterStatus records with the
                     // PorterStatusChange type.
-                    DataManager.Instance.HandleServiceResponse<PorterStatus, long>(serviceResponse, PorterTracking.Core.Models.PorterJob.ModificationType.PorterStatusChange);
+                    DataManager.Instance.HandleServiceResponse<PorterStatus, long>(serviceResponse, PorterJob.ModificationType.PorterStatusChange);
                 }
                 else
                 {
@@ -626,7 +625,7 @@ namespace PorterTracking.Core
                 ServiceResponse serviceResponse = DataManager.Instance.ServiceResponse_FromJson(e.Result);
                 if (serviceResponse != null)
                 {
-                    DataManager.Instance.HandleServiceResponse<PorterTracking.Core.Models.PorterJob, long>(serviceResponse, PorterTracking.Core.Models.PorterJob.ModificationType.RejectStackedJobAllocation);
+                    DataManager.Instance.HandleServiceResponse<PorterJob, long>(serviceResponse, PorterJob.ModificationType.RejectStackedJobAllocation);
                 }
                 else
                 {
@@ -655,7 +654,7 @@ namespace PorterTracking.Core
                 ServiceResponse serviceResponse = DataManager.Instance.ServiceResponse_FromJson(e.Result);
                 if (serviceResponse != null)
                 {
-                    DataManager.Instance.HandleServiceResponse<PorterTracking.Core.Models.PorterJob, long>(serviceResponse, PorterTracking.Core.Models.PorterJob.ModificationType.RejectTaskAllocation);
+                    DataManager.Instance.HandleServiceResponse<PorterJob, long>(serviceResponse, PorterJob.ModificationType.RejectTaskAllocation);
                 }
                 else
                 {
@@ -684,7 +683,7 @@ namespace PorterTracking.Core
                 ServiceResponse serviceResponse = DataManager.Instance.ServiceResponse_FromJson(e.Result);
                 if (serviceResponse != null)
                 {
-                    DataManager.Instance.HandleServiceResponse<PorterTracking.Core.Models.PorterJob, long>(serviceResponse, PorterTracking.Core.Models.PorterJob.ModificationType.AcceptStackedJob);
+                    DataManager.Instance.HandleServiceResponse<PorterJob, long>(serviceResponse, PorterJob.ModificationType.AcceptStackedJob);
                 }
                 else
                 {
@@ -713,7 +712,7 @@ namespace PorterTracking.Core
                 ServiceResponse serviceResponse = DataManager.Instance.ServiceResponse_FromJson(e.Result);
                 if (serviceResponse != null)
                 {
-                    DataManager.Instance.HandleServiceResponse<PorterTracking.Core.Models.PorterJob, long>(serviceResponse, PorterTracking.Core.Models.PorterJob.ModificationType.AcceptTaskAllocation);
+                    DataManager.Instance.HandleServiceResponse<PorterJob, long>(serviceResponse, PorterJob.ModificationType.AcceptTaskAllocation);
                 }
                 else
                 {
@@ -742,7 +741,7 @@ namespace PorterTracking.Core
                 ServiceResponse serviceResponse = DataManager.Instance.ServiceResponse_FromJson(e.Result);
                 if (serviceResponse != null)
                 {
-                    DataManager.Instance.HandleServiceResponse<PorterTracking.Core.Models.PorterJob, long>(serviceResponse, PorterTracking.Core.Models.PorterJob.ModificationType.Postpone);
+                    DataManager.Instance.HandleServiceResponse<PorterJob, long>(serviceResponse, PorterJob.ModificationType.Postpone);
                 }
                 else
                 {
@@ -771,7 +770,7 @@ namespace PorterTracking.Core
                 ServiceResponse serviceResponse = DataManager.Instance.ServiceResponse_FromJson(e.Result);
                 if (serviceResponse != null)
                 {
-                    DataManager.Instance.HandleServiceResponse<PorterTracking.Core.Models.PorterJob, long>(serviceResponse, PorterTracking.Core.Models.PorterJob.ModificationType.AcceptTaskAllocationWithDelay);
+                    DataManager.Instance.HandleServiceResponse<PorterJob, long>(serviceResponse, PorterJob.ModificationType.AcceptTaskAllocationWithDelay);
                 }
                 else
                 {
@@ -804,7 +803,7 @@ namespace PorterTracking.Core
                 ServiceResponse serviceResponse = DataManager.Instance.ServiceResponse_FromJson(e.Result);
                 if (serviceResponse != null)
                 {
-                    DataManager.Instance.HandleServiceResponse<PorterTracking.Core.Models.PorterJob, long>(serviceResponse, PorterTracking.Core.Models.PorterJob.ModificationType.TaskStarted);
+                    DataManager.Instance.HandleServiceResponse<PorterJob, long>(serviceResponse, PorterJob.ModificationType.TaskStarted);
                 }
                 else
                 {
@@ -835,7 +834,7 @@ namespace PorterTracking.Core
                 {
                     // Sign-off is applied as TaskFinishedSecondarySignOff, which is kept apart
                     // from the plain TaskFinished used by SetJobComplete.
-                    DataManager.Instance.HandleServiceResponse<PorterTracking.Core.Models.PorterJob, long>(serviceResponse, PorterTracking.Core.Models.PorterJob.ModificationType.TaskFinishedSecondarySignOff);
+                    DataManager.Instance.HandleServiceResponse<PorterJob, long>(serviceResponse, PorterJob.ModificationType.TaskFinishedSecondarySignOff);
                 }
                 else
                 {
@@ -864,7 +863,7 @@ namespace PorterTracking.Core
                 ServiceResponse serviceResponse = DataManager.Instance.ServiceResponse_FromJson(e.Result);
                 if (serviceResponse != null)
                 {
-                    DataManager.Instance.HandleServiceResponse<PorterTracking.Core.Models.PorterJob, long>(serviceResponse, PorterTracking.Core.Models.PorterJob.ModificationType.TaskFinished);
+                    DataManager.Instance.HandleServiceResponse<PorterJob, long>(serviceResponse, PorterJob.ModificationType.TaskFinished);
                 }
                 else
                 {
@@ -893,7 +892,7 @@ namespace PorterTracking.Core
                 ServiceResponse serviceResponse = DataManager.Instance.ServiceResponse_FromJson(e.Result);
                 if (serviceResponse != null)
                 {
-                    DataManager.Instance.HandleServiceResponse<PorterTracking.Core.Models.PorterJob, long>(serviceResponse, PorterTracking.Core.Models.PorterJob.ModificationType.TaskSecurityFinished);
+                    DataManager.Instance.HandleServiceResponse<PorterJob, long>(serviceResponse, PorterJob.ModificationType.TaskSecurityFinished);
                 }
                 else
                 {
@@ -926,7 +925,7 @@ namespace PorterTracking.Core
                 ServiceResponse serviceResponse = DataManager.Instance.ServiceResponse_FromJson(e.Result);
                 if (serviceResponse != null)
                 {
-                    DataManager.Instance.HandleServiceResponse<PorterTracking.Core.Models.PorterJob, long>(serviceResponse, PorterTracking.Core.Models.PorterJob.ModificationType.TaskStartedWithDelay);
+                    DataManager.Instance.HandleServiceResponse<PorterJob, long>(serviceResponse, PorterJob.ModificationType.TaskStartedWithDelay);
                 }
                 else
                 {
@@ -955,7 +954,7 @@ namespace PorterTracking.Core
                 ServiceResponse serviceResponse = DataManager.Instance.ServiceResponse_FromJson(e.Result);
                 if (serviceResponse != null)
                 {
-                    DataManager.Instance.HandleServiceResponse<PorterTracking.Core.Models.PorterJob, long>(serviceResponse, PorterTracking.Core.Models.PorterJob.ModificationType.CancelStackedJob);
+                    DataManager.Instance.HandleServiceResponse<PorterJob, long>(serviceResponse, PorterJob.ModificationType.CancelStackedJob);
                 }
                 else
                 {
@@ -984,7 +983,7 @@ namespace PorterTracking.Core
                 ServiceResponse serviceResponse = DataManager.Instance.ServiceResponse_FromJson(e.Result);
                 if (serviceResponse != null)
                 {
-                    DataManager.Instance.HandleServiceResponse<PorterTracking.Core.Models.PorterJob, long>(serviceResponse, PorterTracking.Core.Models.PorterJob.ModificationType.CancelJob);
+                    DataManager.Instance.HandleServiceResponse<PorterJob, long>(serviceResponse, PorterJob.ModificationType.CancelJob);
                 }
                 else
                 {
@@ -1013,7 +1012,7 @@ namespace PorterTracking.Core
                 ServiceResponse serviceResponse = DataManager.Instance.ServiceResponse_FromJson(e.Result);
                 if (serviceResponse != null)
                 {
-                    DataManager.Instance.HandleServiceResponse<PorterTracking.Core.Models.PorterJob, long>(serviceResponse, PorterTracking.Core.Models.PorterJob.ModificationType.TaskStarted);
+                    DataManager.Instance.HandleServiceResponse<PorterJob, long>(serviceResponse, PorterJob.ModificationType.TaskStarted);
                 }
                 else
                 {
@@ -1045,7 +1044,7 @@ namespace PorterTracking.Core
                 ServiceResponse serviceResponse = DataManager.Instance.ServiceResponse_FromJson(e.Result);
                 if (serviceResponse != null)
                 {
-                    DataManager.Instance.HandleServiceResponse<PorterTracking.Core.Models.PorterJob, long>(serviceResponse, PorterTracking.Core.Models.PorterJob.ModificationType.TaskArrived);
+                    DataManager.Instance.HandleServiceResponse<PorterJob, long>(serviceResponse, PorterJob.ModificationType.TaskArrived);
                 }
                 else
                 {
@@ -1077,7 +1076,7 @@ namespace PorterTracking.Core
                 ServiceResponse serviceResponse = DataManager.Instance.ServiceResponse_FromJson(e.Result);
                 if (serviceResponse != null)
                 {
-                    DataManager.Instance.HandleServiceResponse<PorterTracking.Core.Models.PorterJob, long>(serviceResponse, PorterTracking.Core.Models.PorterJob.ModificationType.SelectedManually);
+                    DataManager.Instance.HandleServiceResponse<PorterJob, long>(serviceResponse, PorterJob.ModificationType.SelectedManually);
                 }
                 else
                 {
@@ -1154,7 +1153,7 @@ namespace PorterTracking.Core
                 ServiceResponse serviceResponse = DataManager.Instance.ServiceResponse_FromJson(e.Result);
                 if (serviceResponse != null)
                 {
-                    DataManager.Instance.HandleServiceResponse<PorterTracking.Core.Models.PorterJob, long>(serviceResponse, PorterTracking.Core.Models.PorterJob.ModificationType.RequestAdditionalPorter);
+                    DataManager.Instance.HandleServiceResponse<PorterJob, long>(serviceResponse, PorterJob.ModificationType.RequestAdditionalPorter);
                 }
                 else
                 {
@@ -1183,7 +1182,7 @@ namespace PorterTracking.Core
                 ServiceResponse serviceResponse = DataManager.Instance.ServiceResponse_FromJson(e.Result);
                 if (serviceResponse != null)
                 {
-                    DataManager.Instance.HandleServiceResponse<PorterTracking.Core.Models.PorterJob, long>(serviceResponse, PorterTracking.Core.Models.PorterJob.ModificationType.DeallocatePorter);
+                    DataManager.Instance.HandleServiceResponse<PorterJob, long>(serviceResponse, PorterJob.ModificationType.DeallocatePorter);
                 }
                 else
                 {

@@ -126,8 +126,30 @@ namespace PorterTracking.Core
 
             ServicesFolderDic.Add(DeploySite.GalveLin, @"/GalveLinServicesSec/RestServices");
 
+            ServicesFolderDic.Add(DeploySite.Wales, @"/WalesWebServices/RestServices");
+
+            ServicesFolderDic.Add(DeploySite.OCS, @"/OCSWebServices/RestServices");
+
+            ServicesFolderDic.Add(DeploySite.SouthEvmetra, @"/SouthEvmetraWebServices/RestServices");
+
+            ServicesFolderDic.Add(DeploySite.CountyDratevo, @"/CountyDratevoWebServices/RestServices");
+
+            ServicesFolderDic.Add(DeploySite.NorthJalberel, @"/NorthJalberelWebServices/RestServices");
+
+            ServicesFolderDic.Add(DeploySite.ObmenexValnodex, @"/ObmenexValnodexWebServices/RestServices");
+
+            ServicesFolderDic.Add(DeploySite.ABFendaviaHall, @"/ABFendaviaHallWebServices/RestServices");
+
+            ServicesFolderDic.Add(DeploySite.ABRoyalBelvovia, @"/ABRoyalBelvoviaWebServices/RestServices");
+
+            ServicesFolderDic.Add(DeploySite.DalnerenTormerex, @"/DalnerenTormerexWebServices/RestServices");
+
+            ServicesFolderDic.Add(DeploySite.VALT3, @"/VALT3WebServices/RestServices");
+
             // An empty folder puts the service file directly under the host.
             ServicesFolderDic.Add(DeploySite.Appstore, @"");
+
+            ServicesFolderDic.Add(DeploySite.Unknown, @"");
         }
 
         /// <summary>
@@ -258,7 +280,29 @@ namespace PorterTracking.Core
 
             PorterDevSec,
 
-            MIVENIX
+            MIVENIX,
+
+            Wales,
+
+            OCS,
+
+            SouthEvmetra,
+
+            CountyDratevo,
+
+            NorthJalberel,
+
+            ObmenexValnodex,
+
+            ABFendaviaHall,
+
+            ABRoyalBelvovia,
+
+            DalnerenTormerex,
+
+            VALT3,
+
+            Unknown
        
         }
     }

@@ -1,4 +1,3 @@
-namespace NET.Porter.Service {
 
     public partial class PorterTrackingRestServiceClient : System.ServiceModel.ClientBase<IPorterTrackingRestService>, IPorterTrackingRestService {
 
@@ -630,4 +629,3 @@ namespace NET.Porter.Service {
             return ((IPorterTrackingRestService)(this)).EndSetJobResume(result).SetJobResumeResult;
         }
     }
-}

@@ -1,7 +1,5 @@
 using System.Xml.Serialization;
 
-namespace ObtaDex.Services.Facilities
-{
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -28,4 +26,3 @@ namespace ObtaDex.Services.Facilities
             this.cancelReasonId = cancelReasonId;
         }
     }
-}

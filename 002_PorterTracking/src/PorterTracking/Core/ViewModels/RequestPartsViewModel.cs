@@ -66,12 +66,12 @@ namespace PorterTracking.Core.ViewModels
                         comment += $"{System.Environment.NewLine}{System.Environment.NewLine}{part.partcode}";
                     }
 
-                    porterJob.SetEntityState(Entity.ClientEntityState.Modified);
+                    porterJob.SetEntityState(ClientEntityState.Modified);
                     porterJob.Rejected = true;
                     porterJob.PostponeReasonId = PostponeReasonId;
                     porterJob.PostponeComment = comment;
                     porterJob.TimeSheet = TimeSheet;
-                    porterJob.SetEntityState(Entity.ClientEntityState.Modified);
+                    porterJob.SetEntityState(ClientEntityState.Modified);
                     porterJob.AppendModificationType(PorterJob.ModificationType.Postpone);
                     // The job is saved locally before the sync starts. The sync call is not
                     // awaited, so this method returns without its outcome.

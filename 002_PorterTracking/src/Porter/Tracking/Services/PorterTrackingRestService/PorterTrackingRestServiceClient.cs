@@ -1,10 +1,7 @@
 #pragma warning disable 1591
 
-namespace Porter.Tracking.Services.PorterTrackingRestService {
     
     
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class PorterTrackingRestServiceClient : System.ServiceModel.ClientBase<IPorterTrackingRestService>, IPorterTrackingRestService {
         
         private System.IAsyncResult OnBeginSetJobResume(object[] inValues, System.AsyncCallback callback, object asyncState) {
@@ -46,13 +43,13 @@ namespace Porter.Tracking.Services.PorterTrackingRestService {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult IPorterTrackingRestService.BeginSetJobSelectedManually(Porter.Tracking.Services.PorterTrackingRestService.SetJobSelectedManuallyRequest request, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult IPorterTrackingRestService.BeginSetJobSelectedManually(SetJobSelectedManuallyRequest request, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginSetJobSelectedManually(request, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         private System.IAsyncResult BeginSetJobSelectedManually(long resourceId, long taskId, bool selectedManually, System.AsyncCallback callback, object asyncState) {
-            Porter.Tracking.Services.PorterTrackingRestService.SetJobSelectedManuallyRequest inValue = new Porter.Tracking.Services.PorterTrackingRestService.SetJobSelectedManuallyRequest();
+            SetJobSelectedManuallyRequest inValue = new SetJobSelectedManuallyRequest();
             inValue.resourceId = resourceId;
             inValue.taskId = taskId;
             inValue.selectedManually = selectedManually;
@@ -60,13 +57,13 @@ namespace Porter.Tracking.Services.PorterTrackingRestService {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        Porter.Tracking.Services.PorterTrackingRestService.SetJobSelectedManuallyResponse IPorterTrackingRestService.EndSetJobSelectedManually(System.IAsyncResult result) {
+        SetJobSelectedManuallyResponse IPorterTrackingRestService.EndSetJobSelectedManually(System.IAsyncResult result) {
             return base.Channel.EndSetJobSelectedManually(result);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         private byte[] EndSetJobSelectedManually(System.IAsyncResult result) {
-            Porter.Tracking.Services.PorterTrackingRestService.SetJobSelectedManuallyResponse retVal = ((IPorterTrackingRestService)(this)).EndSetJobSelectedManually(result);
+            SetJobSelectedManuallyResponse retVal = ((IPorterTrackingRestService)(this)).EndSetJobSelectedManually(result);
             return retVal.SetJobSelectedManuallyResult;
         }
         
@@ -111,25 +108,25 @@ namespace Porter.Tracking.Services.PorterTrackingRestService {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult IPorterTrackingRestService.BeginGetParts(Porter.Tracking.Services.PorterTrackingRestService.GetPartsRequest request, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult IPorterTrackingRestService.BeginGetParts(GetPartsRequest request, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetParts(request, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         private System.IAsyncResult BeginGetParts(System.Nullable<System.DateTime> lastSync, System.AsyncCallback callback, object asyncState) {
-            Porter.Tracking.Services.PorterTrackingRestService.GetPartsRequest inValue = new Porter.Tracking.Services.PorterTrackingRestService.GetPartsRequest();
+            GetPartsRequest inValue = new GetPartsRequest();
             inValue.lastSync = lastSync;
             return ((IPorterTrackingRestService)(this)).BeginGetParts(inValue, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        Porter.Tracking.Services.PorterTrackingRestService.GetPartsResponse IPorterTrackingRestService.EndGetParts(System.IAsyncResult result) {
+        GetPartsResponse IPorterTrackingRestService.EndGetParts(System.IAsyncResult result) {
             return base.Channel.EndGetParts(result);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        private Porter.Tracking.Services.PorterTrackingRestService.ArrayOfXElement EndGetParts(System.IAsyncResult result) {
-            Porter.Tracking.Services.PorterTrackingRestService.GetPartsResponse retVal = ((IPorterTrackingRestService)(this)).EndGetParts(result);
+        private ArrayOfXElement EndGetParts(System.IAsyncResult result) {
+            GetPartsResponse retVal = ((IPorterTrackingRestService)(this)).EndGetParts(result);
             return retVal.GetPartsResult;
         }
         
@@ -139,7 +136,7 @@ namespace Porter.Tracking.Services.PorterTrackingRestService {
         }
         
         private object[] OnEndGetParts(System.IAsyncResult result) {
-            Porter.Tracking.Services.PorterTrackingRestService.ArrayOfXElement retVal = this.EndGetParts(result);
+            ArrayOfXElement retVal = this.EndGetParts(result);
             return new object[] {
                     retVal};
         }
@@ -218,13 +215,13 @@ namespace Porter.Tracking.Services.PorterTrackingRestService {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult IPorterTrackingRestService.BeginSubmitPartsOrder(Porter.Tracking.Services.PorterTrackingRestService.SubmitPartsOrderRequest request, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult IPorterTrackingRestService.BeginSubmitPartsOrder(SubmitPartsOrderRequest request, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginSubmitPartsOrder(request, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        private System.IAsyncResult BeginSubmitPartsOrder(long taskId, long userId, Porter.Tracking.Services.PorterTrackingRestService.OrderParts[] listOrderParts, System.AsyncCallback callback, object asyncState) {
-            Porter.Tracking.Services.PorterTrackingRestService.SubmitPartsOrderRequest inValue = new Porter.Tracking.Services.PorterTrackingRestService.SubmitPartsOrderRequest();
+        private System.IAsyncResult BeginSubmitPartsOrder(long taskId, long userId, OrderParts[] listOrderParts, System.AsyncCallback callback, object asyncState) {
+            SubmitPartsOrderRequest inValue = new SubmitPartsOrderRequest();
             inValue.taskId = taskId;
             inValue.userId = userId;
             inValue.listOrderParts = listOrderParts;
@@ -232,20 +229,20 @@ namespace Porter.Tracking.Services.PorterTrackingRestService {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        Porter.Tracking.Services.PorterTrackingRestService.SubmitPartsOrderResponse IPorterTrackingRestService.EndSubmitPartsOrder(System.IAsyncResult result) {
+        SubmitPartsOrderResponse IPorterTrackingRestService.EndSubmitPartsOrder(System.IAsyncResult result) {
             return base.Channel.EndSubmitPartsOrder(result);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         private byte[] EndSubmitPartsOrder(System.IAsyncResult result) {
-            Porter.Tracking.Services.PorterTrackingRestService.SubmitPartsOrderResponse retVal = ((IPorterTrackingRestService)(this)).EndSubmitPartsOrder(result);
+            SubmitPartsOrderResponse retVal = ((IPorterTrackingRestService)(this)).EndSubmitPartsOrder(result);
             return retVal.SubmitPartsOrderResult;
         }
         
         private System.IAsyncResult OnBeginSubmitPartsOrder(object[] inValues, System.AsyncCallback callback, object asyncState) {
             long taskId = ((long)(inValues[0]));
             long userId = ((long)(inValues[1]));
-            Porter.Tracking.Services.PorterTrackingRestService.OrderParts[] listOrderParts = ((Porter.Tracking.Services.PorterTrackingRestService.OrderParts[])(inValues[2]));
+            OrderParts[] listOrderParts = ((OrderParts[])(inValues[2]));
             return this.BeginSubmitPartsOrder(taskId, userId, listOrderParts, callback, asyncState);
         }
         
@@ -283,24 +280,24 @@ namespace Porter.Tracking.Services.PorterTrackingRestService {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult IPorterTrackingRestService.BeginGetJobLoggingTemplates(Porter.Tracking.Services.PorterTrackingRestService.GetJobLoggingTemplatesRequest request, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult IPorterTrackingRestService.BeginGetJobLoggingTemplates(GetJobLoggingTemplatesRequest request, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetJobLoggingTemplates(request, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         private System.IAsyncResult BeginGetJobLoggingTemplates(System.AsyncCallback callback, object asyncState) {
-            Porter.Tracking.Services.PorterTrackingRestService.GetJobLoggingTemplatesRequest inValue = new Porter.Tracking.Services.PorterTrackingRestService.GetJobLoggingTemplatesRequest();
+            GetJobLoggingTemplatesRequest inValue = new GetJobLoggingTemplatesRequest();
             return ((IPorterTrackingRestService)(this)).BeginGetJobLoggingTemplates(inValue, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        Porter.Tracking.Services.PorterTrackingRestService.GetJobLoggingTemplatesResponse IPorterTrackingRestService.EndGetJobLoggingTemplates(System.IAsyncResult result) {
+        GetJobLoggingTemplatesResponse IPorterTrackingRestService.EndGetJobLoggingTemplates(System.IAsyncResult result) {
             return base.Channel.EndGetJobLoggingTemplates(result);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        private Porter.Tracking.Services.PorterTrackingRestService.ArrayOfXElement EndGetJobLoggingTemplates(System.IAsyncResult result) {
-            Porter.Tracking.Services.PorterTrackingRestService.GetJobLoggingTemplatesResponse retVal = ((IPorterTrackingRestService)(this)).EndGetJobLoggingTemplates(result);
+        private ArrayOfXElement EndGetJobLoggingTemplates(System.IAsyncResult result) {
+            GetJobLoggingTemplatesResponse retVal = ((IPorterTrackingRestService)(this)).EndGetJobLoggingTemplates(result);
             return retVal.GetJobLoggingTemplatesResult;
         }
         
@@ -309,7 +306,7 @@ namespace Porter.Tracking.Services.PorterTrackingRestService {
         }
         
         private object[] OnEndGetJobLoggingTemplates(System.IAsyncResult result) {
-            Porter.Tracking.Services.PorterTrackingRestService.ArrayOfXElement retVal = this.EndGetJobLoggingTemplates(result);
+            ArrayOfXElement retVal = this.EndGetJobLoggingTemplates(result);
             return new object[] {
                     retVal};
         }
@@ -339,24 +336,24 @@ namespace Porter.Tracking.Services.PorterTrackingRestService {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        System.IAsyncResult IPorterTrackingRestService.BeginGetOptionLists(Porter.Tracking.Services.PorterTrackingRestService.GetOptionListsRequest request, System.AsyncCallback callback, object asyncState) {
+        System.IAsyncResult IPorterTrackingRestService.BeginGetOptionLists(GetOptionListsRequest request, System.AsyncCallback callback, object asyncState) {
             return base.Channel.BeginGetOptionLists(request, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         private System.IAsyncResult BeginGetOptionLists(System.AsyncCallback callback, object asyncState) {
-            Porter.Tracking.Services.PorterTrackingRestService.GetOptionListsRequest inValue = new Porter.Tracking.Services.PorterTrackingRestService.GetOptionListsRequest();
+            GetOptionListsRequest inValue = new GetOptionListsRequest();
             return ((IPorterTrackingRestService)(this)).BeginGetOptionLists(inValue, callback, asyncState);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        Porter.Tracking.Services.PorterTrackingRestService.GetOptionListsResponse IPorterTrackingRestService.EndGetOptionLists(System.IAsyncResult result) {
+        GetOptionListsResponse IPorterTrackingRestService.EndGetOptionLists(System.IAsyncResult result) {
             return base.Channel.EndGetOptionLists(result);
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         private byte[][] EndGetOptionLists(System.IAsyncResult result) {
-            Porter.Tracking.Services.PorterTrackingRestService.GetOptionListsResponse retVal = ((IPorterTrackingRestService)(this)).EndGetOptionLists(result);
+            GetOptionListsResponse retVal = ((IPorterTrackingRestService)(this)).EndGetOptionLists(result);
             return retVal.GetOptionListsResult;
         }
         
@@ -470,59 +467,59 @@ namespace Porter.Tracking.Services.PorterTrackingRestService {
                     base(client) {
             }
             
-            public System.IAsyncResult BeginInsertLoggedJob(Porter.Tracking.Services.PorterTrackingRestService.InsertLoggedJobRequest request, System.AsyncCallback callback, object asyncState) {
+            public System.IAsyncResult BeginInsertLoggedJob(InsertLoggedJobRequest request, System.AsyncCallback callback, object asyncState) {
                 object[] _args = new object[1];
                 _args[0] = request;
                 return this.BeginInvoke("InsertLoggedJob", _args, callback, asyncState);
             }
             
-            public Porter.Tracking.Services.PorterTrackingRestService.InsertLoggedJobResponse EndInsertLoggedJob(System.IAsyncResult result) {
+            public InsertLoggedJobResponse EndInsertLoggedJob(System.IAsyncResult result) {
                 object[] _args = new object[0];
-                return ((Porter.Tracking.Services.PorterTrackingRestService.InsertLoggedJobResponse)(this.EndInvoke("InsertLoggedJob", _args, result)));
+                return ((InsertLoggedJobResponse)(this.EndInvoke("InsertLoggedJob", _args, result)));
             }
             
-            public System.IAsyncResult BeginSendInternalMessage(Porter.Tracking.Services.PorterTrackingRestService.SendInternalMessageRequest request, System.AsyncCallback callback, object asyncState) {
+            public System.IAsyncResult BeginSendInternalMessage(SendInternalMessageRequest request, System.AsyncCallback callback, object asyncState) {
                 object[] _args = new object[1];
                 _args[0] = request;
                 return this.BeginInvoke("SendInternalMessage", _args, callback, asyncState);
             }
             
-            public Porter.Tracking.Services.PorterTrackingRestService.SendInternalMessageResponse EndSendInternalMessage(System.IAsyncResult result) {
+            public SendInternalMessageResponse EndSendInternalMessage(System.IAsyncResult result) {
                 object[] _args = new object[0];
-                return ((Porter.Tracking.Services.PorterTrackingRestService.SendInternalMessageResponse)(this.EndInvoke("SendInternalMessage", _args, result)));
+                return ((SendInternalMessageResponse)(this.EndInvoke("SendInternalMessage", _args, result)));
             }
             
-            public System.IAsyncResult BeginGetInternalMessagesForPorter(Porter.Tracking.Services.PorterTrackingRestService.GetInternalMessagesForPorterRequest request, System.AsyncCallback callback, object asyncState) {
+            public System.IAsyncResult BeginGetInternalMessagesForPorter(GetInternalMessagesForPorterRequest request, System.AsyncCallback callback, object asyncState) {
                 object[] _args = new object[1];
                 _args[0] = request;
                 return this.BeginInvoke("GetInternalMessagesForPorter", _args, callback, asyncState);
             }
             
-            public Porter.Tracking.Services.PorterTrackingRestService.GetInternalMessagesForPorterResponse EndGetInternalMessagesForPorter(System.IAsyncResult result) {
+            public GetInternalMessagesForPorterResponse EndGetInternalMessagesForPorter(System.IAsyncResult result) {
                 object[] _args = new object[0];
-                return ((Porter.Tracking.Services.PorterTrackingRestService.GetInternalMessagesForPorterResponse)(this.EndInvoke("GetInternalMessagesForPorter", _args, result)));
+                return ((GetInternalMessagesForPorterResponse)(this.EndInvoke("GetInternalMessagesForPorter", _args, result)));
             }
             
-            public System.IAsyncResult BeginCloseInternalMessage(Porter.Tracking.Services.PorterTrackingRestService.CloseInternalMessageRequest request, System.AsyncCallback callback, object asyncState) {
+            public System.IAsyncResult BeginCloseInternalMessage(CloseInternalMessageRequest request, System.AsyncCallback callback, object asyncState) {
                 object[] _args = new object[1];
                 _args[0] = request;
                 return this.BeginInvoke("CloseInternalMessage", _args, callback, asyncState);
             }
             
-            public Porter.Tracking.Services.PorterTrackingRestService.CloseInternalMessageResponse EndCloseInternalMessage(System.IAsyncResult result) {
+            public CloseInternalMessageResponse EndCloseInternalMessage(System.IAsyncResult result) {
                 object[] _args = new object[0];
-                return ((Porter.Tracking.Services.PorterTrackingRestService.CloseInternalMessageResponse)(this.EndInvoke("CloseInternalMessage", _args, result)));
+                return ((CloseInternalMessageResponse)(this.EndInvoke("CloseInternalMessage", _args, result)));
             }
             
-            public System.IAsyncResult BeginSetJobSignOff(Porter.Tracking.Services.PorterTrackingRestService.SetJobSignOffRequest request, System.AsyncCallback callback, object asyncState) {
+            public System.IAsyncResult BeginSetJobSignOff(SetJobSignOffRequest request, System.AsyncCallback callback, object asyncState) {
                 object[] _args = new object[1];
                 _args[0] = request;
                 return this.BeginInvoke("SetJobSignOff", _args, callback, asyncState);
             }
             
-            public Porter.Tracking.Services.PorterTrackingRestService.SetJobSignOffResponse EndSetJobSignOff(System.IAsyncResult result) {
+            public SetJobSignOffResponse EndSetJobSignOff(System.IAsyncResult result) {
                 object[] _args = new object[0];
-                return ((Porter.Tracking.Services.PorterTrackingRestService.SetJobSignOffResponse)(this.EndInvoke("SetJobSignOff", _args, result)));
+                return ((SetJobSignOffResponse)(this.EndInvoke("SetJobSignOff", _args, result)));
             }
             
             public System.IAsyncResult BeginGetCurrentStatusForResource(long resourceId, System.AsyncCallback callback, object asyncState) {
@@ -536,18 +533,403 @@ namespace Porter.Tracking.Services.PorterTrackingRestService {
                 return ((long)(this.EndInvoke("GetCurrentStatusForResource", _args, result)));
             }
             
-            public System.IAsyncResult BeginGetPorterUsers(Porter.Tracking.Services.PorterTrackingRestService.GetPorterUsersRequest request, System.AsyncCallback callback, object asyncState) {
+            public System.IAsyncResult BeginGetPorterUsers(GetPorterUsersRequest request, System.AsyncCallback callback, object asyncState) {
                 object[] _args = new object[1];
                 _args[0] = request;
                 return this.BeginInvoke("GetPorterUsers", _args, callback, asyncState);
             }
             
-            public Porter.Tracking.Services.PorterTrackingRestService.GetPorterUsersResponse EndGetPorterUsers(System.IAsyncResult result) {
+            public GetPorterUsersResponse EndGetPorterUsers(System.IAsyncResult result) {
                 object[] _args = new object[0];
-                return ((Porter.Tracking.Services.PorterTrackingRestService.GetPorterUsersResponse)(this.EndInvoke("GetPorterUsers", _args, result)));
+                return ((GetPorterUsersResponse)(this.EndInvoke("GetPorterUsers", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginGetTasksForResourceForDay(GetTasksForResourceForDayRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("GetTasksForResourceForDay", _args, callback, asyncState);
+            }
+            
+            public GetTasksForResourceForDayResponse EndGetTasksForResourceForDay(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((GetTasksForResourceForDayResponse)(this.EndInvoke("GetTasksForResourceForDay", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginGetDefaultLocationForPorter(long resourceId, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = resourceId;
+                return this.BeginInvoke("GetDefaultLocationForPorter", _args, callback, asyncState);
+            }
+            
+            public long EndGetDefaultLocationForPorter(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((long)(this.EndInvoke("GetDefaultLocationForPorter", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginSetDefaultLocationForResource(SetDefaultLocationForResourceRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("SetDefaultLocationForResource", _args, callback, asyncState);
+            }
+            
+            public SetDefaultLocationForResourceResponse EndSetDefaultLocationForResource(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((SetDefaultLocationForResourceResponse)(this.EndInvoke("SetDefaultLocationForResource", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginSetStatusForResource(SetStatusForResourceRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("SetStatusForResource", _args, callback, asyncState);
+            }
+            
+            public SetStatusForResourceResponse EndSetStatusForResource(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((SetStatusForResourceResponse)(this.EndInvoke("SetStatusForResource", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginAcceptJobAllocation(AcceptJobAllocationRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("AcceptJobAllocation", _args, callback, asyncState);
+            }
+            
+            public AcceptJobAllocationResponse EndAcceptJobAllocation(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((AcceptJobAllocationResponse)(this.EndInvoke("AcceptJobAllocation", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginAcceptStackedJobAllocation(AcceptStackedJobAllocationRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("AcceptStackedJobAllocation", _args, callback, asyncState);
+            }
+            
+            public AcceptStackedJobAllocationResponse EndAcceptStackedJobAllocation(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((AcceptStackedJobAllocationResponse)(this.EndInvoke("AcceptStackedJobAllocation", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginAcceptJobAllocationWithDelay(AcceptJobAllocationWithDelayRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("AcceptJobAllocationWithDelay", _args, callback, asyncState);
+            }
+            
+            public AcceptJobAllocationWithDelayResponse EndAcceptJobAllocationWithDelay(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((AcceptJobAllocationWithDelayResponse)(this.EndInvoke("AcceptJobAllocationWithDelay", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginRejectJobAllocation(RejectJobAllocationRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("RejectJobAllocation", _args, callback, asyncState);
+            }
+            
+            public RejectJobAllocationResponse EndRejectJobAllocation(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((RejectJobAllocationResponse)(this.EndInvoke("RejectJobAllocation", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginRejectStackedJobAllocation(RejectStackedJobAllocationRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("RejectStackedJobAllocation", _args, callback, asyncState);
+            }
+            
+            public RejectStackedJobAllocationResponse EndRejectStackedJobAllocation(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((RejectStackedJobAllocationResponse)(this.EndInvoke("RejectStackedJobAllocation", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginGetDefaultLocations(GetDefaultLocationsRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("GetDefaultLocations", _args, callback, asyncState);
+            }
+            
+            public GetDefaultLocationsResponse EndGetDefaultLocations(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((GetDefaultLocationsResponse)(this.EndInvoke("GetDefaultLocations", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginGetDelayReasons(GetDelayReasonsRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("GetDelayReasons", _args, callback, asyncState);
+            }
+            
+            public GetDelayReasonsResponse EndGetDelayReasons(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((GetDelayReasonsResponse)(this.EndInvoke("GetDelayReasons", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginGetPostponeReasons(GetPostponeReasonsRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("GetPostponeReasons", _args, callback, asyncState);
+            }
+            
+            public GetPostponeReasonsResponse EndGetPostponeReasons(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((GetPostponeReasonsResponse)(this.EndInvoke("GetPostponeReasons", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginGetResourceStatuses(GetResourceStatusesRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("GetResourceStatuses", _args, callback, asyncState);
+            }
+            
+            public GetResourceStatusesResponse EndGetResourceStatuses(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((GetResourceStatusesResponse)(this.EndInvoke("GetResourceStatuses", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginGetTaskRejectReasons(GetTaskRejectReasonsRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("GetTaskRejectReasons", _args, callback, asyncState);
+            }
+            
+            public GetTaskRejectReasonsResponse EndGetTaskRejectReasons(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((GetTaskRejectReasonsResponse)(this.EndInvoke("GetTaskRejectReasons", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginSetJobStatus(SetJobStatusRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("SetJobStatus", _args, callback, asyncState);
+            }
+            
+            public SetJobStatusResponse EndSetJobStatus(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((SetJobStatusResponse)(this.EndInvoke("SetJobStatus", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginSetJobComplete(SetJobCompleteRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("SetJobComplete", _args, callback, asyncState);
+            }
+            
+            public SetJobCompleteResponse EndSetJobComplete(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((SetJobCompleteResponse)(this.EndInvoke("SetJobComplete", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginSetSecurityCheckJobComplete(SetSecurityCheckJobCompleteRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("SetSecurityCheckJobComplete", _args, callback, asyncState);
+            }
+            
+            public SetSecurityCheckJobCompleteResponse EndSetSecurityCheckJobComplete(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((SetSecurityCheckJobCompleteResponse)(this.EndInvoke("SetSecurityCheckJobComplete", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginSetJobStart(SetJobStartRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("SetJobStart", _args, callback, asyncState);
+            }
+            
+            public SetJobStartResponse EndSetJobStart(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((SetJobStartResponse)(this.EndInvoke("SetJobStart", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginSetJobStartWithDelay(SetJobStartWithDelayRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("SetJobStartWithDelay", _args, callback, asyncState);
+            }
+            
+            public SetJobStartWithDelayResponse EndSetJobStartWithDelay(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((SetJobStartWithDelayResponse)(this.EndInvoke("SetJobStartWithDelay", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginSetJobPostponed(SetJobPostponedRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("SetJobPostponed", _args, callback, asyncState);
+            }
+            
+            public SetJobPostponedResponse EndSetJobPostponed(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((SetJobPostponedResponse)(this.EndInvoke("SetJobPostponed", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginCancelJob(CancelJobRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("CancelJob", _args, callback, asyncState);
+            }
+            
+            public CancelJobResponse EndCancelJob(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((CancelJobResponse)(this.EndInvoke("CancelJob", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginCancelStackedJob(CancelStackedJobRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("CancelStackedJob", _args, callback, asyncState);
+            }
+            
+            public CancelStackedJobResponse EndCancelStackedJob(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((CancelStackedJobResponse)(this.EndInvoke("CancelStackedJob", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginSetPorterArrived(SetPorterArrivedRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("SetPorterArrived", _args, callback, asyncState);
+            }
+            
+            public SetPorterArrivedResponse EndSetPorterArrived(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((SetPorterArrivedResponse)(this.EndInvoke("SetPorterArrived", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginUpdateResourceFMCToken(UpdateResourceFMCTokenRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("UpdateResourceFMCToken", _args, callback, asyncState);
+            }
+            
+            public UpdateResourceFMCTokenResponse EndUpdateResourceFMCToken(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((UpdateResourceFMCTokenResponse)(this.EndInvoke("UpdateResourceFMCToken", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginUpdateResourceDeviceName(UpdateResourceDeviceNameRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("UpdateResourceDeviceName", _args, callback, asyncState);
+            }
+            
+            public UpdateResourceDeviceNameResponse EndUpdateResourceDeviceName(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((UpdateResourceDeviceNameResponse)(this.EndInvoke("UpdateResourceDeviceName", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginRequestAdditionalPorter(RequestAdditionalPorterRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("RequestAdditionalPorter", _args, callback, asyncState);
+            }
+            
+            public RequestAdditionalPorterResponse EndRequestAdditionalPorter(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((RequestAdditionalPorterResponse)(this.EndInvoke("RequestAdditionalPorter", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginDeallocatePorter(DeallocatePorterRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("DeallocatePorter", _args, callback, asyncState);
+            }
+            
+            public DeallocatePorterResponse EndDeallocatePorter(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((DeallocatePorterResponse)(this.EndInvoke("DeallocatePorter", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginSetJobOnHold(SetJobOnHoldRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("SetJobOnHold", _args, callback, asyncState);
+            }
+            
+            public SetJobOnHoldResponse EndSetJobOnHold(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((SetJobOnHoldResponse)(this.EndInvoke("SetJobOnHold", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginSetJobResume(SetJobResumeRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("SetJobResume", _args, callback, asyncState);
+            }
+            
+            public SetJobResumeResponse EndSetJobResume(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((SetJobResumeResponse)(this.EndInvoke("SetJobResume", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginSetJobSelectedManually(SetJobSelectedManuallyRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("SetJobSelectedManually", _args, callback, asyncState);
+            }
+            
+            public SetJobSelectedManuallyResponse EndSetJobSelectedManually(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((SetJobSelectedManuallyResponse)(this.EndInvoke("SetJobSelectedManually", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginGetParts(GetPartsRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("GetParts", _args, callback, asyncState);
+            }
+            
+            public GetPartsResponse EndGetParts(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((GetPartsResponse)(this.EndInvoke("GetParts", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginCheckPartAvailability(long partId, long taskId, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[2];
+                _args[0] = partId;
+                _args[1] = taskId;
+                return this.BeginInvoke("CheckPartAvailability", _args, callback, asyncState);
+            }
+            
+            public decimal EndCheckPartAvailability(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((decimal)(this.EndInvoke("CheckPartAvailability", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginSubmitPartsOrder(SubmitPartsOrderRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("SubmitPartsOrder", _args, callback, asyncState);
+            }
+            
+            public SubmitPartsOrderResponse EndSubmitPartsOrder(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((SubmitPartsOrderResponse)(this.EndInvoke("SubmitPartsOrder", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginGetJobLoggingTemplates(GetJobLoggingTemplatesRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("GetJobLoggingTemplates", _args, callback, asyncState);
+            }
+            
+            public GetJobLoggingTemplatesResponse EndGetJobLoggingTemplates(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((GetJobLoggingTemplatesResponse)(this.EndInvoke("GetJobLoggingTemplates", _args, result)));
+            }
+            
+            public System.IAsyncResult BeginGetOptionLists(GetOptionListsRequest request, System.AsyncCallback callback, object asyncState) {
+                object[] _args = new object[1];
+                _args[0] = request;
+                return this.BeginInvoke("GetOptionLists", _args, callback, asyncState);
+            }
+            
+            public GetOptionListsResponse EndGetOptionLists(System.IAsyncResult result) {
+                object[] _args = new object[0];
+                return ((GetOptionListsResponse)(this.EndInvoke("GetOptionLists", _args, result)));
             }
         }
     }
-}
 
 #pragma warning restore 1591

@@ -1,0 +1,7 @@
+namespace PorterTracking.Core.Models
+{
+    public interface IDataColumn
+    {
+        string DataColumn { get; set; }
+    }
+}
