@@ -208,7 +208,7 @@ namespace PorterTracking.Android
                     // background events.
                     AndHUD.Shared.Show(_Context, Caption, -1, MaskType.Clear, null, null, true, null);
                 }
-                catch (System.Exception ex) { LoggingHelper.Log(ex, LoggingHelper.Type.User); }
+                catch (System.Exception ex) { LoggingHelper.Log(ex, LoggingHelper.Type.Exception); }
             });
         }
 
@@ -220,7 +220,7 @@ namespace PorterTracking.Android
                 {
                     if (AndHUD.Shared.CurrentDialog != null) { AndHUD.Shared.CurrentDialog.Dismiss(); };
                 }
-                catch (System.Exception ex) { LoggingHelper.Log(ex, LoggingHelper.Type.User); }
+                catch (System.Exception ex) { LoggingHelper.Log(ex, LoggingHelper.Type.Exception); }
             });
         }
 
@@ -251,7 +251,7 @@ namespace PorterTracking.Android
                     Dialog dialog = AlertBuilder.Create();
                     dialog.Show();
                 }
-                catch (System.Exception ex) { LoggingHelper.Log(ex, LoggingHelper.Type.User); }
+                catch (System.Exception ex) { LoggingHelper.Log(ex, LoggingHelper.Type.Exception); }
             });
         }
 

@@ -92,7 +92,7 @@ namespace PorterTracking.Android
       }
       catch (Exception ex)
       {
-        LoggingHelper.Log(ex, LoggingHelper.Type.Error);
+        LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
       }
 
       return html;

@@ -59,16 +59,16 @@ namespace PorterTracking.Android
           LoadLogData();
           break;
         case Resource.Id.action_show_trace:
-          LoadLogData((int)Log.LoggingType.Trace);
+          LoadLogData((int)LoggingHelper.Type.Info);
           break;
         case Resource.Id.action_show_error:
-          LoadLogData((int)Log.LoggingType.Error);
+          LoadLogData((int)LoggingHelper.Type.Exception);
           break;
         case Resource.Id.action_show_fatal:
-          LoadLogData((int)Log.LoggingType.Fatal);
+          LoadLogData((int)LoggingHelper.Type.Critical);
           break;
         case Resource.Id.action_show_debug:
-          LoadLogData((int)Log.LoggingType.Debug);
+          LoadLogData((int)LoggingHelper.Type.Warning);
           break;
         // Any unhandled menu item, including the toolbar home button, leaves the screen.
         default:
@@ -119,7 +119,7 @@ namespace PorterTracking.Android
             if (response.Error != null)
             {
               string message = $"{response.Error.Message}\n\n{response.Error.StackTrace}";
-              LoggingHelper.Log(response.Error, LoggingHelper.Type.Error);
+              LoggingHelper.Log(response.Error, LoggingHelper.Type.Exception);
               ShowAlertOK(message, true);
               return;
             }
@@ -141,7 +141,7 @@ namespace PorterTracking.Android
         {
           HideHUD();
           string message = $"{ex.Message}\n\n{ex.StackTrace}";
-          LoggingHelper.Log(ex, LoggingHelper.Type.Error);
+          LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
           ShowAlertOK(message, true);
         }
       });

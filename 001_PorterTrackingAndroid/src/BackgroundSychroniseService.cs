@@ -229,7 +229,7 @@ namespace PorterTracking.Android
             StopForeground(true);
             // The break countdown is only cancelled when the auto-available flag is set. Otherwise
             // it keeps running after sync stops.
-            if (AppConfig.AppFlags.HasFlag(PorterTracking.Core.AppConfig.PorterTrackingFlags.PorterStatusAvailableAutoOption))
+            if (AppConfig.AppFlags.HasFlag(PorterTracking.Core.AppConfig.PorterTrackingFlags.ResetBreaksWithDuration))
             {
                 StopPorterBreakCountDown();
             }

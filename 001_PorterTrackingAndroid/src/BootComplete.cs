@@ -12,7 +12,7 @@ namespace PorterTracking.Android
     {
       // Opening the login screen at boot depends on the StartOnBoot flag as well as on the
       // broadcast action.
-      bool StartOnBoot = AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.StartOnBoot);
+      bool StartOnBoot = AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.AutostartAppOnBoot);
       if (StartOnBoot && intent.Action.Equals(Intent.ActionBootCompleted))
       {
         Intent i = new Intent(context, typeof(LoginActivity));

@@ -89,7 +89,7 @@ namespace PorterTracking.Android
                 {
                     if (CurrentOnHoldJobs == null || !CurrentOnHoldJobs.Any())
                     {
-                        return AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.UI_ENABLE_SWITCH_TASK);
+                        return AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.AllowManualTaskSelectionOnAllocation);
                     }
                 }
                 return false;
@@ -189,7 +189,7 @@ namespace PorterTracking.Android
             }
             catch (Exception ex)
             {
-                LoggingHelper.Log(ex, LoggingHelper.Type.Error);
+                LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
             }
         }
 
@@ -274,7 +274,7 @@ namespace PorterTracking.Android
 
         private void InitFireBaseToken()
         {
-            LoggingHelper.Log("Requesting new token", LoggingHelper.Type.Information);
+            LoggingHelper.Log("Requesting new token", LoggingHelper.Type.Info);
 
             // Deletes the instance id and requests a fresh token on a background thread. On
             // failure it retries, adding one second to the wait each time (2 s, then 3 s, and so
@@ -290,7 +290,7 @@ namespace PorterTracking.Android
                 }
                 catch (Exception ex)
                 {
-                    LoggingHelper.Log(ex.StackTrace, LoggingHelper.Type.Information);
+                    LoggingHelper.Log(ex.StackTrace, LoggingHelper.Type.Info);
                     //Device forse not registered - Retry after sometime
                     Task.Factory.StartNew(async () =>
                     {
@@ -331,7 +331,7 @@ namespace PorterTracking.Android
                     }
                     catch (Exception ex)
                     {
-                        LoggingHelper.Log(ex, LoggingHelper.Type.Error);
+                        LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
                     }
                 }
             });
@@ -344,7 +344,7 @@ namespace PorterTracking.Android
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
             //for the time being if availability is set return menu for the secondery layout
-            if (AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.UI_DISABLE_AVAILABILITY))
+            if (AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.ReturnHomeInsteadZoneSelection))
             {
                 MenuInflater.Inflate(Resource.Menu.toolbar_menu_team, menu);
             }
@@ -414,7 +414,7 @@ namespace PorterTracking.Android
             }
             catch (Exception ex)
             {
-                LoggingHelper.Log(ex, LoggingHelper.Type.Error);
+                LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
             }
 
             fullLoggout();
@@ -584,7 +584,7 @@ namespace PorterTracking.Android
                 }
                 catch (Exception ex)
                 {
-                    LoggingHelper.Log(ex, LoggingHelper.Type.Error);
+                    LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
                 }
 
                 Bundle args = new Bundle();
@@ -636,7 +636,7 @@ namespace PorterTracking.Android
                         pStatus = ViewModel.GetPorterStatusIfNotEquals("available");
 
                         //Send porter status availability
-                        if (AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.FEATURE_SERVICE_MIDDLEWARECOMMUNICATION))
+                        if (AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.UseStatusChangeFromOffline))
                         {
                             ViewModel.SendStatusAvaialble(IsOnline);
                         }
@@ -644,12 +644,12 @@ namespace PorterTracking.Android
 
 
 
-                    if (AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.FEATURE_SERVICE_MIDDLEWARECOMMUNICATION))
+                    if (AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.UseStatusChangeFromOffline))
                     {
                         // In middleware mode the status is only pushed when there is no job, the
                         // job is not accepted, or it is pending and not yet arrived. An accepted
                         // job that is already under way keeps the status set by the porter.
-                        if (pStatus != null && ((job != null && job.GetJobStatus() == JobStatus.PENDING && !job.arrived) || (job == null || !job.acceptedTask)))
+                        if (pStatus != null && ((job != null && job.GetJobStatus() == JobStatus.Not_Started && !job.arrived) || (job == null || !job.acceptedTask)))
                         {
 
                             SetPorterStatus(pStatus);
@@ -659,7 +659,7 @@ namespace PorterTracking.Android
                     {
                         if (pStatus != null)
                         {
-                            if (((job != null && job.GetJobStatus() == JobStatus.PENDING && !job.arrived) || (job == null || !job.acceptedTask)))
+                            if (((job != null && job.GetJobStatus() == JobStatus.Not_Started && !job.arrived) || (job == null || !job.acceptedTask)))
                             {
                                 RunOnUiThread(() =>
                                 {
@@ -692,7 +692,7 @@ namespace PorterTracking.Android
             }
             catch (Exception ex)
             {
-                LoggingHelper.Log(ex, LoggingHelper.Type.Error);
+                LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
             }
             finally
             {
@@ -829,7 +829,7 @@ namespace PorterTracking.Android
                 }
 
                 var message = $"Connectivity change to {(IsOnline ? "Online" : "Offline")} at time: {DateTime.Now.ToString("MM/dd/yyyy hh:mm tt")} ";
-                LoggingHelper.Log(message, LoggingHelper.Type.Information);
+                LoggingHelper.Log(message, LoggingHelper.Type.Info);
 
                 LastIsOnlineValue = IsOnline;
             }
@@ -859,7 +859,7 @@ namespace PorterTracking.Android
                 }
                 catch (Exception ex)
                 {
-                    LoggingHelper.Log(ex, LoggingHelper.Type.Error);
+                    LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
                 }
 
             });
@@ -888,13 +888,13 @@ namespace PorterTracking.Android
             }
             else
             {
-                LoggingHelper.Log("Failed to change the location. DefaultLocation was null", LoggingHelper.Type.Information);
+                LoggingHelper.Log("Failed to change the location. DefaultLocation was null", LoggingHelper.Type.Info);
             }
         }
 
         private void UpdateHomeIcon(bool IsChecked)
         {
-            if (AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.UI_DISABLE_AVAILABILITY))
+            if (AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.ReturnHomeInsteadZoneSelection))
             {
                 try
                 {
@@ -917,7 +917,7 @@ namespace PorterTracking.Android
                 }
                 catch (Exception ex)
                 {
-                    LoggingHelper.Log(ex, LoggingHelper.Type.Error);
+                    LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
                 }
             }
         }
@@ -939,7 +939,7 @@ namespace PorterTracking.Android
                 {
                     var user = DataManager.Instance.GetItem<PorterUser, long>(DataManager.Instance.Session.pkUserId);
                     if (user != null)
-                        LoggingHelper.Log($"User Logout: {user.UserName}", LoggingHelper.Type.Information);
+                        LoggingHelper.Log($"User Logout: {user.UserName}", LoggingHelper.Type.Info);
                 }
                 catch (Exception)
                 {
@@ -992,7 +992,7 @@ namespace PorterTracking.Android
         private void ShowLocationChooseDialog()
         {
             //Disable Locaiton Selection
-            if (AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.UI_DISABLE_LOCATION_SELECT)) return;
+            if (AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.ReturnHomeInsteadZoneSelection)) return;
             var view = LayoutInflater.Inflate(Resource.Layout.dialog_location_choose, null);
             var LocView = view.FindViewById<ItemSelectionView>(Resource.Id.IgrClientSelectionItemSelectionView);
 
@@ -1057,7 +1057,7 @@ namespace PorterTracking.Android
         private void ShowPorterStatusChooseDialog()
         {
             //Disable Porter Status selection
-            if (AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.UI_DISABLE_PORTER_STATUS)) return;
+            if (AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.DisablePorterStatusChange)) return;
 
             var view = LayoutInflater.Inflate(Resource.Layout.dialog_location_choose, null);
             var LocView = view.FindViewById<ItemSelectionView>(Resource.Id.IgrClientSelectionItemSelectionView);
@@ -1102,8 +1102,8 @@ namespace PorterTracking.Android
             if (selection == null) return;
             var choosenStatus = ViewModel.PorterStatuses.SingleOrDefault(x => x.pkStatusId == selection.pkItemId);
 
-            bool MealBreakAllowed = AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.FEATURE_SUPPORTS_MEAL_BREAK);
-            bool EnableAccountability = AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.FEATURE_HELPDESK_BREAK_ACCOUNTABILITY);
+            bool MealBreakAllowed = AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.ResetBreaksWithDuration);
+            bool EnableAccountability = AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.LimitMealBreaks);
             // choosenStatus comes from SingleOrDefault, so these branches assume the selected id
             // matches a known status.
             if (MealBreakAllowed && choosenStatus.CheckItemName.ToLower().Equals("meal break"))
@@ -1235,8 +1235,8 @@ namespace PorterTracking.Android
                 // the current job is not stacked, is pending, primary, allows on-hold and is not
                 // offline.
                 bool allowOnHold =
-                AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.FEATURE_TASK_ALLOWONHOLD) && !currentJob.IsStackedJob;
-                bool currJobIsPending = currentJob.GetJobStatus() == JobStatus.PENDING;
+                AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.UseConcurrentTasks) && !currentJob.IsStackedJob;
+                bool currJobIsPending = currentJob.GetJobStatus() == JobStatus.Not_Started;
                 bool allowOnHoldAndPrimary =
                     allowOnHold && currentJob.primary && currentJob.AllowOnHold && !currentJob.IsOfflineJob;
 
@@ -1323,11 +1323,11 @@ namespace PorterTracking.Android
                 return;
             }
 
-            var modificationType = PorterJob.ModificationType.COMPLETE;
+            var modificationType = PorterJob.ModificationType.TaskFinished;
             // Security jobs are closed as "security helped" instead of "complete".
             if (currentJob.isSecurity)
             {
-                modificationType = PorterJob.ModificationType.SECURITY_HELPED;
+                modificationType = PorterJob.ModificationType.TaskSecurityFinished;
             }
 
             activeJobViewModel.CompleteJob(currentJob, modificationType, IsOnline);

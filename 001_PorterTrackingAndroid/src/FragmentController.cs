@@ -85,7 +85,7 @@ namespace PorterTracking.Android
             }
             catch (Exception x)
             {
-                LoggingHelper.Log(x, LoggingHelper.Type.SystemError);
+                LoggingHelper.Log(x, LoggingHelper.Type.Exception);
             }
 
             return false;
@@ -102,7 +102,7 @@ namespace PorterTracking.Android
             }
             catch (Exception x)
             {
-                LoggingHelper.Log(x, LoggingHelper.Type.SystemError);
+                LoggingHelper.Log(x, LoggingHelper.Type.Exception);
             }
         }
 
@@ -116,7 +116,7 @@ namespace PorterTracking.Android
             }
             catch (Exception x)
             {
-                LoggingHelper.Log(x, LoggingHelper.Type.SystemError);
+                LoggingHelper.Log(x, LoggingHelper.Type.Exception);
             }
         }
 
@@ -134,7 +134,7 @@ namespace PorterTracking.Android
                       }
                       catch (Exception x)
                       {
-                          LoggingHelper.Log(x, LoggingHelper.Type.SystemError);
+                          LoggingHelper.Log(x, LoggingHelper.Type.Exception);
                       }
                   });
         }
@@ -150,7 +150,7 @@ namespace PorterTracking.Android
                     }
                     catch (Exception x)
                     {
-                        LoggingHelper.Log(x, LoggingHelper.Type.SystemError);
+                        LoggingHelper.Log(x, LoggingHelper.Type.Exception);
                     }
                 });
         }

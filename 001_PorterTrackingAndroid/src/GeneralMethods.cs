@@ -124,7 +124,7 @@ namespace PorterTracking.Android
 					if (obj != null && dest != null && setMethod != null)
 						setMethod.Invoke (dest, new object [] { obj });
 				} catch (Exception x) {
-					LoggingHelper.Log (x, LoggingHelper.Type.SystemError);
+					LoggingHelper.Log (x, LoggingHelper.Type.Exception);
 					continue;
 				}
 			}

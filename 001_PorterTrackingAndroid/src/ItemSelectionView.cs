@@ -109,7 +109,7 @@ namespace PorterTracking.Android
             HeaderTitle.Text = Title;
         }
 
-        public void HideSelectionButtons(bool Hide)
+        public void HideSelectionButtons(bool Hide = true)
         {
             if (Hide) { SelectionButtonsFrame.Visibility = ViewStates.Gone; }
             else { SelectionButtonsFrame.Visibility = ViewStates.Visible; }
@@ -183,7 +183,7 @@ namespace PorterTracking.Android
         /// <summary>
         /// Conversion errors are logged and give an empty list instead of propagating.
         /// </summary>
-        public List<CheckBox_ListItem> GetCheckboxItems<T, Tkey>(List<T> lstItems, long? SelectedItemId) where T : class, IItemSecection<Tkey>, new()
+        public List<CheckBox_ListItem> GetCheckboxItems<T, Tkey>(List<T> lstItems, long? SelectedItemId = null) where T : class, IItemSecection<Tkey>, new()
         {
             var lstCheckBoxs = new List<CheckBox_ListItem>();
             try
@@ -191,7 +191,7 @@ namespace PorterTracking.Android
                 //convert into checkbox view
                 lstCheckBoxs = GetCheckboxsFromListView<T, Tkey>(lstItems, SelectedItemId);
             }
-            catch (Exception ex) { LoggingHelper.Log(ex, LoggingHelper.Type.User); }
+            catch (Exception ex) { LoggingHelper.Log(ex, LoggingHelper.Type.Exception); }
             return lstCheckBoxs;
         }
 

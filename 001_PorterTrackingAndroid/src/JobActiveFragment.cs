@@ -16,7 +16,6 @@ using Android.Views;
 using Android.Widget;
 using PorterTracking.Core.Models;
 using PorterTracking.Android.Adapters;
-using PorterTracking.Android.Views.Fragments.Dialogs;
 using System.Collections.Generic;
 using Android.Graphics;
 using static PorterTracking.Core.AppConfig;
@@ -72,13 +71,13 @@ namespace PorterTracking.Android
         public bool HasOrder { get; set; }
         public bool OrderCollected { get; set; }
 
-        private bool UseConcurrentTasks { get { return (PorterTracking.Core.AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.CONCURRENT_TASKS) && !IsStackedJob); } }
-        private bool RequestParts { get { return (PorterTracking.Core.AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.REQUEST_PARTS) && !IsStackedJob); } }
-        private bool SkipStartStep { get { return (PorterTracking.Core.AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.SKIP_START_STEP) && !IsStackedJob); } }
-        private bool EnableResourceAddRemoveButtons { get { return (PorterTracking.Core.AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.REQUEST_PORTER) && !IsStackedJob && !IsOfflineJob); } }
-        private bool AddPostpone { get { return (PorterTracking.Core.AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.POSTPONE) && !IsStackedJob && !IsOfflineJob); } }
-        private bool SkipArriveStep { get { return (PorterTracking.Core.AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.SKIP_ARRIVE_STEP)); } }
-        private bool ShowOnHoldForRequestParts { get { return (PorterTracking.Core.AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.REQUEST_PARTS) && HasOrder && !OrderCollected); } }
+        private bool UseConcurrentTasks { get { return (PorterTracking.Core.AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.UseConcurrentTasks) && !IsStackedJob); } }
+        private bool RequestParts { get { return (PorterTracking.Core.AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.RequestParts) && !IsStackedJob); } }
+        private bool SkipStartStep { get { return (PorterTracking.Core.AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.SkipStartStep) && !IsStackedJob); } }
+        private bool EnableResourceAddRemoveButtons { get { return (PorterTracking.Core.AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.EnableResourceAddRemoveButtons) && !IsStackedJob && !IsOfflineJob); } }
+        private bool AddPostpone { get { return (PorterTracking.Core.AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.AddPostpone) && !IsStackedJob && !IsOfflineJob); } }
+        private bool SkipArriveStep { get { return (PorterTracking.Core.AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.SkipArriveStep)); } }
+        private bool ShowOnHoldForRequestParts { get { return (PorterTracking.Core.AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.RequestParts) && HasOrder && !OrderCollected); } }
 
         #endregion
 
@@ -294,9 +293,9 @@ namespace PorterTracking.Android
                 // This dereferences tempcheck without the null guard used on the line above.
                 // Checklist rows accept clicks only while the job is Active, so the list is
                 // read-only in any other state.
-                Source = new JobActiveCheckListAdapter(tempcheck.Entries.ToList(), currentJob.GetJobStatus() == JobStatus.Active);
+                Source = new JobActiveCheckListAdapter(tempcheck.Entries.ToList(), currentJob.GetJobStatus() == JobStatus.In_Progress);
 
-                if (currentJob.GetJobStatus() == JobStatus.Active)
+                if (currentJob.GetJobStatus() == JobStatus.In_Progress)
                 {
                     (Source as JobActiveCheckListAdapter).ItemClick += JobActiveCheckList_ItemClick;
                     (Source as JobActiveCheckListAdapter).ItemCommentsClick += JobActiveCheckList_ItemCommentsClick;
@@ -319,7 +318,7 @@ namespace PorterTracking.Android
                 ButtonStartTask.Alpha = 1;
             }
 
-            if (currentJob.GetJobStatus() == JobStatus.Active)
+            if (currentJob.GetJobStatus() == JobStatus.In_Progress)
             {
                 ButtonStartTask.Visibility = ViewStates.Gone;
 
@@ -447,7 +446,7 @@ namespace PorterTracking.Android
                 ButtonPostponeJob.Visibility = ViewStates.Gone;
             }
 
-            var Started = currentJob.GetJobStatus() == Core.JobStatus.Active;
+            var Started = currentJob.GetJobStatus() == Core.JobStatus.In_Progress;
             // Adding or releasing resources is offered only once the job has started, or when the
             // start step is skipped. Secondary resources may only release themselves, and primary
             // resources may only request more.
@@ -489,11 +488,11 @@ namespace PorterTracking.Android
                 ButtonPostponeJob.Visibility = ViewStates.Gone;
             }
 
-            // Stacked child jobs that are merely Selected or already Completed show no action
+            // Stacked child jobs that are Cancelled or already Completed show no action
             // buttons. This runs last so that it overrides every earlier visibility decision.
             if (IsStackedJob)
             {
-                if (currentJob.GetJobStatus() == Core.JobStatus.Selected ||
+                if (currentJob.GetJobStatus() == Core.JobStatus.Cancelled ||
                     currentJob.GetJobStatus() == Core.JobStatus.Completed)
                 {
                     ButtonComplete.Visibility = ViewStates.Gone;
@@ -906,7 +905,7 @@ namespace PorterTracking.Android
                 }
                 else
                 {
-                    CompleteJob(PorterJob.ModificationType._SPENT_TIME);
+                    CompleteJob(PorterJob.ModificationType.TaskFinishedSecondarySignOff);
                 }
 
                 _dialog?.Dismiss();
@@ -931,10 +930,10 @@ namespace PorterTracking.Android
             }
             else
             {
-                PorterJob.ModificationType ModType = PorterJob.ModificationType.Completed;
+                PorterJob.ModificationType ModType = PorterJob.ModificationType.TaskFinished;
                 if (currentJob.isSecurity)
                 {
-                    ModType = PorterJob.ModificationType.CompletedSecurity;
+                    ModType = PorterJob.ModificationType.TaskSecurityFinished;
                 }
 
                 if (!currentJob.requirePorterJobCompletionComments)
@@ -983,10 +982,10 @@ namespace PorterTracking.Android
             // has no effect on the output.
             currentJob.SignatureImage = ProcessImageForSaving(SignatureImage);
 
-            PorterJob.ModificationType ModType = PorterJob.ModificationType.CompletedDelivery;
+            PorterJob.ModificationType ModType = PorterJob.ModificationType.TaskFinishedWithSignOff;
             if (currentJob.isSecurity)
             {
-                ModType = PorterJob.ModificationType.CompletedDeliverySecurity;
+                ModType = PorterJob.ModificationType.TaskSecurityFinishedWithSignOff;
             }
 
             if (!currentJob.requirePorterJobCompletionComments)
@@ -1026,7 +1025,7 @@ namespace PorterTracking.Android
         {
             // An active job that records time cannot be postponed until every resource has signed
             // off. This is the same rule as in ShowSignOffTime.
-            if (currentJob.GetJobStatus() == Core.JobStatus.Active && currentJob.RequirePorterJobTimeSpent && !currentJob.AllowJobComplete)
+            if (currentJob.GetJobStatus() == Core.JobStatus.In_Progress && currentJob.RequirePorterJobTimeSpent && !currentJob.AllowJobComplete)
             {
                 ShowAlertOK("Please make sure that all resources have signed off.");
                 return;
@@ -1142,7 +1141,7 @@ namespace PorterTracking.Android
                 {
                     if (currentJob.isSecurity)
                     {
-                        ModType = PorterJob.ModificationType.CompletedSecurity;
+                        ModType = PorterJob.ModificationType.TaskSecurityFinished;
                     }
                     ShowJobCompletionCommentsPopup(ModType);
                 }
@@ -1201,10 +1200,10 @@ namespace PorterTracking.Android
                 // of using the ModType that was passed in.
                 if (currentJob.requirePorterJobCompletionComments)
                 {
-                    PorterJob.ModificationType models = PorterJob.ModificationType.Completed;
+                    PorterJob.ModificationType models = PorterJob.ModificationType.TaskFinished;
                     if (currentJob.isSecurity)
                     {
-                        models = PorterJob.ModificationType.CompletedSecurity;
+                        models = PorterJob.ModificationType.TaskSecurityFinished;
                     }
                     ShowJobCompletionCommentsPopup(models);
                 }

@@ -66,11 +66,11 @@ namespace PorterTracking.Android
                 {                 
                     itemHolder.NameTextView.SetTextColor(Color.Red);
                 }
-                else if (itemData.TextColor == ItemColor.Yellow)
+                else if (itemData.TextColor == ItemColor.Amber)
                 {
                     itemHolder.NameTextView.SetTextColor(new Color(255, 194, 0));
                 }
-                else if (itemData.TextColor == ItemColor.Black)
+                else if (itemData.TextColor == ItemColor.Default)
                      itemHolder.NameTextView.SetTextColor(new Color(129,129,129));
             }
 

@@ -118,7 +118,7 @@ namespace PorterTracking.Android
             }
             catch (Exception ex)
             {
-                LoggingHelper.Log(ex, LoggingHelper.Type.Error);
+                LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
                 JobInfoTextView.Text = string.Empty;
             }
 
@@ -146,7 +146,7 @@ namespace PorterTracking.Android
             }
             catch (Exception ex)
             {
-                LoggingHelper.Log(ex, LoggingHelper.Type.Error);
+                LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
                 return;
             }
 

@@ -179,7 +179,7 @@ namespace PorterTracking.Android
             {
                 // If the views are not bound yet, the method stops here and the later visibility
                 // changes are never reached.
-                LoggingHelper.Log(ex, LoggingHelper.Type.Fatal);
+                LoggingHelper.Log(ex, LoggingHelper.Type.Critical);
                 return;
             }
             if (this.currentJob == null)
@@ -280,19 +280,19 @@ namespace PorterTracking.Android
             ViewModel.AcceptTask(currentJob, IsOnline(), 0, 0);
             StopNotificationSound();
             // The forced refresh runs right after the view-model call, which is not awaited here.
-            RefreshView(forceRefresh: true);
+            RefreshView(true);
         }
         public virtual void JobAcceptedWithDelay(long DelayReasonId, short minutes)
         {
             ViewModel.AcceptTask(currentJob, IsOnline(), DelayReasonId, minutes);
             StopNotificationSound();
-            RefreshView(forceRefresh: true);
+            RefreshView(true);
         }
         public virtual void RejectJob(long RejectReasonId, string CustomReason = "")
         {
             ViewModel.RejectTask(currentJob, RejectReasonId, CustomReason, IsOnline());
             StopNotificationSound();
-            RefreshView(forceRefresh: true);
+            RefreshView(true);
         }
     }
 }

@@ -76,9 +76,9 @@ namespace PorterTracking.Android
             {
                 if (tmpItem.TextColor == ItemColor.Red)
                     itemHolder.NameTextView.SetTextColor(Color.Red);
-                else if (tmpItem.TextColor == ItemColor.Orange)
+                else if (tmpItem.TextColor == ItemColor.Amber)
                     itemHolder.NameTextView.SetTextColor(new Color(255, 194, 0));
-                else if (tmpItem.TextColor == ItemColor.Gray)
+                else if (tmpItem.TextColor == ItemColor.Default)
                     itemHolder.NameTextView.SetTextColor(new Color(129, 129, 129));
             }
         }
@@ -109,7 +109,7 @@ namespace PorterTracking.Android
                 case PopupType.JobInstructions:
                     this.ShowJobInstructionsPopup(tmpItem.Name);
                     break;
-                case PopupType.Checklist:
+                case PopupType.CheckList:
                     this.ShowChecklistPopup(tmpItem.Name);
                     break;
                 default:
@@ -125,7 +125,7 @@ namespace PorterTracking.Android
 
             if (input == null)
             {
-                LoggingHelper.Log("ShowChecklistPopup inputView is empty", LoggingHelper.Type.Error);
+                LoggingHelper.Log("ShowChecklistPopup inputView is empty", LoggingHelper.Type.Exception);
                 return;
             }
 
@@ -137,13 +137,13 @@ namespace PorterTracking.Android
             }
             catch (Exception x)
             {
-                LoggingHelper.Log(x, LoggingHelper.Type.SystemError);
+                LoggingHelper.Log(x, LoggingHelper.Type.Exception);
             }
 
             // An error occurred
             if (checklistLocations == null || checklistLocations.Entries == null ||  !checklistLocations.Entries.Any()) 
             {
-                LoggingHelper.Log("ShowChecklistPopup Entries are empty", LoggingHelper.Type.Error);
+                LoggingHelper.Log("ShowChecklistPopup Entries are empty", LoggingHelper.Type.Exception);
                 return;
             }
 

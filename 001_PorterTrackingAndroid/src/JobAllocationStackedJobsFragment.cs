@@ -119,7 +119,7 @@ namespace PorterTracking.Android
             }
             catch (Exception ex)
             {
-                LoggingHelper.Log(ex, LoggingHelper.Type.Error);
+                LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
 
                 // If the text cannot be set, the error is logged and the view is cleared instead
                 // of crashing.
@@ -155,7 +155,7 @@ namespace PorterTracking.Android
             }
             catch (Exception ex)
             {
-                LoggingHelper.Log(ex, LoggingHelper.Type.Error);
+                LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
 
                 return;
             }

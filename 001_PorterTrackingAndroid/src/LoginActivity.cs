@@ -92,7 +92,7 @@ namespace PorterTracking.Android
 
             VersionLabel.Text = string.Format("Version {0}", pInfo.VersionName);
 
-            LoggingHelper.Log(string.Format("Version {0}", pInfo.VersionName), LoggingHelper.Type.Information);
+            LoggingHelper.Log(string.Format("Version {0}", pInfo.VersionName), LoggingHelper.Type.Info);
 
             // The result is ignored. A fixable Play Services problem only shows a warning, and
             // login can still go ahead.
@@ -165,7 +165,7 @@ namespace PorterTracking.Android
             }
             catch (Exception ex)
             {
-                LoggingHelper.Log(ex, LoggingHelper.Type.Error);
+                LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
             }
 
             return true;
@@ -210,7 +210,7 @@ namespace PorterTracking.Android
 		{
 			base.OnResume();            
 
-            if (AppConfig.CurrentSite != WebServicesConfig.DeploySite.Unknown)
+            if (AppConfig.CurrentSite != WebServicesConfig.DeploySite.Appstore)
             {
                 if (IsOnline && FirstRun)
                 {
@@ -330,7 +330,7 @@ namespace PorterTracking.Android
 
         public void GetInitialConfigData()
         {
-            if (AppConfig.CurrentSite == WebServicesConfig.DeploySite.Unknown)
+            if (AppConfig.CurrentSite == WebServicesConfig.DeploySite.Appstore)
             {
                 ShowAppstoreConfigWarning();
             }
@@ -366,7 +366,7 @@ namespace PorterTracking.Android
                 }
                 catch (Exception ex)
                 {
-                    LoggingHelper.Log(ex, LoggingHelper.Type.Error);
+                    LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
 
                     // Falls back to a plain alert. A second failure is only logged so nothing
                     // escapes the UI callback.
@@ -376,7 +376,7 @@ namespace PorterTracking.Android
                     }
                     catch (Exception ex2)
                     {
-                        LoggingHelper.Log(ex2, LoggingHelper.Type.Error);
+                        LoggingHelper.Log(ex2, LoggingHelper.Type.Exception);
                     }
                 }
             });
@@ -506,7 +506,7 @@ namespace PorterTracking.Android
             }
 
             ViewModel.LoadSession(UsernameText.Text, IsOnline);
-            LoggingHelper.Log(string.Format("Logged in as {0}", UsernameText.Text), LoggingHelper.Type.Information);
+            LoggingHelper.Log(string.Format("Logged in as {0}", UsernameText.Text), LoggingHelper.Type.Info);
 
             // Online, the jobs screen opens from ViewModel_PorterSynchroniseFinished after the
             // sync. Offline, it opens at once.
@@ -637,7 +637,7 @@ namespace PorterTracking.Android
         {
             // When the feature is disabled, pressing OK goes back to the settings dialog rather
             // than opening the sound options.
-            if (AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.SoundConfigurationDisabled))
+            if (AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.DisableSoundConfigs))
             {
                 Action DialogResponseAction = () =>
                             {
@@ -811,7 +811,7 @@ namespace PorterTracking.Android
                 if (!string.IsNullOrEmpty(SiteIdEditText.Text))
                 {
                     WebServicesConfig.DeploySite Site = AppConfig.ConvertStringToDeploySite(SiteIdEditText.Text);
-                    if (Site == WebServicesConfig.DeploySite.Unknown)
+                    if (Site == WebServicesConfig.DeploySite.Appstore)
                     {
                         ShowAlertOK("Invalid Id", true);
                         return;
@@ -995,7 +995,7 @@ namespace PorterTracking.Android
                 }
                 catch (Exception ex)
                 {
-                    LoggingHelper.Log(ex, LoggingHelper.Type.Error);
+                    LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
                 }
 
             });

@@ -50,7 +50,7 @@ namespace PorterTracking.Android
         {
             // This check reads CurrentSite before it is reassigned below, so it sees the value
             // from before this call.
-            if (AppConfig.CurrentSite == WebServicesConfig.DeploySite.VALT3) 
+            if (AppConfig.CurrentSite == WebServicesConfig.DeploySite.Appstore) 
             {
                 AppConfig.ShouldShowSiteConfiguration = true;
             }
@@ -88,7 +88,7 @@ namespace PorterTracking.Android
             }
             catch (System.Exception ex)
             {
-                LoggingHelper.Log(ex, LoggingHelper.Type.Error);
+                LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
             }
         }
 

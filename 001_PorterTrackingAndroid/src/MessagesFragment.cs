@@ -135,7 +135,7 @@ namespace PorterTracking.Android
 			}
 			catch (Exception ex)
             {
-				LoggingHelper.Log(ex, LoggingHelper.Type.Error);
+				LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
             }
 
 			return true;
@@ -163,7 +163,7 @@ namespace PorterTracking.Android
 					}
 					catch (Exception ex)
                     {
-						LoggingHelper.Log(ex, LoggingHelper.Type.Error);
+						LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
                     }
 					await ViewModel.DeleteTicket(IsOnline(), ticket);
 			};
@@ -410,7 +410,7 @@ namespace PorterTracking.Android
 				}
 				catch (Exception ex)
 				{					
-					LoggingHelper.Log(ex, LoggingHelper.Type.Error);
+					LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
 				}
 			});
 		}

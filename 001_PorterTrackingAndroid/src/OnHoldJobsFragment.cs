@@ -211,7 +211,7 @@ namespace PorterTracking.Android
             ss.SetSpan(new StyleSpan(TypefaceStyle.Bold), 0, label.Length, SpanTypes.ExclusiveExclusive);
             viewHolder.TimeTextView.SetText(ss, TextView.BufferType.Spannable);
 
-            bool isStackedEnabled = AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.StackedJobs);
+            bool isStackedEnabled = AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.UseConcurrentTasks);
 
             // Resume is offered only when stacked jobs are enabled and the job is the primary one
             // of its stack.

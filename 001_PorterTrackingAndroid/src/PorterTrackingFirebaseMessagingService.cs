@@ -19,17 +19,17 @@ namespace PorterTracking.Android
             bool hasConnection = false;
             try
             {
-                LoggingHelper.Log($"New Message Received From: {message.From}", LoggingHelper.Type.Normal);
+                LoggingHelper.Log($"New Message Received From: {message.From}", LoggingHelper.Type.Info);
                 var notification = message.GetNotification();
                 if (notification != null)
                 {
-                    LoggingHelper.Log($"Notification Message Body: {message.From}", LoggingHelper.Type.Normal);
+                    LoggingHelper.Log($"Notification Message Body: {message.From}", LoggingHelper.Type.Info);
                 }
                 try
                 {
                     // The internal messaging branch applies only to the porter tracking app; other
                     // app flavours always run a full synchronisation.
-                    if (AppFlags.HasFlag(PorterTrackingFlags.PorterTrackingApp))
+                    if (AppFlags.HasFlag(PorterTrackingFlags.UsePorterMessages))
                     {
                         // A message with no data, or no "appname" key, is treated like any other
                         // message and triggers a full synchronisation.
@@ -52,13 +52,13 @@ namespace PorterTracking.Android
                 }
                 catch (Exception exx)
                 {
-                    LoggingHelper.Log(exx, LoggingHelper.Type.Error);
+                    LoggingHelper.Log(exx, LoggingHelper.Type.Exception);
                 }
 
             }
             catch (Exception ex)
             {
-                LoggingHelper.Log(ex, LoggingHelper.Type.Error);
+                LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
             }
             // Connectivity is read again here because the earlier check runs only on the internal
             // messaging path.

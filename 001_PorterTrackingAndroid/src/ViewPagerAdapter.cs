@@ -51,7 +51,7 @@ namespace PorterTracking.Android
             MessagesPos = 2;
             FragmentsDic = new Dictionary<string, global::Android.Support.V4.App.Fragment>();
             this.context = context;
-            if (AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.EnableOnHoldLogic))
+            if (AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.UseConcurrentTasks))
             {
                 TabTitles = new string[] { "Active", "On Hold", "Scheduled" }; ;
                 // Tab order becomes Active 0, On Hold 1, Scheduled 2; TabTitles and the positions
@@ -60,7 +60,7 @@ namespace PorterTracking.Android
                 ScheduledTapPos = 2;
             }
 
-            if (AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.EnableMessages))
+            if (AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.UsePorterMessages))
             {
                 List<string> TabTitlesList = TabTitles.ToList();
                 TabTitlesList.Add("Messages");
@@ -258,7 +258,7 @@ namespace PorterTracking.Android
             }
             catch (Java.Lang.Exception EX)
             {
-                LoggingHelper.Log(EX, LoggingHelper.Type.Error);
+                LoggingHelper.Log(EX, LoggingHelper.Type.Exception);
             }
         }
 
@@ -573,7 +573,7 @@ namespace PorterTracking.Android
             {
                 // On failure the text built so far is still returned, so a row can show a partial
                 // description instead of crashing the bind.
-                LoggingHelper.Log(EX, LoggingHelper.Type.Error);
+                LoggingHelper.Log(EX, LoggingHelper.Type.Exception);
             }
             return description;
         }
@@ -658,7 +658,7 @@ namespace PorterTracking.Android
                     }
                     catch (Exception EX)
                     {
-                        LoggingHelper.Log(EX, LoggingHelper.Type.Error);
+                        LoggingHelper.Log(EX, LoggingHelper.Type.Exception);
                     }
 
                     ViewModel.RejectTask(SelJob, rejectReason.pkItemId, "", parrent.IsOnline());
@@ -704,7 +704,7 @@ namespace PorterTracking.Android
                 }
                 catch (Exception EX)
                 {
-                    LoggingHelper.Log(EX, LoggingHelper.Type.Error);
+                    LoggingHelper.Log(EX, LoggingHelper.Type.Exception);
                 }
 
                 ViewModel.RejectTask(SelJob, pkItemId, reason, parrent.IsOnline());
@@ -756,7 +756,7 @@ namespace PorterTracking.Android
 
             try
             {
-                LoggingHelper.Log("Refreshed Token received", LoggingHelper.Type.Trace);
+                LoggingHelper.Log("Refreshed Token received", LoggingHelper.Type.Info);
 
                 // Without a session there is no user id to link the token to, so the refreshed
                 // token is only logged and not sent.
@@ -766,13 +766,13 @@ namespace PorterTracking.Android
                     // The token is read from FirebaseInstanceId after the refresh and sent online
                     // with the porter's user id.
                     DataManager.Instance.mSynch.UpdateResourceFMCToken_Async(true, PorterUserId, FirebaseInstanceId.Instance.Token);
-                    LoggingHelper.Log("Token updated online through UpdateResourceFMCToken", LoggingHelper.Type.Trace);
+                    LoggingHelper.Log("Token updated online through UpdateResourceFMCToken", LoggingHelper.Type.Info);
                 }
 
             }
             catch(Exception EX)
             {
-               LoggingHelper.Log(EX, LoggingHelper.Type.Error);
+               LoggingHelper.Log(EX, LoggingHelper.Type.Exception);
             }
         }
     }

@@ -16,7 +16,6 @@ using PorterTracking.Android.Adapters;
 using PorterTracking.Core;
 using Debug = System.Diagnostics.Debug;
 using AlertDialog = Android.Support.V7.App.AlertDialog;
-using PorterTracking.Android.Dialogs;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Views.Animations;
@@ -149,7 +148,7 @@ namespace PorterTracking.Android.Activities
 
 			if (view == null)
 			{
-				LoggingHelper.Log("Inside ShowConfirmDialog , LocView is null!", LoggingHelper.Type.Error);
+				LoggingHelper.Log("Inside ShowConfirmDialog , LocView is null!", LoggingHelper.Type.Exception);
 				return;
 			}
 
@@ -233,7 +232,7 @@ namespace PorterTracking.Android.Activities
 			{
 				long userId = DM.Session.pkUserId;
 
-				var new_jobLoggingTemplate = new JobLoggingTemplate();
+				var new_jobLoggingTemplate = new Core.JobLoggingTemplate();
 				new_jobLoggingTemplate.Field = listJobLogField.ToArray();
 
 				// The payload is the template serialized as XML, encoded as UTF-8, then compressed
@@ -291,7 +290,7 @@ namespace PorterTracking.Android.Activities
 				}
 				catch (Exception ex)
 				{
-					LoggingHelper.Log(ex, LoggingHelper.Type.Fatal);
+					LoggingHelper.Log(ex, LoggingHelper.Type.Critical);
 
 					ResponseTextView.Text = "Ops, something went wrong... If this persist please contact your IT administrator.";
 

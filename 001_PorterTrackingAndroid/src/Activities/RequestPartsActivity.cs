@@ -125,7 +125,7 @@ namespace PorterTracking.Android.Activities
 
                 // A completed job that needs time spent may be ordered against only once every
                 // resource has signed off.
-                if (job.GetJobStatus() == JobStatus.COMPLETED && job.RequirePorterJobTimeSpent)
+                if (job.GetJobStatus() == JobStatus.Completed && job.RequirePorterJobTimeSpent)
                 {
                     if (!job.AllowJobComplete)
                     {
@@ -197,7 +197,7 @@ namespace PorterTracking.Android.Activities
 
             if (LocView == null)
             {
-                PorterTracking.Core.LoggingHelper.Log("Inside ShowConfirmDialog , LocView is null!", PorterTracking.Core.LoggingHelper.Type.WARNING);
+                PorterTracking.Core.LoggingHelper.Log("Inside ShowConfirmDialog , LocView is null!", PorterTracking.Core.LoggingHelper.Type.Warning);
                 return;
             }
 
@@ -423,7 +423,7 @@ namespace PorterTracking.Android.Activities
                     if (!string.IsNullOrEmpty(OrderResult.Result))
                     {
                         json = SerializationHelper.Instance.DeserializeObjectJson<ServiceResponse>(OrderResult.Result);
-                        LoggingHelper.Log(OrderResult.Result, LoggingHelper.Type.INFO);
+                        LoggingHelper.Log(OrderResult.Result, LoggingHelper.Type.Info);
                     }
 
                     if (OrderResult.Success)
@@ -450,7 +450,7 @@ namespace PorterTracking.Android.Activities
                                 ResponseTextView.Text = ExceptionMessage;
                             }
 
-                            LoggingHelper.Log(string.Format("ConfirmOrder gperation failed with error:\n\n{0}", json.Status.ElementAt(1)), LoggingHelper.Type.INFO);
+                            LoggingHelper.Log(string.Format("ConfirmOrder gperation failed with error:\n\n{0}", json.Status.ElementAt(1)), LoggingHelper.Type.Info);
                             return false;
                         }
                         else if (AllSuccess)
@@ -487,7 +487,7 @@ namespace PorterTracking.Android.Activities
                             }
                             catch(Exception ex)
                             {
-                                LoggingHelper.Log(ex, LoggingHelper.Type.ERROR);
+                                LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
                             }
                             ResponseTextView.Text = json.Status.ElementAt(1);
                             ViewModel.SetOrderToTask(JobTaskId, OrderId);
@@ -567,7 +567,7 @@ namespace PorterTracking.Android.Activities
                 }
                 catch (Exception ex)
                 {
-                    LoggingHelper.Log(ex, LoggingHelper.Type.ERROR);
+                    LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
                     ResponseTextView.Text = "Ops, something went wrong... If this persist please contact your IT administrator.";
                     return false;
                 }
@@ -604,7 +604,7 @@ namespace PorterTracking.Android.Activities
             }
             catch (Exception ex)
             {
-                LoggingHelper.Log(ex, LoggingHelper.Type.ERROR);
+                LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
             }
 
             return items;

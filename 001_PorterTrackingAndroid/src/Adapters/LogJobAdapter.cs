@@ -246,7 +246,7 @@ namespace PorterTracking.Android.Adapters
             ItemSelectionView LocationView = LocView.FindViewById<ItemSelectionView>(Resource.Id.ItemSelectionView);
             if (LocationView == null)
             {
-                LoggingHelper.Log("Inside ShowOptionListPicker , LocView is null!", LoggingHelper.Type.ERROR);
+                LoggingHelper.Log("Inside ShowOptionListPicker , LocView is null!", LoggingHelper.Type.Exception);
                 return;
             }
 

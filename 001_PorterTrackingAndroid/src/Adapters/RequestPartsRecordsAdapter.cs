@@ -454,4 +454,13 @@ namespace PorterTracking.Android.Adapters
 
         }
     }
+
+    /// <summary>
+    /// Row kinds of RequestPartsRecordsAdapter: position 0 is the add-new cell, every other row a record.
+    /// </summary>
+    public enum ViewType
+    {
+        AddNew = 0,
+        Record = 1
+    }
 }

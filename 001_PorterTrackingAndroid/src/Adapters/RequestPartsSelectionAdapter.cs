@@ -167,7 +167,7 @@ namespace PorterTracking.Android.Adapters
 
             if (LocView == null)
             {
-                LoggingHelper.Log("Inside ShowConfirmDialog , LocView is null!", LoggingHelper.Type.ERROR);
+                LoggingHelper.Log("Inside ShowConfirmDialog , LocView is null!", LoggingHelper.Type.Exception);
                 return;
             }
 

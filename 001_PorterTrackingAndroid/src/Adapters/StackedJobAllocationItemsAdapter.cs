@@ -76,7 +76,7 @@ namespace PorterTracking.Android.Adapters
                 coloredText = new SpannableString(itemtext);
                 // Colours: green for delivered or delivered and received, red for cancelled, blue
                 // for in progress, black for all others.
-                if(item.GetJobStatus() == JobStatus.Delivered || item.GetJobStatus() == JobStatus.DeliveredAndReceived)
+                if(item.GetJobStatus() == JobStatus.Completed)
                 {
                     coloredText.SetSpan(new ForegroundColorSpan(Color.Green), 0, itemtext.Length, SpanTypes.ExclusiveExclusive);
                 }
@@ -84,7 +84,7 @@ namespace PorterTracking.Android.Adapters
                 {
                     coloredText.SetSpan(new ForegroundColorSpan(Color.Red), 0, itemtext.Length, SpanTypes.ExclusiveExclusive);
                 }
-                else if (item.GetJobStatus() == JobStatus.InProgress)
+                else if (item.GetJobStatus() == JobStatus.In_Progress)
                 {
                     coloredText.SetSpan(new ForegroundColorSpan(Color.Blue), 0, itemtext.Length, SpanTypes.ExclusiveExclusive);
                 }
@@ -117,16 +117,16 @@ namespace PorterTracking.Android.Adapters
             string statusString = thestatus.ToString();
             switch(thestatus)
             {
-                case JobStatus.Accepted:
+                case JobStatus.Accepted_Not_Started:
                     statusString = "Accepted Not Started";
                     break;
-                case JobStatus.InProgress:
+                case JobStatus.In_Progress:
                     statusString = "In Progress";
                     break;
-                case JobStatus.OnHold:
+                case JobStatus.On_Hold:
                     statusString = "On Hold";
                     break;
-                case JobStatus.Requested:
+                case JobStatus.Not_Started:
                     statusString = "Not Started";
                     break;
             }

@@ -51,7 +51,7 @@ namespace PorterTracking.Android.Helpers
 			}
 			catch (Exception ex)
 			{
-                LoggingHelper.Log(ex, LoggingHelper.Type.Error);
+                LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
 			}
 			// Null is returned only when scanning threw.
 			return null;

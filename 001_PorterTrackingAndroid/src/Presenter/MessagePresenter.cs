@@ -60,7 +60,7 @@ namespace PorterTracking.Android.Presenter
                 // Seeded rows are excluded from deletion by their flags and chat types, since
                 // server lists never contain them; without this filter every merge would delete
                 // the seed rows.
-                var DeleteChats = ChatObjects.Where(i => !i.IsSystemGenerated && i.GetChatType() != ChatType.Action && i.GetChatType() != ChatType.Info && !ChatList.Any(si => si.Id.Equals(i.Id))).ToList();
+                var DeleteChats = ChatObjects.Where(i => !i.IsSystemGenerated && i.GetChatType() != ChatObjectBase.ACTION_OBJECT && i.GetChatType() != ChatObjectBase.ACTION_INFO && !ChatList.Any(si => si.Id.Equals(i.Id))).ToList();
 
                 //insert all the new messages
                 ChatObjects.AddRange(NewChats);

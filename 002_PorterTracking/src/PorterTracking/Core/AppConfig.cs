@@ -52,7 +52,8 @@ namespace PorterTracking.Core
             AllowManualTaskSelectionOnAllocation = 4096,
             RequestParts = 8192,
             UsePorterMessages = 16384,
-            DisablePorterStatusChange = 32768
+            DisablePorterStatusChange = 32768,
+            UpdateUserLoginOnResume = 65536
         }
 
 
@@ -299,6 +300,8 @@ namespace PorterTracking.Core
                     | PorterTrackingFlags.SendDeviceName
                     | PorterTrackingFlags.UseConcurrentTasks
                     | PorterTrackingFlags.AllowManualTaskSelectionOnAllocation
+                    | PorterTrackingFlags.LimitMealBreaks
+                    | PorterTrackingFlags.UpdateUserLoginOnResume
                     ;
                 if (Platform == MobilePlatform.iOS)
                     CallContactNumber = "tel:01632960000";

@@ -410,6 +410,14 @@ namespace PorterTracking.Core
             return DM.GetStackedJobsItemsFromParentJobId(fkParentJobId).Count > 1 ? true : false;
         }
 
+        /// <summary>
+        /// True while the job is still stored locally; a sync may have removed it.
+        /// </summary>
+        public bool JobExist(long Id)
+        {
+            return DM.GetItem<PorterJob, long>(Id) != null;
+        }
+
         public List<PostponeReason> GetPostponeReason()
         {
             var Results = new List<PostponeReason>();

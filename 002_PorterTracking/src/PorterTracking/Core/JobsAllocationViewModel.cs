@@ -200,6 +200,14 @@ namespace PorterTracking.Core
         }
 
         /// <summary>
+        /// True while the job is still stored locally; a sync may have removed it.
+        /// </summary>
+        public bool JobExist(long Id)
+        {
+            return DM.GetItem<PorterJob, long>(Id) != null;
+        }
+
+        /// <summary>
         /// This is the async form of the lookup. On failure it logs and returns an empty list
         /// rather than throwing.
         /// </summary>

@@ -144,12 +144,8 @@ namespace PorterTracking.Core
 
             ServicesFolderDic.Add(DeploySite.DalnerenTormerex, @"/DalnerenTormerexWebServices/RestServices");
 
-            ServicesFolderDic.Add(DeploySite.VALT3, @"/VALT3WebServices/RestServices");
-
             // An empty folder puts the service file directly under the host.
             ServicesFolderDic.Add(DeploySite.Appstore, @"");
-
-            ServicesFolderDic.Add(DeploySite.Unknown, @"");
         }
 
         /// <summary>
@@ -298,11 +294,7 @@ namespace PorterTracking.Core
 
             ABRoyalBelvovia,
 
-            DalnerenTormerex,
-
-            VALT3,
-
-            Unknown
+            DalnerenTormerex
        
         }
     }
