@@ -1570,12 +1570,8 @@
         
         public virtual void ReadXml(System.Xml.XmlReader reader)
         {
-            if (reader.IsEmptyElement)
-            {
-                reader.Read();
-                return;
-            }
-            reader.ReadStartElement();
+            // The serializer hands the reader over inside the result element (IsAny), so every
+            // element up to the result's end is one node.
             while (reader.NodeType != System.Xml.XmlNodeType.EndElement && !reader.EOF)
             {
                 if (reader.NodeType == System.Xml.XmlNodeType.Element)
@@ -1584,10 +1580,9 @@
                 }
                 else
                 {
-                    reader.Read();
+                    reader.Skip();
                 }
             }
-            reader.ReadEndElement();
         }
     }
     

@@ -35,14 +35,12 @@ namespace PorterTracking.Core
         public String DataText { get; set; }
 
         /// <summary>
-        /// Internal setters still let XmlSerializer fill these only if the serializer can reach
-        /// them; code outside this assembly cannot set them.
         /// </summary>
         [XmlAttribute("ReadOnly")]
-        public Boolean ReadOnly { get; internal set; }
+        public Boolean ReadOnly { get; set; }
 
         [XmlAttribute("UseClientDefaultValue")]
-        public Boolean UseClientDefaultValue { get; internal set; }
+        public Boolean UseClientDefaultValue { get; set; }
 
         /// <summary>
         /// Holds the field's entered or default value as text.

@@ -57,10 +57,6 @@ namespace PorterTracking.Core
                 RestClient.ClientCredentials.UserName.Password = GM.GetLicenseString(WebServiceURI.Uri.ToString());
             }
 
-            // The operation timeout comes from OP_Timeout, kept apart from the binding's
-            // HTTP_Timeout. The value is cast to int seconds, so a fractional config value is
-            // truncated. For example, 30.9 becomes 30 seconds.
-            RestClient.InnerChannel.OperationTimeout = new System.TimeSpan(0, 0, (int)AppConfig.OP_Timeout);
             RestClient.OpenAsync();
             RestClient.OpenCompleted += new EventHandler<AsyncCompletedEventArgs>(RestClient_OpenCompleted);
         }
@@ -1320,6 +1316,11 @@ namespace PorterTracking.Core
             // Handlers for the service operations are attached only once the channel has opened.
             // Until this runs, any call's completion event has no handler here, so its result is
             // never stored and its pending-service count is never decreased.
+            // The operation timeout comes from OP_Timeout, kept apart from the binding's
+            // HTTP_Timeout. The value is cast to int seconds, so a fractional config value is
+            // truncated. For example, 30.9 becomes 30 seconds. The channel is read only once it
+            // is open: reading it earlier opens the factory and the client's own open then fails.
+            RestClient.InnerChannel.OperationTimeout = new System.TimeSpan(0, 0, (int)AppConfig.OP_Timeout);
             RegisterEvents();
         }
        
