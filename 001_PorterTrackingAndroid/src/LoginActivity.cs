@@ -26,7 +26,7 @@ namespace PorterTracking.Android
     /// SingleInstance keeps one login task, so returning from the jobs screen or a picker comes
     /// back to this same instance and its fields, such as FirstRun.
     /// </summary>
-    [Activity(Label = "Porter Tracking", LaunchMode = global::Android.Content.PM.LaunchMode.SingleInstance)]
+    [Activity(Label = "Porter Tracking", MainLauncher = true, LaunchMode = global::Android.Content.PM.LaunchMode.SingleInstance)]
     public class LoginActivity : ActivityContoller<LoginViewModel>
     {
         #region Members
