@@ -48,7 +48,7 @@ namespace PorterTracking.Tests
         public void LogoutReturnsToLoginAndTheServerHasThePorterOffline()
         {
             var screen = LastScreen(Run("PorterDev", LoginAsPorter1.Concat(new[]
-                { "select toolbar_logout", "button OK", "waitfor == LoginActivity", "wait 1000" }).ToArray()));
+                { "up", "button OK", "waitfor == LoginActivity", "wait 1000" }).ToArray()));
 
             Assert.Contains("== LoginActivity", screen);
             Assert.Equal(Offline, StatusOf(1));
