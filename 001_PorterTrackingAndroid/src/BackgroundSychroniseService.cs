@@ -241,6 +241,9 @@ namespace PorterTracking.Android
                 SynchTimer.Dispose();
                 SynchTimer = null;
             }
+            // Ends the service, so OnDestroy drops its sync subscriptions and a sync finishing after
+            // logout no longer posts the foreground notification again.
+            StopSelf();
         }
 
         // This runs on a thread-pool thread, not the UI thread.

@@ -110,6 +110,7 @@ namespace Android.App
         public abstract IBinder OnBind(Intent intent);
         public virtual StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId) => StartCommandResult.Sticky;
         internal int ForegroundId;
+        public void StopSelf() => Host.StopService(this);
         public void StartForeground(int id, Notification notification) { ForegroundId = id; NotificationManager.Post(id, notification, "foreground "); }
         public void StopForeground(bool removeNotification)
         {

@@ -1,8 +1,8 @@
 // Stand-in for the Android system around the app (not an Android API): the main thread and its queue,
 // the activity stack and lifecycles, intents routed to activities, services and receivers, system
 // screens (pickers, permission prompts, the barcode scanner) left pending until the device answers
-// them, and the record of toasts, notifications, sounds and vibrations. `Host` is the small API the
-// console device (stubs/Device) uses to set the device up and to use the app as a person would.
+// them, the record of toasts, notifications, sounds and vibrations, and the clock for long waits. `Host` is
+// the small API the console device (stubs/Device) uses to set the device up and to use the app as a person would.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -77,6 +77,38 @@ namespace Android.App
             : Kind == "scan" ? "barcode scanner" : Kind + (Intent?.Data != null ? " " + Intent.Data : "") + (Code >= 0 ? " (for result " + Code + ")" : "");
     }
 
+    // The device's clock for long waits. The app keeps time with .NET timers (System.Timers.Timer, Task.Delay),
+    // not Android alarms, so letting time pass moves every pending timer of the process on by ms, in the
+    // runtime's own timer queues: each one due within that time fires now (once), the others come ms nearer.
+    static class Clock
+    {
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
+        static readonly Type Queue = typeof(object).Assembly.GetType("System.Threading.TimerQueue", true);
+        static readonly Type Timer = typeof(object).Assembly.GetType("System.Threading.TimerQueueTimer", true);
+        static object Get(Type t, object o, string name) => (t.GetField(name, Any) ?? throw new MissingFieldException(t.Name, name)).GetValue(o);
+
+        internal static void Advance(long ms)
+        {
+            var change = Timer.GetMethod("Change", Any, new[] { typeof(uint), typeof(uint) });
+            foreach (var queue in (Array)Queue.GetProperty("Instances", Any).GetValue(null))
+            {
+                // the queue's lock (re-entered by Change) keeps its timers from firing or moving meanwhile
+                using (((Lock)Queue.GetProperty("SharedLock", Any).GetValue(queue)).EnterScope())
+                {
+                    long now = (long)Queue.GetProperty("TickCount64", Any).GetValue(null);
+                    var timers = new List<object>();
+                    foreach (var list in new[] { "_shortTimers", "_longTimers" })
+                        for (var t = Get(Queue, queue, list); t != null; t = Get(Timer, t, "_next")) timers.Add(t);
+                    foreach (var t in timers)
+                    {
+                        long left = (long)Get(Timer, t, "_startTicks") + (uint)Get(Timer, t, "_dueTime") - now;
+                        change.Invoke(t, new object[] { (uint)Math.Max(0, left - ms), (uint)Get(Timer, t, "_period") });
+                    }
+                }
+            }
+        }
+    }
+
     public static class Host
     {
         // ---- device settings ------------------------------------------------------------------
@@ -128,9 +160,11 @@ namespace Android.App
         public static T Run<T>(Func<T> f) { T r = default; Main.Send(_ => r = f(), null); return r; }
 
         // Lets time pass (ms), then waits until the main thread has had nothing to do for a moment.
+        // The first second really passes; the rest moves the process's timers on (see Clock).
         public static void Idle(int ms = 0, int quietMs = 250, int maxMs = 15000)
         {
-            if (ms > 0) Thread.Sleep(ms);
+            if (ms > 0) Thread.Sleep(Math.Min(ms, 1000));
+            if (ms > 1000) { Idle(); Clock.Advance(ms - 1000); }
             var end = Environment.TickCount64 + maxMs;
             while (Environment.TickCount64 < end)
             {
@@ -498,6 +532,13 @@ namespace Android.App
             }
             Run(() => s.OnCreate());
             return s;
+        }
+
+        // Service.StopSelf: once the current work is done the service is destroyed; a later start creates it anew.
+        internal static void StopService(Service s)
+        {
+            lock (services) if (!services.Remove(s.GetType())) return;
+            Post(s.OnDestroy);
         }
 
         internal static void StartService(Intent intent) => Post(() =>

@@ -54,7 +54,8 @@ namespace Device
 
             Host.DataFolder = settings["data"];
             Host.UploadFolder = settings.GetValueOrDefault("uploads", Path.Combine(settings["data"], "uploads"));
-            Host.Restrictions["ACTIVE_SITE"] = settings["site"];
+            if (settings["site"].Length > 0)   // --site "": no device management; the app asks for its site
+                Host.Restrictions["ACTIVE_SITE"] = settings["site"];
             Host.Attach(new MainApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer));
             Host.CreateApplication();
             // The site's deploy, as OnCreate applied it, is the one the app's client is built for.

@@ -59,6 +59,9 @@ namespace PorterTrackingService
             parts = Rows("Parts");
             templates = Rows("JobLoggingTemplates");
             jobs = Rows("Jobs");
+            // A job that is not stacked is its own parent: the app tells a stacked job by the jobs sharing its parent.
+            foreach (var j in jobs.Where(j => N(j, "fkParentJobId") == 0))
+                Set(j, "fkParentJobId", N(j, "pkJobTaskId"));
             optionLists = seed.Element("OptionLists")?.Elements().ToList() ?? new List<XElement>();
             orders = seed.Element("PartsOrders")?.Elements().ToList() ?? new List<XElement>();
             tickets = seed.Element("Tickets")?.Elements().ToList() ?? new List<XElement>();
@@ -208,7 +211,7 @@ namespace PorterTrackingService
                                      j => { Set(j, "fkTaskStatusId", Cancelled); Set(j, "droppedTask", true); Note(j, "cancelReasonId"); });
 
                 // uploads: deflate(XML) decoded to a UTF-8 string
-                case "SetJobComplete": return Upload("completedJob", "CompletedTaskDetails", "SignedOffTaskDetails");
+                case "SetJobComplete": return Upload("completedJob", "CompletedTaskDetails");
                 case "SetSecurityCheckJobComplete": return Upload("completedJob", "CheckListLocations");
                 case "SetJobSignOff": return Upload("signedOffJob", "SignedOffTaskDetails");
 
@@ -296,6 +299,7 @@ namespace PorterTrackingService
             foreach (var a in helper.Attributes().ToList()) a.Remove();
             long id = NextJobId();
             Set(helper, "pkJobTaskId", id);
+            if (N(helper, "fkParentJobId") == N(job, "pkJobTaskId")) Set(helper, "fkParentJobId", id);
             Set(helper, "acceptedTask", false);
             Set(helper, "fkTaskStatusId", NotStarted);
             Set(helper, "isAdditionalPorter", true);
@@ -329,6 +333,7 @@ namespace PorterTrackingService
             {
                 job.SetAttributeValue("signOffTime", (string)doc.Attribute("SignOffTime"));
                 job.SetAttributeValue("signOffTimeSpent", (string)doc.Attribute("TimeSpent"));
+                Set(job, "fkTaskStatusId", Completed);   // a secondary porter's sign-off ends their part: the app has it Completed
                 return Ack("Success", taskId);
             }
             Set(job, "fkTaskStatusId", Completed);
@@ -404,6 +409,7 @@ namespace PorterTrackingService
             var job = new XElement("Table", new XAttribute("resource", resource), new XAttribute("loggedJob", doc.ToString(SaveOptions.DisableFormatting)));
             Set(job, "pkJobTaskId", id);
             Set(job, "TaskNumber", id);
+            Set(job, "fkParentJobId", id);
             Set(job, "fkTaskStatusId", NotStarted);
             Set(job, "acceptedTask", false);
             Set(job, "allowsCancellation", true);
@@ -439,20 +445,22 @@ namespace PorterTrackingService
         byte[] SendInternalMessage()
         {
             long resource = L("resourceId");
-            if (User(resource) == null) return Ack("Failed", "Unknown porter " + resource);
             if (!Guid.TryParse(S("ticketGuid"), out var guid)) return Ack("Failed", "Bad ticket id " + S("ticketGuid"));
             var ticket = tickets.FirstOrDefault(t => Guid.Parse((string)t.Attribute("ticketGuid")) == guid);
             if (ticket != null && (string)ticket.Attribute("isClosed") == "true") return Ack("Failed", "The ticket is closed");
             if (ticket == null)
             {
+                if (User(resource) == null) return Ack("Failed", "Unknown porter " + resource);
                 long header = tickets.Select(t => (long)t.Attribute("pkInternalMessageHeaderId")).DefaultIfEmpty(0).Max() + 1;
                 tickets.Add(ticket = new XElement("Ticket", new XAttribute("pkInternalMessageHeaderId", header), new XAttribute("ticketGuid", guid),
                     new XAttribute("fkResourceId", resource), new XAttribute("isClosed", "false")));
                 if (LN("taskId") is long task) ticket.SetAttributeValue("fkTaskId", task);
             }
+            // Anyone but the ticket's porter (the help desk, e.g. user 900 of the seed) writes a reply, not sent from the porter's device.
+            bool fromDevice = (long)ticket.Attribute("fkResourceId") == resource;
             long id = tickets.Elements().Select(m => (long)m.Attribute("pkInternalMessageId")).DefaultIfEmpty(0).Max() + 1;
             ticket.Add(new XElement("Message", new XAttribute("pkInternalMessageId", id), new XAttribute("fkUserId", resource),
-                new XAttribute("DateOfMessage", Fmt(DateTime.Now)), new XAttribute("IsRead", "true"), new XAttribute("fromDevice", "true"), S("message") ?? ""));
+                new XAttribute("DateOfMessage", Fmt(DateTime.Now)), new XAttribute("IsRead", Fmt(fromDevice)), new XAttribute("fromDevice", Fmt(fromDevice)), S("message") ?? ""));
             return Ack("Success", id);
         }
 
@@ -467,6 +475,9 @@ namespace PorterTrackingService
         #endregion
 
         #region State lookups
+
+        /// <summary>A value kept for a porter that no operation answers (fmcToken, deviceName), for a look from outside.</summary>
+        public string PorterValue(long porter, string name) { lock (sync) return (string)User(porter)?.Attribute(name); }
 
         XElement User(long id) => users.FirstOrDefault(u => N(u, "pkUserID") == id);
         XElement Job(long id) => jobs.FirstOrDefault(j => N(j, "pkJobTaskId") == id);

@@ -13,6 +13,7 @@ using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 
 namespace PorterTrackingService
@@ -43,6 +44,7 @@ namespace PorterTrackingService
             }
 
             var service = new PorterService(builder.Configuration["seed"] ?? System.IO.Path.Combine(AppContext.BaseDirectory, "seed.xml"));
+            builder.Services.AddSingleton(service);   // for a host that looks at its state (the tests)
             var app = builder.Build();
             app.Run(ctx => Handle(ctx, service));
             return app;

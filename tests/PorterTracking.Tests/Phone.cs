@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.ServiceModel;
+using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using Xunit;
@@ -38,8 +41,15 @@ namespace PorterTracking.Tests
             await Server.DisposeAsync();
         }
 
+        /// <summary>More device settings for the runs, e.g. "--uploads", DIR.</summary>
+        protected string[] DeviceSettings = { };
+
         /// <summary>Starts the device on the site, types the commands and returns what it printed.</summary>
-        protected string Run(string site, params string[] commands)
+        protected string Run(string site, params string[] commands) => Run(site, new object[] { commands });
+
+        /// <summary>The same with changes made on the server meanwhile (as the help desk would make them): the steps are
+        /// commands (a string or several) and actions, each action run once the device has done the commands before it.</summary>
+        protected string Run(string site, params object[] steps)
         {
             var data = Directory.CreateTempSubdirectory("porter-device-").FullName;
             var start = new ProcessStartInfo("dotnet")
@@ -48,17 +58,40 @@ namespace PorterTracking.Tests
                 RedirectStandardOutput = true,
                 RedirectStandardError = true,
             };
-            foreach (var a in new[] { Path.Combine(AppContext.BaseDirectory, "Device.dll"), "--server", Url, "--site", site, "--data", data })
+            foreach (var a in new[] { Path.Combine(AppContext.BaseDirectory, "Device.dll"), "--server", Url, "--site", site, "--data", data }.Concat(DeviceSettings))
                 start.ArgumentList.Add(a);
             using var device = Process.Start(start);
-            var output = device.StandardOutput.ReadToEndAsync();
+            var output = new StringBuilder();
+            using var echoed = new SemaphoreSlim(0);   // the device echoes a command ("> ...") once those before it are done
+            device.OutputDataReceived += (s, e) =>
+            {
+                if (e.Data == null) return;
+                lock (output) output.Append(e.Data).Append('\n');
+                if (e.Data.StartsWith("> ")) echoed.Release();
+            };
+            device.BeginOutputReadLine();
             var errors = device.StandardError.ReadToEndAsync();
-            foreach (var c in commands)
+            int sent = 0, done = 0;
+            void Send(string c)
+            {
                 device.StandardInput.WriteLine(c);
+                if (c.Trim().Length > 0 && !c.Trim().StartsWith("#")) sent++;
+            }
+            foreach (var step in steps)
+            {
+                if (step is Action change)
+                {
+                    Send("show");
+                    for (; done < sent; done++) echoed.Wait(180000);
+                    change();
+                }
+                else foreach (var c in step as IEnumerable<string> ?? new[] { (string)step }) Send(c);
+            }
             device.StandardInput.WriteLine("quit");
             if (!device.WaitForExit(180000))
                 device.Kill(true);
-            return output.Result + errors.Result;
+            device.WaitForExit();
+            lock (output) return output + errors.Result;
         }
 
         /// <summary>What the screen showed after the last command.</summary>

@@ -436,6 +436,9 @@ namespace PorterTracking.Core
                 case PorterJob.ModificationType.AcceptTaskAllocation:
                     AcceptJobAllocation_Async(true, job.pkUserId, job.pkJobTaskId);
                     break;
+                case PorterJob.ModificationType.AcceptTaskAllocationWithDelay:
+                    AcceptJobAllocationWithDelay_Async(true, job.pkUserId, job.pkJobTaskId, job.StartTaskDelayReasonId, job.StartTaskDelayMinutes);
+                    break;
                 case PorterJob.ModificationType.RejectTaskAllocation:
                     RejectJobAllocation_Async(true, job.pkUserId, job.pkJobTaskId, job.RejectReasonId, job.CustomRejectReason);
                     break;
@@ -456,8 +459,8 @@ namespace PorterTracking.Core
                     SetSecurityCheckJobCompleteAsync(true, DataManager.Instance.PrepareSecurityJobForUpload(job));
                     break;
                 case PorterJob.ModificationType.TaskFinishedSecondarySignOff:
-                    // A secondary sign-off sends the time spent through the same complete call.
-                    SetJobComplete_Async(true, DataManager.Instance.PrepareJobTimeSpentForUpload(job));
+                    // A secondary sign-off sends the time spent through the sign-off call, as CompleteJob does.
+                    SetJobSignOff_Async(true, DataManager.Instance.PrepareJobTimeSpentForUpload(job));
                     break;
                 case PorterJob.ModificationType.CancelJob:
                     CancelJob_Async(true, job);
