@@ -538,7 +538,8 @@ namespace Android.App
         internal static void StopService(Service s)
         {
             lock (services) if (!services.Remove(s.GetType())) return;
-            Post(s.OnDestroy);
+            // a service that is still in the foreground loses its notification when it is destroyed
+            Post(() => { s.OnDestroy(); s.StopForeground(true); });
         }
 
         internal static void StartService(Intent intent) => Post(() =>

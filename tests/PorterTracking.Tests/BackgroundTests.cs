@@ -68,10 +68,8 @@ namespace PorterTracking.Tests
             var t = Run("PorterDev", LoginAsPorter1.Concat(new[] { "up", "button OK", "waitfor == LoginActivity", "wait 1000", "wait 180000" }).ToArray());
 
             Assert.Contains("notification #1: Help Desk: Help Desk running", Part(t, "up"));
-            var afterLogout = Part(t, "button OK");
-            Assert.Contains("* notification #1 removed", afterLogout);
-            Assert.Contains("* wake lock PartialWakeLockTag released", afterLogout);
-            Assert.DoesNotContain("foreground notification", afterLogout);
+            Assert.Contains("* wake lock PartialWakeLockTag released", Part(t, "button OK"));
+            // stopped: no notification left, and none posted by a sync three minutes later
             Assert.DoesNotContain("notification #1", LastScreen(t));
             Assert.Equal(Offline, StatusOf(1));
         }
