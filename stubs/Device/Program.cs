@@ -125,6 +125,12 @@ namespace Device
         static void Show()
         {
             Host.Idle();
+            // as a person would, the device lets the app's open calls to the server be answered (a few seconds at most)
+            if (Host.Run(() => DataManager.Instance.mSynch.HasActiveCalls()))
+            {
+                Host.WaitFor(() => !DataManager.Instance.mSynch.HasActiveCalls(), 5000);
+                Host.Idle();
+            }
             Console.Write(Host.Describe());
             foreach (var e in Host.TakeEvents())
                 Console.WriteLine("* " + e);

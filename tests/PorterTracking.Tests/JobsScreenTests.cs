@@ -117,10 +117,11 @@ namespace PorterTracking.Tests
         {
             Seed("-1005", "1002 acceptedTask=false fkTaskStatusId=2");
             var t = Use("PorterDev", "porter1",
-                "tap btnSwitchAllocation", "row 0", "tap ButtonChose",
-                "tap btnRejectAllocation", "row 2", "tap ButtonChose", "type inputCommentReason Wrong ward", "tap btnConfirmAllocationCustomReason",
-                "tap btnRejectAllocation", "row 0", "tap ButtonChose",
-                "tap btnRejectAllocation", "row 1", "tap ButtonChose",
+                // each answer is synced at once; the porter lets the screen settle before the next one
+                "tap btnSwitchAllocation", "row 0", "tap ButtonChose", "wait 1500",
+                "tap btnRejectAllocation", "row 2", "tap ButtonChose", "type inputCommentReason Wrong ward", "tap btnConfirmAllocationCustomReason", "wait 1500",
+                "tap btnRejectAllocation", "row 0", "tap ButtonChose", "wait 1500",
+                "tap btnRejectAllocation", "row 1", "tap ButtonChose", "wait 1500",
                 "tap jobawaitingallocation_choosetaskbutton", "row 0", "tap ButtonChose", "wait 500", Sync, "wait 1500");
 
             Assert.Contains("cell_actions_name: 5001", After(t, "wait 1000"));
