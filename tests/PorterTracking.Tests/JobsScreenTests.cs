@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading.Tasks;
 using System.Xml.Linq;
 using Xunit;
 
@@ -37,9 +36,7 @@ namespace PorterTracking.Tests
         /// <summary>Logs the porter in on the site, then types the commands; the device must not have refused any.</summary>
         string Use(string site, string porter, params string[] commands)
         {
-            var login = new[] { "tap loginButton", "answer allow", "type usernameText " + porter, "type passwordText " + porter, "tap loginButton",
-                                "waitfor == DynamicJobsActivity", "wait 1000" };
-            var transcript = Run(site, login.Concat(commands).ToArray());
+            var transcript = Run(site, LoginAs(porter).Concat(commands).ToArray());
             Assert.DoesNotContain("!!", transcript);
             Assert.DoesNotContain("CRASH", transcript);
             return transcript;
@@ -50,24 +47,11 @@ namespace PorterTracking.Tests
             transcript.Split("\n> ").Where(s => s.StartsWith(command + "\n")).ElementAt(n);
 
         /// <summary>The porter's jobs as the service gives them to the app now (GetTasksForResourceForDay), each row by job id.</summary>
-        Dictionary<long, XElement> Jobs(long porter)
-        {
-            var client = Client();
-            var done = new TaskCompletionSource<ArrayOfXElement>();
-            client.GetTasksForResourceForDayCompleted += (s, e) => done.TrySetResult(e.Result);
-            client.GetTasksForResourceForDayAsync(porter, DateTime.SpecifyKind(DateTime.Today, DateTimeKind.Utc));
-            return done.Task.WaitAsync(TimeSpan.FromSeconds(20)).Result.Nodes.SelectMany(n => n.Descendants("Table"))
-                .ToDictionary(t => (long)t.Element("pkJobTaskId"), t => t);
-        }
+        Dictionary<long, XElement> Jobs(long porter) =>
+            Call<GetTasksForResourceForDayCompletedEventArgs>("GetTasksForResourceForDay", porter, DateTime.SpecifyKind(DateTime.Today, DateTimeKind.Utc))
+                .Result.Nodes.SelectMany(n => n.Descendants("Table")).ToDictionary(t => (long)t.Element("pkJobTaskId"), t => t);
 
-        long LocationOf(long porter)
-        {
-            var client = Client();
-            var done = new TaskCompletionSource<long>();
-            client.GetDefaultLocationForPorterCompleted += (s, e) => done.TrySetResult(e.Result);
-            client.GetDefaultLocationForPorterAsync(porter);
-            return done.Task.WaitAsync(TimeSpan.FromSeconds(20)).Result;
-        }
+        long LocationOf(long porter) => Call<GetDefaultLocationForPorterCompletedEventArgs>("GetDefaultLocationForPorter", porter).Result;
 
         [Fact]
         public void AllocatedJobsAreAcceptedStartedCollectedAndCompleted()

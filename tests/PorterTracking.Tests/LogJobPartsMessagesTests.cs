@@ -13,7 +13,6 @@ namespace PorterTracking.Tests
     public class LogJobPartsMessagesTests : Phone
     {
         const string Site = "ElriZos";
-        static string[] LoginAs(string porter) => LoginAsPorter1.Select(c => c.Replace("porter1", porter)).ToArray();
 
         /// <summary>Picks a part from the parts dialog by searching for it, checks the quantity and adds it.</summary>
         static string[] AddPart(string search, int quantity, string availability) => new[]
@@ -21,18 +20,6 @@ namespace PorterTracking.Tests
             "row 0", "type searchview_parts " + search, "row 0", "tap button_chooose",
             "type QuantityEditText " + quantity, "tap CheckAvailability", "waitfor ServerResponseTextView: " + availability, "tap Add",
         };
-
-        /// <summary>One call to the service (as the help desk, or to look at its state), waiting for the answer.</summary>
-        T Call<T>(string op, params object[] args) where T : AsyncCompletedEventArgs
-        {
-            var client = Client();
-            var done = new System.Threading.Tasks.TaskCompletionSource<T>();
-            client.GetType().GetEvent(op + "Completed").AddEventHandler(client, new EventHandler<T>((s, e) => done.TrySetResult(e)));
-            client.GetType().GetMethods().Single(m => m.Name == op + "Async" && m.GetParameters().Length == args.Length).Invoke(client, args);
-            var result = done.Task.WaitAsync(TimeSpan.FromSeconds(20)).Result;
-            Assert.Null(result.Error);
-            return result;
-        }
 
         string TasksOnServer(long porter) => string.Concat(Call<GetTasksForResourceForDayCompletedEventArgs>("GetTasksForResourceForDay",
             porter, DateTime.SpecifyKind(DateTime.Today, DateTimeKind.Utc)).Result.Nodes);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -21,12 +22,15 @@ namespace PorterTracking.Tests
         protected WebApplication Server;
         protected string Url;
 
-        protected static readonly string[] LoginAsPorter1 =
+        /// <summary>The porter logs in (the password is the user name in the seed) and waits for the jobs screen.</summary>
+        protected static string[] LoginAs(string porter) => new[]
         {
             "tap loginButton", "answer allow",
-            "type usernameText porter1", "type passwordText porter1", "tap loginButton",
+            "type usernameText " + porter, "type passwordText " + porter, "tap loginButton",
             "waitfor == DynamicJobsActivity", "wait 1000",
         };
+
+        protected static readonly string[] LoginAsPorter1 = LoginAs("porter1");
 
         public async Task InitializeAsync()
         {
@@ -102,13 +106,19 @@ namespace PorterTracking.Tests
             new PorterTrackingRestServiceClient(new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue },
                 new EndpointAddress(Url + "/PorterTrackingRestService.svc"));
 
-        protected long StatusOf(long porter)
+        /// <summary>One call to the service (as the help desk, or to look at its state), waiting for the answer.</summary>
+        protected T Call<T>(string op, params object[] args) where T : AsyncCompletedEventArgs
         {
             var client = Client();
-            var done = new TaskCompletionSource<long>();
-            client.GetCurrentStatusForResourceCompleted += (s, e) => done.TrySetResult(e.Result);
-            client.GetCurrentStatusForResourceAsync(porter);
-            return done.Task.WaitAsync(TimeSpan.FromSeconds(20)).Result;
+            var done = new TaskCompletionSource<T>();
+            client.GetType().GetEvent(op + "Completed").AddEventHandler(client, new EventHandler<T>((s, e) => done.TrySetResult(e)));
+            client.GetType().GetMethods().Single(m => m.Name == op + "Async" && m.GetParameters().Length == args.Length).Invoke(client, args);
+            var result = done.Task.WaitAsync(TimeSpan.FromSeconds(20)).Result;
+            Assert.Null(result.Error);
+            return result;
         }
+
+        protected long StatusOf(long porter) =>
+            Call<GetCurrentStatusForResourceCompletedEventArgs>("GetCurrentStatusForResource", porter).Result;
     }
 }
