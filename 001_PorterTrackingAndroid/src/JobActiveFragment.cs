@@ -759,7 +759,7 @@ namespace PorterTracking.Android
             }
             else
             {
-                ShowAcceptDialog();
+                ShowAcceptDialog(ViewModel.GetDelayReasons(), StartTask, StartTaskWithDelay);
             }
         }
 
@@ -1252,73 +1252,6 @@ namespace PorterTracking.Android
                 ViewModel.SetJobComments(currentJob, comment);
                 CompleteJob( ModType);
                 _dialog.Dismiss();
-            };
-
-            _dialog?.Show();
-        }
-
-        private void ShowAcceptDialog()
-        {
-            View view = Activity.LayoutInflater.Inflate(Resource.Layout.dialog_start_task_delay, null);
-
-            var LocView = view.FindViewById<ItemSelectionView>(Resource.Id.Selection_View);
-            var DelayFrame = view.FindViewById<LinearLayout>(Resource.Id.linearLayoutDelayFrame);
-            var DelayCheckBox = view.FindViewById<CheckBox>(Resource.Id.checkBoxDelay);
-
-            Button StartBtn = view.FindViewById<Button>(Resource.Id.buttonSubmitDelay);
-            Button CancelBtn = view.FindViewById<Button>(Resource.Id.buttonDelayBack);
-            var DelayMinutesTextView = view.FindViewById<EditText>(Resource.Id.TaskDelayMinutesEditText);
-
-            DelayFrame.Visibility = ViewStates.Gone;
-            var items = LocView.GetCheckboxItems<DelayReason, int>(ViewModel.GetDelayReasons());
-
-            LocView.SetAdapterItems(items);
-            LocView.SetTitle("Select a delay reason");
-            LocView.HideSelectionButtons();
-
-            global::Android.App.AlertDialog.Builder alert = new global::Android.App.AlertDialog.Builder(Activity);
-            alert.SetCancelable(false);
-            alert.SetView(view);
-            var _dialog = alert.Create();
-
-            CancelBtn.Click += delegate
-            {
-                _dialog?.Dismiss();
-            };
-
-            StartBtn.Click += delegate
-            {
-                if (DelayCheckBox.Checked)
-                {
-                    var item = LocView.GetSelectedItem();
-                    var tempTime = DelayMinutesTextView.Text;
-                    // Int16.Parse throws on non-numeric input or on values outside the short range
-                    // (above 32767), so those inputs are not caught by this check. A delay must be
-                    // above 0 minutes and needs a reason.
-                    if (item == null || string.IsNullOrEmpty(DelayMinutesTextView.Text) || Int16.Parse(tempTime) <= 0)
-                    {
-                        ShowDialog("Delay in minutes and a reason must be provided");
-                        return;
-                    }
-                    StartTaskWithDelay(item.pkItemId, Int16.Parse(tempTime));
-                }
-                else
-                {
-                    StartTask();
-                }
-
-                _dialog?.Dismiss();
-            };
-
-            DelayCheckBox.CheckedChange += delegate (object sender, CompoundButton.CheckedChangeEventArgs e) {
-                if (e.IsChecked)
-                {
-                    DelayFrame.Visibility = ViewStates.Visible;
-                }
-                else
-                {
-                    DelayFrame.Visibility = ViewStates.Gone;
-                }
             };
 
             _dialog?.Show();

@@ -87,7 +87,12 @@ namespace PorterTracking.Android
              {
               
                 Activity.RunOnUiThread(() => { 
-                    JobAccepted(); 
+                    // A stacked pair is accepted at once, as it is started at once; a single job may be
+                    // accepted with a delay.
+                    if (currentJob.IsStackedJob)
+                        JobAccepted();
+                    else
+                        ShowAcceptDialog(new JobsActiveViewModel().GetDelayReasons(), JobAccepted, JobAcceptedWithDelay);
                 });
             };
             ButtonReject.Click += (object sender, EventArgs e) =>

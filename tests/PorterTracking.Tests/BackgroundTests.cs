@@ -46,7 +46,7 @@ namespace PorterTracking.Tests
                     Do("SetStatusForResource", ("resourceId", 2), ("statusId", Offline));
                     Do("RequestAdditionalPorter", ("resourceId", 1), ("taskId", 1001));
                 },
-                "wait 170000", "wait 10000", "waitfor ringing:", "wait 3000", "tap btnAcceptAllocation", "wait 4000");
+                "wait 170000", "wait 10000", "waitfor ringing:", "wait 3000", "tap btnAcceptAllocation", "tap buttonSubmitDelay", "wait 4000");
 
             var beforeSync = Part(t, "wait 170000", "wait 10000");
             Assert.Contains("Awaiting job allocation", beforeSync);

@@ -61,11 +61,11 @@ namespace PorterTracking.Tests
             Seed("-1005", "1001 RisOrderNumber=7001 requirePorterJobCompletionComments=true requiresHandoverOption=true",
                  "1002 acceptedTask=false fkTaskStatusId=2 signOffRequired=true requirePorterJobTimeSpent=true requirePorterJobCompletionComments=true");
             var t = Use("PorterDev", "porter1",
-                "tap btnAcceptAllocation",
+                "tap btnAcceptAllocation", "tap buttonSubmitDelay",
                 "tap buttonStartTask", "tap checkBoxDelay", "row 1", "type TaskDelayMinutesEditText 15", "tap buttonSubmitDelay",
                 "tap buttonArrived", "tap buttonComplete", "button No", "type editTextComments Ward sister away", "tap buttonDismissComments",
                 "type editTextComments Delivered to bay 4", "tap buttonDismissComments",
-                "tap btnAcceptAllocation", "tap buttonStartTask", "tap buttonSubmitDelay",
+                "tap btnAcceptAllocation", "tap buttonSubmitDelay", "tap buttonStartTask", "tap buttonSubmitDelay",
                 "tap buttonComplete", "type editTextTimeSpentHours 1", "type editTextTimeSpentMinutes 75", "tap buttonSignOffTime",
                 "tap signatureImageView", "sign Signature_Pad 10 10 50 40 90 10", "tap buttonDismissSignature", "type acceptedByEditText Sister Jones",
                 "tap buttonProcessDelivery", "type editTextComments Oxygen handed over", "tap buttonDismissComments",
@@ -74,11 +74,12 @@ namespace PorterTracking.Tests
             var allocation = After(t, "wait 1000");
             Assert.Contains("cell_actions_name: 5001", allocation);
             Assert.Contains("ringing: content://settings/system/alarm_alert", allocation);
-            var accepted = After(t, "tap btnAcceptAllocation");
+            Assert.Contains("checkBoxDelay", After(t, "tap btnAcceptAllocation"));
+            var accepted = After(t, "tap buttonSubmitDelay");
             Assert.Contains("* sound stops", accepted);
             Assert.Contains("buttonStartTask (Start)", accepted);
             Assert.Contains("ItemSelectionViewTitle: Select a delay reason", After(t, "tap checkBoxDelay"));
-            Assert.Contains("buttonArrived (COLLECTED)", After(t, "tap buttonSubmitDelay"));
+            Assert.Contains("buttonArrived (COLLECTED)", After(t, "tap buttonSubmitDelay", 1));
             Assert.Contains("buttonComplete (Complete)", After(t, "tap buttonArrived"));
             Assert.Contains("Handover completed?", After(t, "tap buttonComplete"));
             Assert.Contains("Enter job completion comments", After(t, "tap buttonDismissComments"));
@@ -94,6 +95,18 @@ namespace PorterTracking.Tests
             Assert.DoesNotContain(1001, jobs.Keys);
             Assert.DoesNotContain(1002, jobs.Keys);
             Assert.All(new[] { jobs[1003], jobs[1004] }, j => Assert.Equal("true", (string)j.Element("acceptedTask")));
+        }
+
+        [Fact]
+        public void AllocationAcceptedWithADelayIsDelayedOnTheServer()
+        {
+            Seed("-1002", "-1005");
+            var t = Use("PorterDev", "porter1",
+                "tap btnAcceptAllocation", "tap checkBoxDelay", "row 0", "type TaskDelayMinutesEditText 10", "tap buttonSubmitDelay", "wait 500", Sync, "wait 1500");
+
+            Assert.Contains("buttonStartTask (Start)", LastScreen(t));
+            var job = Jobs(1)[1001];
+            Assert.Equal(("true", "4"), ((string)job.Element("acceptedTask"), (string)job.Element("fkTaskStatusId")));   // 4: Delayed
         }
 
         [Fact]
