@@ -1,13 +1,16 @@
 // Stand-in for the phone (not part of the app): the host's part and no more. It creates the app's
 // MainApplication (Application.Context set first), calls OnCreate, points the deploy that the site maps to
-// at the server address with the core's own WebServicesConfig, starts the launcher activity, then reads
-// commands from standard input and prints what the screen shows after each one.
+// at the server address with the core's own WebServicesConfig (and routes all the app's HTTP through it),
+// starts the launcher activity, then reads commands from standard input and prints what the screen shows
+// after each one.
 //
 //   dotnet run --project stubs/Device -- --server http://127.0.0.1:5080 [--site PorterDev] [--data DIR] [--uploads DIR]
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
 using Android.App;
 using Android.Content;
 using Android.Runtime;
@@ -56,6 +59,9 @@ namespace Device
             Host.UploadFolder = settings.GetValueOrDefault("uploads", Path.Combine(settings["data"], "uploads"));
             if (settings["site"].Length > 0)   // --site "": no device management; the app asks for its site
                 Host.Restrictions["ACTIVE_SITE"] = settings["site"];
+            // Every HTTP request of the app goes through the server address (as a proxy), so a client built for
+            // any deploy, after a site change too, reaches it and never the host the code names.
+            HttpClient.DefaultProxy = new WebProxy(settings["server"]);
             Host.Attach(new MainApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer));
             Host.CreateApplication();
             // The site's deploy, as OnCreate applied it, is the one the app's client is built for.

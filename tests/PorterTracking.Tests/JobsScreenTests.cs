@@ -143,24 +143,34 @@ namespace PorterTracking.Tests
             Seed("-1001", "-1002");
             var t = Use("PorterDev", "porter1",
                 "tap buttonStartTask", "tap buttonSubmitDelay",
-                "row 0", "row 0", "answer allow", "row 0", "row 0", "answer {\"LocationID\":10,\"LocationType\":1}",
-                "row 1", "row 1", "type editTextComments Door jammed", "tap buttonDismissComments",
-                "row 2", "row 0", "answer", "row 2", "row 0", "answer {\"LocationID\":11,\"LocationType\":1}", "button OK",
-                "row 2", "row 0", "answer {\"LocationID\":13,\"LocationType\":2}", "tap buttonComplete", "wait 500");
+                "row 2", "row 0", "answer allow", "row 2", "row 0", "answer",
+                "row 2", "row 0", "answer {\"LocationID\":11,\"LocationType\":1}", "button OK",
+                "row 2", "row 0", "answer {\"LocationID\":13,\"LocationType\":2}", "row 0", "row 0", "answer {\"LocationID\":10,\"LocationType\":1}",
+                "row 1", "row 1", "type editTextComments Door jammed", "tap buttonDismissComments", "tap buttonComplete", "wait 500");
 
             Assert.Contains("buttonComplete (Complete) (disabled)", After(t, "tap buttonSubmitDelay"));
-            Assert.Contains("Scan QR Code", After(t, "row 0"));
-            Assert.Contains("system screen: permission android.permission.CAMERA", After(t, "row 0", 1));
-            Assert.Contains("system screen: barcode scanner", After(t, "row 0", 3));
-            Assert.Contains("imageView <Cp_Ok>", After(t, "answer {\"LocationID\":10,\"LocationType\":1}"));
-            Assert.Contains("imageView <Cp_NOK>", After(t, "tap buttonDismissComments"));
+            Assert.Contains("Scan QR Code", After(t, "row 2"));
+            Assert.Contains("system screen: permission android.permission.CAMERA", After(t, "row 0"));
+            Assert.Contains("system screen: barcode scanner", After(t, "row 0", 1));
             Assert.DoesNotContain("system screen", After(t, "answer"));   // cancelled: nothing changes
             Assert.Contains("QR code doesnt match the current location.", After(t, "answer {\"LocationID\":11,\"LocationType\":1}"));
-            var allAnswered = After(t, "answer {\"LocationID\":13,\"LocationType\":2}");
+            // two scans back to back: each marks its checkpoint
+            Assert.Equal(1, After(t, "answer {\"LocationID\":13,\"LocationType\":2}").Split("<Cp_Ok>").Length - 1);
+            Assert.Equal(2, After(t, "answer {\"LocationID\":10,\"LocationType\":1}").Split("<Cp_Ok>").Length - 1);
+            var allAnswered = After(t, "tap buttonDismissComments");
+            Assert.Contains("imageView <Cp_NOK>", allAnswered);
             Assert.Contains("buttonComplete (Complete)\n", allAnswered);
-            Assert.Equal(2, allAnswered.Split("<Cp_Ok>").Length - 1);
             Assert.Contains("Stacked Job: Bloods, bay 1", LastScreen(t));
             Assert.DoesNotContain(1005, Jobs(1).Keys);
+        }
+
+        [Fact]
+        public void ScheduledJobIsRejectedFromItsRowOnTheScheduledTab()
+        {
+            var t = Use("PorterDev", "porter1", "tab 1", "tapin 0 ScheduledTasks_reject", "row 0", "tap ButtonChose", "wait 1500");
+
+            Assert.Contains("ScheduledTasks_reject: Reject", After(t, "tab 1"));
+            Assert.DoesNotContain(1001, Jobs(1).Keys);
         }
 
         [Fact]
