@@ -1541,6 +1541,7 @@ namespace PorterTracking.Android
                     MessageTextView.Text = "Meal Break approved.\n\n" +
                                            $"Meal break duration is {AppConfig.AutoDisableMealBreakInterval.ConvertMillisecondsToMinutes()} minutes. " +
                                            $"After the meal break, the availability will be auto-restored.";
+                    StartMealBreakCounter();
                 }
                 else
                 {

@@ -90,6 +90,18 @@ namespace PorterTracking.Tests
             Assert.Contains("TxtStatus: Available", LastScreen(t));
             Assert.DoesNotContain("!!", t);
             Assert.Equal(Available, StatusOf(1));
+
+            // HelpDeskDemo limits meal breaks: the help desk approves the request, and the approved break ends too
+            t = Run("HelpDeskDemo", LoginAs("porter3").Concat(new[]
+            {
+                "tap porter_status_layout", "row 2", "tap ButtonChose", "tap button_done", "waitfor Meal Break approved", "tap button_cancel",
+                "wait 1795000", "wait 10000", "waitfor TxtStatus: Available",
+            }).ToArray());
+
+            Assert.Contains("TxtStatus: Meal Break", Part(t, "tap button_cancel", "wait 10000"));
+            Assert.Contains("TxtStatus: Available", LastScreen(t));
+            Assert.DoesNotContain("!!", t);
+            Assert.Equal(Available, StatusOf(3));
         }
 
         [Fact]

@@ -113,28 +113,30 @@ namespace PorterTracking.Tests
         }
 
         [Fact]
-        public void OrderIsRefusedForAJobTakenAwayAndAnsweredWithTheOrderPlacedMeanwhile()
+        public void OrderIsAnsweredWithTheOrderPlacedMeanwhileAndRefusedForAJobTakenAway()
         {
             var transcript = Run(Site,
                 LoginAsPorter1, "tap buttonRequestParts", AddPart("bed", 1, "Available"),
-                (Action)(() => Call<DeallocatePorterCompletedEventArgs>("DeallocatePorter", 1L, 1002L)),
-                "tap JobTaskRecordsActivity_ConfirmBtn", "tap orderPartsResult_Submit_btn", "wait 2000",
-                "tap orderPartsResult_Cancel_btn", "tap JobTaskRecordsActivity_CancelBtn", "select toolbar_synch", "waitfor textView: Main Entrance",
-                "tap buttonRequestParts", AddPart("bed", 1, "Available"),
-                (Action)(() => Call<SubmitPartsOrderCompletedEventArgs>("SubmitPartsOrder", 1005L, 1L,
+                (Action)(() => Call<SubmitPartsOrderCompletedEventArgs>("SubmitPartsOrder", 1002L, 1L,
                     new[] { new OrderParts { partId = 3, partIdSpecified = true, quantity = 1, quantitySpecified = true } })),
-                "tap JobTaskRecordsActivity_ConfirmBtn", "tap orderPartsResult_Submit_btn", "waitfor already exists", "tap orderPartsResult_Done_btn");
+                "tap JobTaskRecordsActivity_ConfirmBtn", "tap orderPartsResult_Submit_btn", "waitfor already exists", "tap orderPartsResult_Done_btn",
+                (Action)(() => Call<DeallocatePorterCompletedEventArgs>("DeallocatePorter", 1L, 1002L)),
+                "select toolbar_synch", "waitfor textView: Main Entrance",
+                "tap buttonRequestParts", AddPart("bed", 1, "Available"),
+                (Action)(() => Call<DeallocatePorterCompletedEventArgs>("DeallocatePorter", 1L, 1005L)),
+                "tap JobTaskRecordsActivity_ConfirmBtn", "tap orderPartsResult_Submit_btn", "wait 2000");
 
+            Assert.Contains("An order (502) already exists for this job.", After(transcript, "waitfor already exists"));
+            // the job now holds that order: no second request, and no start until the parts are collected
+            var screen = After(transcript, "tap orderPartsResult_Done_btn");
+            Assert.Contains("The order number is: 502", screen);
+            Assert.DoesNotContain("buttonRequestParts", screen);
+            Assert.Contains("buttonStartTask (Start) (disabled)", screen);
             // Failed: only logged by the app, the order stays to be submitted again or cancelled
             var failed = After(transcript, "wait 2000");
             Assert.Contains("Awaiting server response, please wait...", failed);
             Assert.Contains("orderPartsResult_Submit_btn (Submit)\n", failed);
             Assert.DoesNotContain("orderPartsResult_Done_btn", failed);
-            Assert.Contains("An order (502) already exists for this job.", After(transcript, "waitfor already exists"));
-            // the job now holds an order: no second request, and no start until the parts are collected
-            var screen = LastScreen(transcript);
-            Assert.DoesNotContain("buttonRequestParts", screen);
-            Assert.Contains("buttonStartTask (Start) (disabled)", screen);
         }
 
         [Fact]
@@ -170,13 +172,15 @@ namespace PorterTracking.Tests
             // no device management: the app asks for its site
             var transcript = Run("",
                 "waitfor Unconfigured client", "button OK", "type siteIdTextEdit Nowhere", "tap SoundConfigCancelButton", "button OK",
-                "type siteIdTextEdit PorterDev", "tap SoundConfigCancelButton", "waitfor Renralia Dev Server",
+                "type siteIdTextEdit HelpDeskDemo", "tap SoundConfigCancelButton", "waitfor HelpDesk Dev Server",
+                "select menu_settings", "row 1", "type siteIdTextEdit PorterDev", "tap SoundConfigCancelButton", "waitfor Renralia Dev Server",
                 "select menu_settings", "row 0", "tap setAlertToneBtn", "answer content://media/internal/audio/media/42",
                 "tap setNotificationToneBtn", "answer content://media/internal/audio/media/7", "tap SoundConfigCancelButton",
                 "row 3", "tap linkTextView", "back", "tap okButton", "row 2", "select action_show_trace", "select action_upload", "waitfor Upload complete", "button OK", "back",
                 LoginAs("porter2"));
 
             Assert.Contains("Invalid Id", After(transcript, "tap SoundConfigCancelButton"));
+            Assert.Contains("serverLbl: Connected To: HelpDesk Dev Server", After(transcript, "waitfor HelpDesk"));
             Assert.Contains("serverLbl: Connected To: Renralia Dev Server", After(transcript, "waitfor Renralia"));
             var sounds = After(transcript, "answer content://media/internal/audio/media/7");
             Assert.Contains("alertToneValue: 42", sounds);

@@ -483,7 +483,7 @@ namespace PorterTracking.Android.Activities
 
                             try
                             {
-                                json.Status.ElementAt(2);
+                                OrderId = json.Status.ElementAt(2);
                             }
                             catch(Exception ex)
                             {
