@@ -371,9 +371,8 @@ namespace Android.App
                 Deliver(r.Caller, r.Fragment, r.Code, value == null ? Result.Canceled : Result.Ok, data);
             }
             else if (r.Kind == Provider.Settings.ActionRequestIgnoreBatteryOptimizations && value == "allow") IgnoringBatteryOptimizations = true;
-            // as on a phone, the scanner's result is handed back (its continuation, posted above) before the caller resumes
-            if (r.Kind == "scan") Post(() => { if (Requests.Count == 0 && Stack.Count > 0) Resume(Stack.Last()); });
-            else if (Requests.Count == 0 && Stack.Count > 0) Resume(Stack.Last());
+            // as on a phone, the caller resumes after the result is handed back, work it posted (a scan's continuation) included
+            Post(() => { if (Requests.Count == 0 && Stack.Count > 0) Resume(Stack.Last()); });
         }
 
         internal static void Deliver(Activity to, Fragment fragment, int code, Result result, Intent data)
