@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -66,6 +67,76 @@ namespace PorterTracking.Tests
 
             Assert.Equal(new[] { 4, 9 }, DataManager.Instance.GetItems<DelayReason, int>().Select(r => r.Id).OrderBy(i => i));
             Assert.Equal("Patient not ready", DataManager.Instance.GetItem<DelayReason, int>(9).delayReason);
+        }
+
+        [Fact]
+        public void UpgradedDatabaseKeepsTheRejectReasonsAndANewOneIsStamped()
+        {
+            var path = Path.Combine(Directory.CreateTempSubdirectory("porter-db-").FullName, "upgrade.db");
+            using (var db = new DatabaseManager(path))
+            {
+                // a new database gets the current version, so its tables are not dropped at the next start
+                Assert.Equal(10, db.ExecuteScalar<long>("PRAGMA user_version"));
+                db.SaveItem<TaskRejectReason, int>(new TaskRejectReason { pkRemoveId = 3, removalReason = "Other" }, new ItemSaveConfigs { ShouldLock = true });
+                db.Execute("PRAGMA user_version = 9");
+            }
+            using (var db = new DatabaseManager(path))
+                Assert.Equal("Other", db.GetItem<TaskRejectReason, int>(3)?.removalReason);
+        }
+
+        [Fact]
+        public void FinishedStackedJobsAreNotTheCurrentTask()
+        {
+            var session = DataManager.Instance.Session;
+            DataManager.Instance.Session = new UserSession { pkUserId = 77 };
+            try
+            {
+                // under parent 7700 one child is cancelled (5) and one completed (7)
+                DataManager.Instance.SaveItems<PorterJob, long>(new[] { (7701L, 5L), (7702L, 7L) }.Select(j => new PorterJob
+                    { pkJobTaskId = j.Item1, fkTaskStatusId = j.Item2, pkUserId = 77, IsStackedJob = true, fkParentJobId = 7700, acceptedTask = true }));
+                Assert.Null(DataManager.Instance.GetCurrentTask());
+            }
+            finally
+            {
+                DataManager.Instance.Session = session;
+            }
+        }
+
+        [Fact]
+        public void PorterStatusIsKeptWithoutAnEarlierRecordAndNoDefaultIsSentWithoutAnAvailableStatus()
+        {
+            var session = DataManager.Instance.Session;
+            DataManager.Instance.Session = new UserSession { pkUserId = 78 };
+            try
+            {
+                var model = new DynamicJobsViewModel();
+                model.SetDefaultPorterStatus(false);   // no status is described as "available"
+                model.SetPorterCurrentStatus(new PorterStatus { pkStatusId = 4, description = "Meal Break" }, false);
+                Assert.Equal(4, DataManager.Instance.GetUserStatus().StatusId);
+            }
+            finally
+            {
+                DataManager.Instance.Session = session;
+            }
+        }
+
+        [Fact]
+        public void LoginHearsOfFailedCallsOnce()
+        {
+            var login = new LoginViewModel();
+            int failures = 0;
+            login.PorterSynchroniseFinishedWithErrors += (s, e) => failures++;
+            var synch = DataManager.Instance.mSynch;
+            synch.ErrorList = new List<Exception> { new Exception("no answer") };
+            try
+            {
+                synch.DecreaseActiveService(SynchronisationHelper.ServiceName.GetTasksForResourceForDay);
+                Assert.Equal(1, failures);
+            }
+            finally
+            {
+                synch.ErrorList = new List<Exception>();
+            }
         }
 
         [Fact]

@@ -45,11 +45,7 @@ namespace PorterTracking.Core
 
         [XmlAttribute("HandoverComments")]
         public string HandoverComments { get; set; }
-        /// <summary>
-        /// The serializer looks for a method named after the property exactly, and this name does
-        /// not match HandoverComments.
-        /// </summary>
-        public bool ShouldSerializeHandovedComments()
+        public bool ShouldSerializeHandoverComments()
         {
             if (RequiresHandoverOption)
                 return true;

@@ -78,7 +78,7 @@ namespace PorterTracking.Core
                 {
                     newLog.Message = e.StackTrace;
                     newLog.Exception = null;
-
+                    tmpLog.Container = SerializationHelper.Instance.SerializeObjectJson(newLog);
                 }
 
 
@@ -640,6 +640,7 @@ namespace PorterTracking.Core
                         {
                             currentStatus.StatusId = currentStatus.PreviousStatusId;
                         }
+                        SaveUserStatus(currentStatus);
                     }
 
                 }
@@ -948,12 +949,12 @@ namespace PorterTracking.Core
 
                 // Each parent contributes at most one stacked child. The child the porter selected
                 // wins when its status id is neither 7 nor 5. Otherwise the first child is used,
-                // unless every child has status id 7.
+                // unless every child has status id 7 or 5.
                 var GroupedStackedJobs = StackedPendingTasks.GroupBy(pj => pj.fkParentJobId);
                 foreach (var item in GroupedStackedJobs)
                 {
                     var StackedJobSelected = item.FirstOrDefault(x => x.StackedJobSelected && x.fkTaskStatusId != 7 && x.fkTaskStatusId != 5);
-                    var Allcomplete = item.All(x => x.fkTaskStatusId == 7 || x.fkTaskStatusId == 7);
+                    var Allcomplete = item.All(x => x.fkTaskStatusId == 7 || x.fkTaskStatusId == 5);
                     if (StackedJobSelected != null)
                         pendingTasks.Add(StackedJobSelected);
                     else if (!Allcomplete)

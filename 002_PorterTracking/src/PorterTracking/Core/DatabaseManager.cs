@@ -171,8 +171,10 @@ namespace PorterTracking.Core
                         // CreateTable can add columns but cannot change existing ones. So the rows
                         // are copied out before the drop, the table is recreated, and the rows are
                         // saved back. The copy has to finish before DropTable, because GetItems
-                        // returns a deferred query.
-                        var reasons = GetItems<TaskRejectReason,int>();
+                        // returns a deferred query; CreateTable first gives a new database the
+                        // table to read from.
+                        CreateTable<TaskRejectReason>();
+                        var reasons = GetItems<TaskRejectReason,int>().ToList();
                         DropTable<TaskRejectReason>();
                         CreateTable<TaskRejectReason>();
                         // SaveItems takes the mutex and runs its own transaction. Rows saved here
@@ -339,6 +341,7 @@ namespace PorterTracking.Core
                 // than rethrown.
                 Rollback();
                 SaveLog(error, LoggingHelper.Type.Exception);
+                return false;
             }
             finally
             {
@@ -398,8 +401,11 @@ namespace PorterTracking.Core
             }
             catch (System.Exception error)
             {
-                // Exceptions are logged and swallowed. The caller then receives default(TKey), for
-                // example 0 for an int key or Guid.Empty for a Guid key.
+                // Inside a batch (SaveItems passes no configs) the exception goes on to SaveItems,
+                // which rolls the whole batch back. Otherwise it is logged and swallowed, and the
+                // caller receives default(TKey), for example 0 for an int key or Guid.Empty for a
+                // Guid key.
+                if (Configs == null) throw;
                 SaveLog(error, LoggingHelper.Type.Exception);
             }
             finally
@@ -691,6 +697,7 @@ namespace PorterTracking.Core
             {
                 Rollback();
                 SaveLog(error, LoggingHelper.Type.Exception);
+                return false;
             }
             finally
             {

@@ -250,8 +250,13 @@ namespace PorterTracking.Core
                 return;
             }
 
-            // Throws a NullReferenceException when no status is described as "available".
-            Int64 defaultStatusId = DM.GetSingleOrDefault<PorterStatus, Int64>(x => x.description.ToLower() == "available").pkStatusId;
+            // Nothing is sent when no status is described as "available".
+            var defaultStatus = DM.GetSingleOrDefault<PorterStatus, Int64>(x => x.description.ToLower() == "available");
+            if (defaultStatus == null)
+            {
+                return;
+            }
+            Int64 defaultStatusId = defaultStatus.pkStatusId;
 
             DM.mSynch.SetPorterStatus_Async(IsOnline, session.pkUserId, defaultStatusId, DateTime.Now);
         }
@@ -275,6 +280,11 @@ namespace PorterTracking.Core
             if (usrStatus != null)
             {
                 PorterStatusId = usrStatus.StatusId;
+            }
+            else
+            {
+                // With no stored user status a new record is made for the user, with 0 as the old id.
+                usrStatus = new UserStatus(UserId, 0);
             }
 
             // The previous status is kept so the stored record holds both the new and the old id.

@@ -34,8 +34,6 @@ namespace PorterTracking.Core
         [XmlAttribute("DataText")]
         public String DataText { get; set; }
 
-        /// <summary>
-        /// </summary>
         [XmlAttribute("ReadOnly")]
         public Boolean ReadOnly { get; set; }
 

@@ -760,6 +760,7 @@ namespace PorterTracking.Core
                 catch (Exception ex)
                 {
                     LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
+                    items.Entries = new Models.ChecklistLocation[0];
                 }
             }
             else
@@ -792,6 +793,7 @@ namespace PorterTracking.Core
                 catch (Exception ex)
                 {
                     LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
+                    items.Entries = new Models.ChecklistLocation[0];
                 }
             }
             else

@@ -37,10 +37,11 @@ namespace PorterTracking.Core
         {
             // This is checked on every response, before the service filter. So once no calls are
             // active and errors exist, the error event fires even for services that are not
-            // tracked below.
+            // tracked below, and only here.
             if (!DM.mSynch.HasActiveCalls() && DM.mSynch.ErrorList.Any())
             {
                 Trigger_PorterSynchroniseFinishedWithErrors();
+                return;
             }
 
             // Only the task and default-location responses decide whether the porter sync has

@@ -84,7 +84,7 @@ namespace PorterTracking.Core
                 if (entityState != value)
                 {
                     entityState = value;
-                    OnPropertyChanged("ClientEntityState");
+                    OnPropertyChanged("EntityState");
                 }
             }
         }

@@ -103,7 +103,7 @@ namespace PorterTracking.Core
             // LastSynchTimeInvoked lies in the past, so the span is negative; the absolute value
             // gives the elapsed minutes.
             TimeSpan duration = LastSynchTimeInvoked - DateTime.Now;
-            double minutes = Math.Abs(duration.Minutes);
+            double minutes = Math.Abs(duration.TotalMinutes);
             // Counters are only reset when calls are still open and the last call started more
             // than AppConfig.Synch_Timeout minutes ago; idle periods are ignored.
             if(HasActiveCalls() && minutes > AppConfig.Synch_Timeout)
@@ -546,7 +546,9 @@ namespace PorterTracking.Core
 
         public void GetPorterData_Async(long UserId, DateTime date, bool IsLogin = false)
         {
-            if (IsSynchronising)
+            // Skipped only while an earlier download of the porter's tasks is open, so the uploads
+            // a sync starts just before it do not hold it back.
+            if (ActiveWebserviceCalls.TryGetValue(ServiceName.GetTasksForResourceForDay, out var open) && open > 0)
                 return;
 
             // The date parameter is not used; the request is always for today, marked as UTC so
@@ -854,8 +856,8 @@ namespace PorterTracking.Core
                 WebServiceManager.RestClient.CheckPartAvailabilityAsync(pardId, taskId);
                 var Success = await GetResponseAsync(AwaitPartAvailabilityResponseAsync(), 20000);
                 // The result is cast through object so a caller asking for decimal? gets the
-                // stored value.
-                return new SynchResult<T>() { Result = (T)(object)PartAvailabilityLast, Success = true };
+                // stored value. On timeout Success is false and Result is null.
+                return new SynchResult<T>() { Result = (T)(object)PartAvailabilityLast, Success = Success };
             }
             return new SynchResult<T>() { Success = false };
         }

@@ -80,7 +80,7 @@ namespace PorterTracking.Core
 				if (currentLocation != value)
 				{
 				    currentLocation = value;
-                    OnPropertyChanged("DefaultLocation");
+                    OnPropertyChanged("CurrentLocation");
 				}
             }
         }

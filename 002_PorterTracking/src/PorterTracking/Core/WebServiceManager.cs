@@ -57,8 +57,8 @@ namespace PorterTracking.Core
                 RestClient.ClientCredentials.UserName.Password = GM.GetLicenseString(WebServiceURI.Uri.ToString());
             }
 
-            RestClient.OpenAsync();
             RestClient.OpenCompleted += new EventHandler<AsyncCompletedEventArgs>(RestClient_OpenCompleted);
+            RestClient.OpenAsync();
         }
 
         /// <summary>
