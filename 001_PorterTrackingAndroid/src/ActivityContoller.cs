@@ -124,8 +124,8 @@ namespace PorterTracking.Android
         public void InflateFragment<T>() where T : Fragment, new()
         {
             FragmentTransaction ft = SupportFragmentManager.BeginTransaction();
-            // Every fragment in the container is removed, each in its own immediate commit, before
-            // the new one is added. The container therefore holds only the new fragment.
+            // Every fragment in the container is removed, in one immediate commit, before the new
+            // one is added. The container therefore holds only the new fragment.
             RemoveFragments(ft);
 
             Fragment fragment = new T();
@@ -148,13 +148,13 @@ namespace PorterTracking.Android
             //Remove fragment else it will crash as it is already added to backstack
             if (SupportFragmentManager.Fragments != null)
             {
-                foreach (Fragment f in SupportFragmentManager.Fragments)
+                // The list is copied, so the removals do not change what is being enumerated, and
+                // the transaction is committed once.
+                foreach (Fragment f in SupportFragmentManager.Fragments.ToList())
                 {
-                    // CommitNow runs while the fragments list is being enumerated. A second commit
-                    // on the same transaction object also ends in an error, so with more than one
-                    // fragment this loop can throw.
-                    ft.Remove(f).CommitNow();
+                    ft.Remove(f);
                 }
+                ft.CommitNow();
             }
         }
 

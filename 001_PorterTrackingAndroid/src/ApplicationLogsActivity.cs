@@ -163,9 +163,8 @@ namespace PorterTracking.Android
         logcontainers = await ViewModel.GetLogs_Async(logtype);
       }
 
-      // When there are no results the adapter is left unchanged, so the previous list stays on
-      // screen and a filter with no matches appears to do nothing.
-      if (logcontainers != null && logcontainers.Any())
+      // A filter with no matches shows an empty list.
+      if (logcontainers != null)
       {
         Source = new AppLogsAdapter(logcontainers.ToList());
         _recyclerView.SetAdapter(Source);

@@ -59,7 +59,7 @@ namespace PorterTracking.Android
         public bool IsSynchronising => DataManager.Instance.mSynch.IsSynchronising;
 
         // Static, so one ringtone is shared by every instance of the service and kept when the
-        // service is recreated.
+        // service is recreated; it holds the application context, not a service instance.
         static Ringtone ringtonePlayer;
 
         // The timers are static and are checked for null before use, so a repeated start reuses
@@ -104,6 +104,17 @@ namespace PorterTracking.Android
             // Stops the ringtone and the vibrate timer before teardown, because both are static
             // and would otherwise outlive the service.
             StopNotificationSound();
+            // The sync timer is static and the locks belong to this instance, so they are
+            // released here as well, for a service the system destroys without a stop command;
+            // the next start command builds a new timer.
+            ReleaseWifiLock();
+            ReleaseWakeLock();
+            if (SynchTimer != null)
+            {
+                SynchTimer.Stop();
+                SynchTimer.Dispose();
+                SynchTimer = null;
+            }
 
             DataManager.Instance.mSynch.OnSynchronisingChanged -= MSynch_IsSynchronisingChanged;
             DataManager.Instance.mSynch.OnNewMessageArrived -= MSynch_OnNewMessageArrived;
@@ -579,9 +590,13 @@ namespace PorterTracking.Android
             var pm = (PowerManager)GetSystemService(PowerService);
             // A partial wake lock keeps the CPU running while the screen is off, so the timers
             // keep firing. It must be released in StopAutoSynch.
-            wakeLock = pm.NewWakeLock(WakeLockFlags.Partial, "PartialWakeLockTag");
-            // A new lock is created and acquired on every start, and the reference to any earlier
-            // lock is overwritten.
+            if (wakeLock == null)
+            {
+                wakeLock = pm.NewWakeLock(WakeLockFlags.Partial, "PartialWakeLockTag");
+                // Not reference counted, as the wifi lock: a repeated start needs no release of
+                // its own.
+                wakeLock.SetReferenceCounted(false);
+            }
             wakeLock.Acquire();
         }
 
@@ -598,9 +613,10 @@ namespace PorterTracking.Android
         {
             if (wifiLock == null)
             {
-                // The lock is created once and then reused. Without reference counting turned off,
-                // each Acquire would need its own Release.
+                // The lock is created once and then reused. Reference counting is turned off, as
+                // otherwise each Acquire would need its own Release.
                 wifiLock = wifiManager.CreateWifiLock(global::Android.Net.WifiMode.Full, "xamarin_wifi_lock");
+                wifiLock.SetReferenceCounted(false);
             }
 
             wifiLock.Acquire();
@@ -631,7 +647,7 @@ namespace PorterTracking.Android
                     {
                         // The ringtone is only created when alarm sound is not set to silent. If
                         // it stays null, PlayNotificationSound only vibrates.
-                        ringtonePlayer = RingtoneManager.GetRingtone(this, GetAlertSoundURI());
+                        ringtonePlayer = RingtoneManager.GetRingtone(ApplicationContext, GetAlertSoundURI());
 
                     }
                     catch (Exception ex)

@@ -100,9 +100,14 @@ namespace PorterTracking.Android
                 h.NameTextView.Gravity = GravityFlags.Center;
                 if (!HasImage)
                 {
-                    // CenterText only ever hides the icon and centres the text. Turning it off
-                    // later does not undo this for rows already bound.
+                    // CenterText hides the icon of an item without one and centres the text.
+                    // Turning it off later does not undo this for rows already bound.
                     h.IconImageView.Visibility = ViewStates.Gone;
+                }
+                else
+                {
+                    // A reused row may have hidden the icon for an item without one.
+                    h.IconImageView.Visibility = ViewStates.Visible;
                 }
             }
         }

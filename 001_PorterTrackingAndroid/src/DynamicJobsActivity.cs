@@ -1216,8 +1216,8 @@ namespace PorterTracking.Android
         {
             RunOnUiThread(new System.Action(async () =>
             {
-                // Runs on the UI thread, so this check keeps a second emergency dialog from
-                // opening while one is showing.
+                // Runs on the UI thread, so this check, made again after the await below, keeps a
+                // second emergency dialog from opening while one is showing.
                 if (EmergencyTaskDialog != null && EmergencyTaskDialog.IsShowing) return;
 
                 View view = LayoutInflater.Inflate(Resource.Layout.dialog_emergency_task, null);
@@ -1255,6 +1255,7 @@ namespace PorterTracking.Android
                 jobTitle.Text = emergencyJob.taskDescription;
                 var items = new JobsAllocationViewModel();
                 var igrTaskItems = await items.GetItemsFromJob(emergencyJob, true);
+                if (EmergencyTaskDialog != null && EmergencyTaskDialog.IsShowing) return;
                 var igrListAdapter = new JobAllocationItemsAdapter(igrTaskItems);
                 igrListView.SetAdapter(igrListAdapter);
 

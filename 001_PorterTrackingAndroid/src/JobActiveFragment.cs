@@ -630,8 +630,8 @@ namespace PorterTracking.Android
             {
 
                 // The QR payload is expected to be JSON describing a ChecklistLocation. If the
-                // payload does not parse, the exception is only logged and the location stays
-                // unanswered.
+                // payload does not parse, the exception is logged, the porter is told the code
+                // does not match, and the location stays unanswered.
                 var result = SerializationHelper.Instance.DeserializeObjectJson<ChecklistLocation>(scannerResult.BarcodeValue);
                 var _result = ViewModel.QRLocationExist(result, model, currentJob);
                 if (_result)
@@ -652,6 +652,7 @@ namespace PorterTracking.Android
             catch (Exception ex)
             {
                 LoggingHelper.Log(ex);
+                ShowAlertOK("QR code doesnt match the current location.");
             }
 
             return false;
@@ -682,8 +683,8 @@ namespace PorterTracking.Android
 
             CancelBtn.Click += delegate
             {
-                // Cancel reloads the list, so a location that was set to "0" locally but never
-                // committed still appears with that value from the model.
+                // Cancel reloads the list from the job's committed answers, so a location set to
+                // "0" here but never committed is shown unanswered again.
                 LoadDataForPorterJob(currentJob);
                 _dialog?.Dismiss();
             };

@@ -83,24 +83,12 @@ namespace PorterTracking.Android
             ButtonSwitch = Activity.FindViewById<Button>(Resource.Id.btnSwitchAllocation);
             HeaderTextView = Activity.FindViewById<TextView>(Resource.Id.tvJobAllocationHeader);
 
-            AcceptButton.Click += (object sender, EventArgs e) =>
-             {
-              
-                Activity.RunOnUiThread(() => { 
-                    // A stacked pair is accepted at once, as it is started at once; a single job may be
-                    // accepted with a delay.
-                    if (currentJob.IsStackedJob)
-                        JobAccepted();
-                    else
-                        ShowAcceptDialog(new JobsActiveViewModel().GetDelayReasons(), JobAccepted, JobAcceptedWithDelay);
-                });
-            };
-            ButtonReject.Click += (object sender, EventArgs e) =>
-            {
-                Activity.RunOnUiThread(() => { 
-                    ShowRejectDialog(); 
-                });
-            };
+            // Detached before they are attached, as for the switch button below, so views
+            // initialised again hold one handler each.
+            AcceptButton.Click -= AcceptButton_Click;
+            AcceptButton.Click += AcceptButton_Click;
+            ButtonReject.Click -= ButtonReject_Click;
+            ButtonReject.Click += ButtonReject_Click;
             if (ButtonSwitch != null)
             {
                 // remove click handlers
@@ -115,6 +103,23 @@ namespace PorterTracking.Android
                 }
             }
             LoadDataForPorterJob();
+        }
+        void AcceptButton_Click(object sender, EventArgs e)
+        {
+            Activity.RunOnUiThread(() => { 
+                // A stacked pair is accepted at once, as it is started at once; a single job may be
+                // accepted with a delay.
+                if (currentJob.IsStackedJob)
+                    JobAccepted();
+                else
+                    ShowAcceptDialog(new JobsActiveViewModel().GetDelayReasons(), JobAccepted, JobAcceptedWithDelay);
+            });
+        }
+        void ButtonReject_Click(object sender, EventArgs e)
+        {
+            Activity.RunOnUiThread(() => { 
+                ShowRejectDialog(); 
+            });
         }
         void DynamicActivity_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {

@@ -244,11 +244,13 @@ namespace PorterTracking.Android
                 case CODE_INTENT_SOUND_NOTIFICATION_PICK:
                     if (resultCode == Result.Ok)
                     {
-                        // The picked URI can be null when the user chooses nothing. ToString would
-                        // then throw.
+                        // The picked URI is null when the user chooses no sound; the tone kept is
+                        // then left as it was.
                         var songUri = data.GetParcelableExtra(RingtoneManager.ExtraRingtonePickedUri);
-                        var thisSongUriString = songUri.ToString();
-                        ViewModel.SavePickedNotificationSound(thisSongUriString);
+                        if (songUri != null)
+                        {
+                            ViewModel.SavePickedNotificationSound(songUri.ToString());
+                        }
                     }
                     break;
 
@@ -256,9 +258,10 @@ namespace PorterTracking.Android
                     if (resultCode == Result.Ok)
                     {
                         var songUri = data.GetParcelableExtra(RingtoneManager.ExtraRingtonePickedUri);
-                        var thisSongUriString = songUri.ToString();
-
-                        ViewModel.SavePickedAlertSound(thisSongUriString);
+                        if (songUri != null)
+                        {
+                            ViewModel.SavePickedAlertSound(songUri.ToString());
+                        }
                     }
                     break;
             }

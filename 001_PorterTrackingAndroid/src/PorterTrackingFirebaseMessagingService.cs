@@ -23,7 +23,7 @@ namespace PorterTracking.Android
                 var notification = message.GetNotification();
                 if (notification != null)
                 {
-                    LoggingHelper.Log($"Notification Message Body: {message.From}", LoggingHelper.Type.Info);
+                    LoggingHelper.Log($"Notification Message Body: {notification.Body}", LoggingHelper.Type.Info);
                 }
                 try
                 {

@@ -370,6 +370,19 @@ namespace PorterTracking.Android
             base.OnActivityCreated(savedInstanceState);
         }
 
+        public override void OnDestroy()
+        {
+            base.OnDestroy();
+            // The timer is released with the fragment that started it last (its adapter is the
+            // shared one), so it does not keep ticking for a fragment that is gone.
+            if (Source != null && _recyclerView?.GetAdapter() == Source && DueTimeTimer != null)
+            {
+                DueTimeTimer.Stop();
+                DueTimeTimer.Dispose();
+                DueTimeTimer = null;
+            }
+        }
+
         public override void InitInterfaceViews()
         {
             base.InitInterfaceViews();
@@ -431,7 +444,7 @@ namespace PorterTracking.Android
                             // update adaptor interface to view new due time.
                             Source.NotifyItemChanged(counter);
                         }
-                        else if (SelectedJob.LastDueInStatus == 1)
+                        else if (SelectedJob.LastDueInStatus == 1 && !string.IsNullOrEmpty(ActiveOverdueValue))
                         {
                             SelectedJob.LastDueInStatus = 2;
                             Source.NotifyItemChanged(counter);

@@ -240,11 +240,14 @@ namespace Android.OS
         {
             readonly string tag;
             int held;
+            bool counted = true;
             internal WakeLock(string tag) { this.tag = tag; }
-            public void Acquire() { if (held++ == 0) Host.Record("wake lock " + tag + " acquired"); }
+            public void SetReferenceCounted(bool value) => counted = value;
+            public void Acquire() { if ((counted || held == 0) && held++ == 0) Host.Record("wake lock " + tag + " acquired"); }
             public void Release()
             {
-                if (held == 0) throw new Java.Lang.Exception("WakeLock under-locked " + tag);
+                if (held == 0) { if (counted) throw new Java.Lang.Exception("WakeLock under-locked " + tag); return; }
+                if (!counted) held = 1;
                 if (--held == 0) Host.Record("wake lock " + tag + " released");
             }
         }
@@ -288,11 +291,14 @@ namespace Android.Net.Wifi
         {
             readonly string tag;
             int held;
+            bool counted = true;
             internal WifiLock(string tag) { this.tag = tag; }
-            public void Acquire() { if (held++ == 0) Host.Record("wifi lock " + tag + " acquired"); }
+            public void SetReferenceCounted(bool value) => counted = value;
+            public void Acquire() { if ((counted || held == 0) && held++ == 0) Host.Record("wifi lock " + tag + " acquired"); }
             public void Release()
             {
-                if (held == 0) throw new Java.Lang.Exception("WifiLock under-locked " + tag);
+                if (held == 0) { if (counted) throw new Java.Lang.Exception("WifiLock under-locked " + tag); return; }
+                if (!counted) held = 1;
                 if (--held == 0) Host.Record("wifi lock " + tag + " released");
             }
         }

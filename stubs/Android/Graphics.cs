@@ -150,7 +150,7 @@ namespace Android.Util
 namespace Android.Text
 {
     public enum FromHtmlOptions { ModeLegacy = 0 }
-    [Flags] public enum InputTypes { Null = 0, ClassNumber = 2 }
+    [Flags] public enum InputTypes { Null = 0, ClassText = 1, ClassNumber = 2 }
     public enum SpanTypes { ExclusiveExclusive = 33 }
 
     public interface ISpanned : Java.Lang.ICharSequence { }

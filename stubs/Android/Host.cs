@@ -366,7 +366,8 @@ namespace Android.App
             else if (r.Kind == "scan") r.Scan.SetResult(value == null ? null : new ZXing.Result { Text = value });
             else if (r.Code >= 0)
             {
-                var data = value == null ? null : new Intent().SetData(Net.Uri.Parse(value));
+                // "silent" is the ringtone picker's None: OK with no sound picked
+                var data = value == null ? null : new Intent().SetData(value == "silent" ? null : Net.Uri.Parse(value));
                 if (data != null && r.Kind == Media.RingtoneManager.ActionRingtonePicker) data.PutExtra(Media.RingtoneManager.ExtraRingtonePickedUri, data.Data);
                 Deliver(r.Caller, r.Fragment, r.Code, value == null ? Result.Canceled : Result.Ok, data);
             }

@@ -68,7 +68,7 @@ namespace Firebase.Messaging
         public IDictionary<string, string> Data { get; }
         // Data messages only: no notification part.
         public Notification GetNotification() => null;
-        public class Notification : Java.Lang.Object { }
+        public class Notification : Java.Lang.Object { public string Body { get; } }
     }
 }
 

@@ -33,7 +33,7 @@ namespace Device
   menu                      list the options menu  select ID|TITLE  pick a menu item
   tab N                     select tab N           up              the toolbar's up arrow
   back                      the back key           snackbar        press the snackbar's action
-  answer [VALUE]            answer the pending system screen (allow/deny, a scanned code, a ringtone uri); none cancels
+  answer [VALUE]            answer the pending system screen (allow/deny, a scanned code, a ringtone uri, silent for none); none cancels
   push KEY=VALUE ...        deliver a push message token TEXT     a new push token
   boot                      send the boot broadcast notification N  tap notification N
   online on|off             connect or cut the network

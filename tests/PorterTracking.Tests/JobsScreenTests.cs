@@ -15,24 +15,6 @@ namespace PorterTracking.Tests
     {
         const string Sync = "select toolbar_synch";
 
-        /// <summary>Restarts the service on its seed with jobs changed: "1002 acceptedTask=false" sets columns, "-1005" leaves a job out.</summary>
-        void Seed(params string[] changes)
-        {
-            var seed = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "seed.xml"));
-            foreach (var w in changes.Select(c => c.Split(' ')))
-            {
-                var job = seed.Root.Element("Jobs").Elements().Single(j => (string)j.Attribute("pkJobTaskId") == w[0].TrimStart('-'));
-                if (w[0].StartsWith("-")) job.Remove();
-                foreach (var column in w.Skip(1).Select(p => p.Split('='))) job.SetAttributeValue(column[0], column[1]);
-            }
-            var path = Path.Combine(Directory.CreateTempSubdirectory("porter-seed-").FullName, "seed.xml");
-            seed.Save(path);
-            DisposeAsync().Wait();
-            Server = PorterTrackingService.Server.Build(new[] { "--urls", "http://127.0.0.1:0", "--seed", path });
-            Server.StartAsync().Wait();
-            Url = Server.Urls.First();
-        }
-
         /// <summary>Logs the porter in on the site, then types the commands; the device must not have refused any.</summary>
         string Use(string site, string porter, params string[] commands)
         {
@@ -242,15 +224,20 @@ namespace PorterTracking.Tests
         [Fact]
         public void SignOffMadeWhileOfflineIsSentOnTheNextSync()
         {
-            // porter1 helps on 1002, under way, and signs off the time spent
+            // porter1 helps on 1002, under way, and signs off the time spent; meanwhile the help desk takes 1006 away
             Seed("1002 fkTaskStatusId=3 JobStarted=true primary=false requirePorterJobTimeSpent=true");
-            var t = Use("PorterDev", "porter1",
+            var t = Run("PorterDev", LoginAsPorter1,
                 "online off", "wait 5500", "tap buttonSignOffTime", "type editTextTimeSpentHours 0", "type editTextTimeSpentMinutes 45",
-                "tap buttonSignOffTime", "wait 500", "online on", "wait 6000", "wait 1500");
+                "tap buttonSignOffTime", "wait 500", (Action)(() => Call<DeallocatePorterCompletedEventArgs>("DeallocatePorter", 1L, 1006L)),
+                "online on", "wait 6000", "wait 1500");
 
+            Assert.DoesNotContain("!!", t);
             Assert.Contains("toolbar_connectivity \"Connectivity\" <nosign1>", After(t, "wait 5500"));
             Assert.DoesNotContain("5002", After(t, "tap buttonSignOffTime", 1));
+            Assert.Contains("Scheduled (2)", After(t, "wait 500"));
+            // the sync that sends the sign-off brings today's jobs too
             Assert.DoesNotContain("<nosign1>", LastScreen(t));
+            Assert.Contains("Scheduled (1)", LastScreen(t));
             Assert.DoesNotContain(1002, Jobs(1).Keys);
         }
     }

@@ -63,13 +63,28 @@ namespace PorterTracking.Tests
         [Fact]
         public void PorterOrdersPartsAndAnAdHocItemForTheActiveJob()
         {
-            var transcript = Run(Site, LoginAsPorter1.Concat(new[] { "tap buttonRequestParts" }).Concat(AddPart("oxy", 1, "Available")).Concat(new[]
+            // 1002 needs the time spent, asked for before the order is sent; quantities that are not numbers are refused
+            Seed("1002 requirePorterJobTimeSpent=true");
+            var transcript = Run(Site, LoginAsPorter1.Concat(new[]
             {
-                "row 0", "row 0", "type RequestPartsAdhoc_Description Spare mask", "type RequestPartsAdhoc_Quantity 2", "tap button_ok",
-                "tap JobTaskRecordsActivity_ConfirmBtn", "tap orderPartsResult_Submit_btn", "waitfor The order number is", "tap orderPartsResult_Done_btn",
+                "tap buttonRequestParts", "row 0", "type searchview_parts oxy", "row 0", "tap button_chooose",
+                "type QuantityEditText .", "tap CheckAvailability", "button OK",
+            }).Concat(AddPart("oxy", 1, "Available").Skip(4)).Concat(new[]
+            {
+                "row 0", "row 0", "type RequestPartsAdhoc_Description Spare mask", "type RequestPartsAdhoc_Quantity two", "tap button_ok", "button OK",
+                "type RequestPartsAdhoc_Quantity 2", "tap button_ok",
+                "tapin 2 bttn_editpart", "type QuantityEditText 0", "tap Add", "button OK", "type QuantityEditText 2", "tap Add",
+                "tap JobTaskRecordsActivity_ConfirmBtn", "type orderSignoff_time_hours_edit_text 1", "type orderSignoff_time_minutes_edit_text 30", "tap orderSignoff_save_btn",
+                "tap orderPartsResult_Submit_btn", "waitfor The order number is", "tap orderPartsResult_Done_btn",
             }).ToArray());
 
-            var order = After(transcript, "tap button_ok");
+            Assert.DoesNotContain("CRASH", transcript);
+            Assert.Contains("Enter a valid quantity number.", After(transcript, "tap CheckAvailability"));
+            Assert.Contains("Please enter the AdHoc item requested quantity", After(transcript, "tap button_ok"));
+            var edited = transcript.Split("\n> ").SkipWhile(s => !s.StartsWith("tapin 2 bttn_editpart")).First(s => s.StartsWith("tap Add"));
+            Assert.Contains("Please enter the AdHoc item requested quantity.", edited);
+            Assert.Contains("orderSignoff_save_btn", After(transcript, "tap JobTaskRecordsActivity_ConfirmBtn"));
+            var order = After(transcript, "tap JobTaskRecordsActivity_ConfirmBtn");
             Assert.Contains("text_title: Oxygen cylinder (1 each)", order);
             Assert.Contains("text_title: Spare mask (2)", order);
             var answer = After(transcript, "waitfor The order number is");
@@ -175,7 +190,7 @@ namespace PorterTracking.Tests
                 "type siteIdTextEdit HelpDeskDemo", "tap SoundConfigCancelButton", "waitfor HelpDesk Dev Server",
                 "select menu_settings", "row 1", "type siteIdTextEdit PorterDev", "tap SoundConfigCancelButton", "waitfor Renralia Dev Server",
                 "select menu_settings", "row 0", "tap setAlertToneBtn", "answer content://media/internal/audio/media/42",
-                "tap setNotificationToneBtn", "answer content://media/internal/audio/media/7", "tap SoundConfigCancelButton",
+                "tap setNotificationToneBtn", "answer content://media/internal/audio/media/7", "tap setAlertToneBtn", "answer silent", "tap SoundConfigCancelButton",
                 "row 3", "tap linkTextView", "back", "tap okButton", "row 2", "select action_show_trace", "select action_upload", "waitfor Upload complete", "button OK", "back",
                 LoginAs("porter2"));
 
@@ -185,6 +200,7 @@ namespace PorterTracking.Tests
             var sounds = After(transcript, "answer content://media/internal/audio/media/7");
             Assert.Contains("alertToneValue: 42", sounds);
             Assert.Contains("notificationToneValue: 7", sounds);
+            Assert.Contains("alertToneValue: 42", After(transcript, "answer silent"));   // no sound picked: the tone stays
             Assert.Contains("okButton (OK)", After(transcript, "row 3"));
             Assert.Contains("system screen: android.intent.action.VIEW http://www.Renralia.example", After(transcript, "tap linkTextView"));
             Assert.Contains("Message: Successfully saved 3 objects of type PorterTracking.Core.PorterUser", After(transcript, "select action_show_trace"));

@@ -8,6 +8,7 @@ using System.ServiceModel;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Xml.Linq;
 using Microsoft.AspNetCore.Builder;
 using Xunit;
 
@@ -43,6 +44,24 @@ namespace PorterTracking.Tests
         {
             await Server.StopAsync();
             await Server.DisposeAsync();
+        }
+
+        /// <summary>Restarts the service on its seed with jobs changed: "1002 acceptedTask=false" sets columns, "-1005" leaves a job out.</summary>
+        protected void Seed(params string[] changes)
+        {
+            var seed = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "seed.xml"));
+            foreach (var w in changes.Select(c => c.Split(' ')))
+            {
+                var job = seed.Root.Element("Jobs").Elements().Single(j => (string)j.Attribute("pkJobTaskId") == w[0].TrimStart('-'));
+                if (w[0].StartsWith("-")) job.Remove();
+                foreach (var column in w.Skip(1).Select(p => p.Split('='))) job.SetAttributeValue(column[0], column[1]);
+            }
+            var path = Path.Combine(Directory.CreateTempSubdirectory("porter-seed-").FullName, "seed.xml");
+            seed.Save(path);
+            DisposeAsync().Wait();
+            Server = PorterTrackingService.Server.Build(new[] { "--urls", "http://127.0.0.1:0", "--seed", path });
+            Server.StartAsync().Wait();
+            Url = Server.Urls.First();
         }
 
         /// <summary>More device settings for the runs, e.g. "--uploads", DIR.</summary>

@@ -257,7 +257,7 @@ namespace PorterTracking.Android.Activities
 					bool isInsertFailed = deserResponse.Status.ElementAt(0).ToLower().Equals("failed");
 					bool isInsertSucceeded = deserResponse.Status.ElementAt(0).ToLower().Equals("success");
 					// Only "failed" and "success" get their own branches; the other recognised
-					// codes, like unknown ones, fall through to return false.
+					// codes, like unknown ones, show the server's answer and return false.
 					bool isInsertWithMissingPart = deserResponse.Status.ElementAt(0).ToLower().Equals("successwithmissingparts");
 					bool isInsertOrderFailed = deserResponse.Status.ElementAt(0).ToLower().Equals("failedorder");
 					bool isInsertOrderExists = deserResponse.Status.ElementAt(0).ToLower().Equals("orderexists");
@@ -286,6 +286,10 @@ namespace PorterTracking.Android.Activities
 						ResponseTextView.Text = string.Format("Job created successfully.");
 
 						return true;
+					}
+					else
+					{
+						ResponseTextView.Text = $"Operation failed with error:\n\n{string.Join("\n", deserResponse.Status)}";
 					}
 				}
 				catch (Exception ex)

@@ -154,7 +154,7 @@ namespace PorterTracking.Android.Activities
                 return;
             }
 
-            ShowConfirmDialog();
+            action();
 
         }
 
@@ -558,6 +558,11 @@ namespace PorterTracking.Android.Activities
                             ViewModel.PostponeTask(OrderNumber, postTaskId, failedparts, TimeSheet);
                             return true;
                         }
+                        else
+                        {
+                            ResponseTextView.Text = string.Format("Operation failed with error:\n\n{0}", string.Join("\n", json.Status));
+                            return false;
+                        }
                     }
                     else
                     {
@@ -605,6 +610,7 @@ namespace PorterTracking.Android.Activities
             catch (Exception ex)
             {
                 LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
+                HideHUD();
             }
 
             return items;

@@ -84,8 +84,12 @@ namespace PorterTracking.Android.Adapters
 
         private void ReduceItemsForParent(CheckBox_ListItem model)
         {
-            // Removes only direct children; grandchildren inserted by a nested expand stay in the
-            // visible list.
+            // Removes the direct children, each collapsed first, so grandchildren inserted by a
+            // nested expand leave the visible list too.
+            foreach (var child in Items.Where(x => x.fkParentId == model.pkItemId).ToList())
+            {
+                ReduceItemsForParent(child);
+            }
             Items.RemoveAll(x => x.fkParentId == model.pkItemId);
             NotifyDataSetChanged();
         }

@@ -44,8 +44,8 @@ namespace PorterTracking.Android.Adapters
 		{
 			View view;
 			view = LayoutInflater.From(viewGroup.Context).Inflate(Resource.Layout.List_LogJobItem, viewGroup, false);
-			// Every holder receives int.MinValue as its start position, so the click handlers
-			// wired inside the holder never get the real row index.
+			// Every holder receives int.MinValue as its start position; the click handlers wired
+			// inside the holder pass the row it is bound to (Position) instead.
 			return new LogJobAdapterViewHolder(view, OnClick, OnHourglassClick, OnCellClick, int.MinValue);
 		}
 		public override int ItemCount
@@ -77,9 +77,8 @@ namespace PorterTracking.Android.Adapters
 
 			holder.TableTitleDesc.Text = item.Description;
 
-			// The check stops a second listener from being added when the holder is rebound, but
-			// the position from the first bind is kept even if the holder is later reused for
-			// another row.
+			// The holder's own listener is already attached and passes its bound Position, so this
+			// one is not added.
 			if(!((TextView)holder.TableTitleDesc).HasOnClickListeners)
 				holder.TableTitleDesc.Click += (s, e) => OnCellClick(s, holder, position);
 
@@ -314,8 +313,8 @@ namespace PorterTracking.Android.Adapters
 		public int Position { get; set; }
 		public Action<object, LogJobAdapterViewHolder, int> HourglassClick { get; private set; }
 		/// <summary>
-		/// Handlers are bound once when the holder is created and always receive startPosition, not
-		/// the bound Position property.
+		/// Handlers are bound once when the holder is created and receive the bound Position
+		/// property, so a rebound holder reports its new row.
 		/// </summary>
 		public LogJobAdapterViewHolder(View itemView, Action<object, LogJobAdapterViewHolder, int> listener, Action<object, LogJobAdapterViewHolder, int> HGlistener, Action<object, LogJobAdapterViewHolder, int> CellClicklistener, int startPosition) : base(itemView)
 		{
@@ -324,11 +323,11 @@ namespace PorterTracking.Android.Adapters
 			ButtonList = ((TextView)itemView.FindViewById(Resource.Id.table_btn));
 			ViewLine = ((View)itemView.FindViewById(Resource.Id.view_line));
 
-			TableTitleDesc.Click += (s, e) => CellClicklistener(s, this, startPosition);
+			TableTitleDesc.Click += (s, e) => CellClicklistener(s, this, Position);
 
 			HourglassClick = HGlistener;
 
-			ButtonList.Click += (s, e) =>     listener(s, this, startPosition);
+			ButtonList.Click += (s, e) =>     listener(s, this, Position);
 		}
 	}
 }

@@ -120,22 +120,26 @@ namespace PorterTracking.Android.Adapters
             vholder.InputEditText.Text = model.Conforms;
             // Handlers find their model through this tag, so it must be reset on every bind.
             vholder.InputEditText.Tag = position; //so we can identify it later
-            // Cells are reused and these settings are never reset, so a text cell may keep numeric
-            // input from an earlier int64 field.
+            // Cells are reused, so the input type and Enabled are set on every bind: a text cell
+            // does not keep numeric input, nor an editable one the disabled state, from an
+            // earlier field.
             if (model.Type.ToLower() == "int64")
             {
                 vholder.InputEditText.InputType = InputTypes.ClassNumber;
                 vholder.InputEditText.Gravity = GravityFlags.CenterVertical;
             }
+            else
+            {
+                vholder.InputEditText.InputType = InputTypes.ClassText;
+            }
             
             if (!model.ReadOnly)
             {
+                vholder.InputEditText.Enabled = true;
                 vholder.InputEditText.TextChanged += InputEditText_TextChanged;
             }
             else
             {
-                // Enabled is never turned back on for editable fields, so a reused view can stay
-                // disabled.
                 vholder.InputEditText.Enabled = false;
             }
         }
@@ -151,11 +155,12 @@ namespace PorterTracking.Android.Adapters
             vholder.CalendarImageView.Click -= CalendarImageView_Click;
             if (!model.ReadOnly)
             {
+                // Shown again, as a reused view may have been hidden for a read-only field.
+                vholder.CalendarImageView.Visibility = ViewStates.Visible;
                 vholder.CalendarImageView.Click += CalendarImageView_Click;
             }
             else
             {
-                // Visibility is never restored for editable fields when a hidden view is reused.
                 vholder.CalendarImageView.Visibility = ViewStates.Gone;
             }
         }

@@ -278,9 +278,14 @@ namespace PorterTracking.Android.Adapters
                     return;
                 }
 
-                // Convert.ToDecimal follows the current culture and throws on text that is not
-                // numeric.
-                decimal SelectedQuantity = Convert.ToDecimal(QuantityEditText.Text);
+                // TryParse follows the current culture; text that is not a number, zero or less
+                // is refused as an empty field is.
+                decimal SelectedQuantity;
+                if (!decimal.TryParse(Quantity, out SelectedQuantity) || SelectedQuantity <= 0)
+                {
+                    Controller.ShowAlertOK("Please enter the AdHoc item requested quantity.", true);
+                    return;
+                }
                 // This writes to EditItemPosition as captured when the dialog opened; removing
                 // rows while the dialog is open would shift which item gets edited.
                 Items.ElementAt(EditItemPosition).PartDescription = Description;
@@ -316,8 +321,8 @@ namespace PorterTracking.Android.Adapters
                 return;
             }
 
-            // This is set only when the server reports less stock than requested; otherwise it
-            // stays null, and that null is saved on the item.
+            // This is set when the server reports less stock than requested, and set back to null
+            // when a later check reports enough; the value of the last check is saved on the item.
             decimal? AvaialableQuantity = null;
 
             ItemNameTextView.Text = item.CheckItemName;
@@ -395,7 +400,9 @@ namespace PorterTracking.Android.Adapters
                     return;
                 }
 
-                decimal Units = Convert.ToDecimal(QuantityEditText.Text);
+                // Text that is not a number leaves Units at 0 and is refused below.
+                decimal Units = 0;
+                decimal.TryParse(QuantityEditText.Text, out Units);
                 if (Units <= 0)
                 {
                     Controller.ShowAlertOK("Enter a valid quantity number.", false);
@@ -407,6 +414,7 @@ namespace PorterTracking.Android.Adapters
 
                 ServerResponseTextView.SetTextColor(Color.Black);
                 ServerResponseTextView.Text = "Awaiting server response...";
+                var CheckedText = QuantityEditText.Text;
 
                 // Only the part and the job task are sent; the quantity comparison is done locally
                 // against the returned stock.
@@ -414,6 +422,13 @@ namespace PorterTracking.Android.Adapters
 
                 CheckAvailabilityButton.Enabled = true;
                 CheckAvailabilityButton.Alpha = 1f;
+
+                // A quantity edited while the server was asked is not the one checked: the answer
+                // is dropped, and Add stays disabled until that quantity is checked.
+                if (QuantityEditText.Text != CheckedText)
+                {
+                    return;
+                }
 
                 ServerResponseTextView.Text = string.Empty;
                 if (Result.Success)
@@ -424,6 +439,8 @@ namespace PorterTracking.Android.Adapters
                     {
                         ServerResponseTextView.Text = "Available";
                         ServerResponseTextView.SetTextColor(Color.Green);
+                        // A shortfall from an earlier check no longer holds.
+                        AvaialableQuantity = null;
                     }
                     else
                     {

@@ -202,12 +202,15 @@ namespace PorterTracking.Android.Adapters
                 }
                 
 
-                var HasErrors = false;
-                // Convert.ToDecimal follows the current culture, so with "en-GB" the text "2.5"
-                // gives 2.5.
-                Decimal QuantityNumber = Convert.ToDecimal(QuantityEditText.Text);
-                
-                
+                // TryParse follows the current culture, so with "en-GB" the text "2.5" gives 2.5.
+                // Text that is not a number, zero or less is refused as an empty field is.
+                Decimal QuantityNumber;
+                var HasErrors = !Decimal.TryParse(QuantityEditText.Text, out QuantityNumber) || QuantityNumber <= 0;
+                if (HasErrors)
+                {
+                    Controller.Controller.ShowAlertOK("Please enter the AdHoc item requested quantity", true);
+                    return;
+                }
 
                 if (!HasErrors)
                 {
@@ -262,14 +265,14 @@ namespace PorterTracking.Android.Adapters
                 {
                     _adapter.OriginalItems = _adapter.Items;
                 }
-                // A null constraint returns empty results with no Values set.
-                if (constraint == null) return returnObj;
+                // A null constraint (the search text cleared) filters nothing, as an empty one does.
+                var text = constraint == null ? string.Empty : constraint.ToString().ToLower();
 
                 if (_adapter.OriginalItems != null && _adapter.OriginalItems.Any())
                 {
                     // Compare constraint to original values
                     results.AddRange(from part in _adapter.OriginalItems
-                                     where part.PartDescription.ToLower().Contains(constraint.ToString().ToLower())
+                                     where part.PartDescription.ToLower().Contains(text)
                                      select part);
                 }
 
@@ -278,7 +281,7 @@ namespace PorterTracking.Android.Adapters
                 returnObj.Values = FromArray(results.Select(r => r.ToJavaObject()).ToArray());
                 returnObj.Count = results.Count;
 
-                constraint.Dispose();
+                constraint?.Dispose();
 
                 return returnObj;
             }
@@ -293,7 +296,7 @@ namespace PorterTracking.Android.Adapters
                 _adapter.NotifyDataSetChanged();
 
                 // Don't do this and see GREF counts rising
-                constraint.Dispose();
+                constraint?.Dispose();
                 // Disposing releases the Java-side handles for the results once they have been
                 // converted back.
                 results.Dispose();

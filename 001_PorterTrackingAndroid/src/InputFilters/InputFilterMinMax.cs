@@ -35,8 +35,8 @@ namespace PorterTracking.Android.InputFilters
 			}
 			catch (System.FormatException) { }
 			catch (System.OverflowException) { }
-			// Null keeps the input as typed, in range or not.
-			return null;
+			// An empty result drops input that is out of range or not a number.
+			return new Java.Lang.String(string.Empty);
 		}
 
 		private bool IsInRange(int a, int b, int c)
