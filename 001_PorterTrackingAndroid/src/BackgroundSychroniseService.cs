@@ -109,12 +109,7 @@ namespace PorterTracking.Android
             // the next start command builds a new timer.
             ReleaseWifiLock();
             ReleaseWakeLock();
-            if (SynchTimer != null)
-            {
-                SynchTimer.Stop();
-                SynchTimer.Dispose();
-                SynchTimer = null;
-            }
+            StopSynchTimer();
 
             DataManager.Instance.mSynch.OnSynchronisingChanged -= MSynch_IsSynchronisingChanged;
             DataManager.Instance.mSynch.OnNewMessageArrived -= MSynch_OnNewMessageArrived;
@@ -245,6 +240,14 @@ namespace PorterTracking.Android
                 StopPorterBreakCountDown();
             }
 
+            StopSynchTimer();
+            // Ends the service, so OnDestroy drops its sync subscriptions and a sync finishing after
+            // logout no longer posts the foreground notification again.
+            StopSelf();
+        }
+
+        private void StopSynchTimer()
+        {
             if (SynchTimer != null)
             {
                 SynchTimer.Enabled = false;
@@ -252,9 +255,6 @@ namespace PorterTracking.Android
                 SynchTimer.Dispose();
                 SynchTimer = null;
             }
-            // Ends the service, so OnDestroy drops its sync subscriptions and a sync finishing after
-            // logout no longer posts the foreground notification again.
-            StopSelf();
         }
 
         // This runs on a thread-pool thread, not the UI thread.

@@ -206,11 +206,6 @@ namespace PorterTracking.Android.Adapters
                 // Text that is not a number, zero or less is refused as an empty field is.
                 Decimal QuantityNumber;
                 var HasErrors = !Decimal.TryParse(QuantityEditText.Text, out QuantityNumber) || QuantityNumber <= 0;
-                if (HasErrors)
-                {
-                    Controller.Controller.ShowAlertOK("Please enter the AdHoc item requested quantity", true);
-                    return;
-                }
 
                 if (!HasErrors)
                 {
@@ -225,6 +220,11 @@ namespace PorterTracking.Android.Adapters
                         IsAdhoc = true,
                     };
                     Controller.Controller.Adapter.InsertItem(partItem);
+                }
+                else
+                {
+                    Controller.Controller.ShowAlertOK("Please enter the AdHoc item requested quantity", true);
+                    return;
                 }
 
                 // Closing the parent dialog as well returns the user straight to the screen that
