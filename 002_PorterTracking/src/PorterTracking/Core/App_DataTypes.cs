@@ -85,26 +85,26 @@ namespace PorterTracking.Core
             ResponseType _result = ResponseType.Failed;
             // FirstOrDefault reads the status word before the count check, so a null Status throws
             // here rather than returning Failed.
-            string _res = Status.FirstOrDefault();
+            string statusText = Status.FirstOrDefault();
             // Fewer than two entries means there is no status-plus-value pair, so the response
             // counts as failed regardless of the first entry.
             if (!Status.Any() || Status.Count() <= 1)
             {
                 return ResponseType.Failed;
             }
-            if (!string.IsNullOrEmpty(_res))
+            if (!string.IsNullOrEmpty(statusText))
             {
                 // The check is a case-insensitive substring match, so "failed" wins over "success"
                 // when both appear, and any other text counts as failed.
-                if (!_res.ToLower().Contains("failed") && !_res.ToLower().Contains("success"))
+                if (!statusText.ToLower().Contains("failed") && !statusText.ToLower().Contains("success"))
                 {
                     _result = ResponseType.Failed;
                 }
-                else if (_res.ToLower().Contains("failed"))
+                else if (statusText.ToLower().Contains("failed"))
                 {
                     _result = ResponseType.Failed;
                 }
-                else if (_res.ToLower().Contains("success"))
+                else if (statusText.ToLower().Contains("success"))
                 {
                     _result = ResponseType.Success;
                 }

@@ -6,16 +6,16 @@ namespace PorterTracking.Core
 	{
 		/// <summary>
 		/// Copies six members only; fkParentId, Index and IsBold keep their defaults of null, 0 and
-		/// false. x must not be null.
+		/// false. source must not be null.
 		/// </summary>
-		public CheckBox_ListItem(CheckBox_ListItem x)
+		public CheckBox_ListItem(CheckBox_ListItem source)
 		{
-			this.pkItemId = x.pkItemId;
-			Title = x.Title;
-			Icon = x.Icon;
-			Disabled = x.Disabled;
-			Selected = x.Selected;
-			TextHexColor = x.TextHexColor;
+			this.pkItemId = source.pkItemId;
+			Title = source.Title;
+			Icon = source.Icon;
+			Disabled = source.Disabled;
+			Selected = source.Selected;
+			TextHexColor = source.TextHexColor;
 		}
 
         public CheckBox_ListItem()

@@ -179,43 +179,43 @@ namespace PorterTracking.Core
 
         /// <summary>
         /// Returns true only when every required lookup table has at least one row. PartItem and
-        /// PostponeReason are checked only when their feature flag is on. retVal marks that
+        /// PostponeReason are checked only when their feature flag is on. isMissingData marks that
         /// something is missing, which is why the result is negated.
         /// </summary>
         internal bool HasConfigData()
         {
-            var retVal = false;
+            var isMissingData = false;
 
             if (this.GetFirstOrDefault<PorterUser, long>() == null)
             {
-                retVal = true;
+                isMissingData = true;
 
             }
             if (this.GetFirstOrDefault<Location, long>() == null)
             {
-                retVal = true;
+                isMissingData = true;
             }
             if (this.GetFirstOrDefault<PorterStatus, long>() == null)
             {
-                retVal = true;
+                isMissingData = true;
             }
             if (this.GetFirstOrDefault<DelayReason, int>() == null)
             {
-                retVal = true;
+                isMissingData = true;
             }
             if (this.GetFirstOrDefault<TaskRejectReason, int>() == null)
             {
-                retVal = true;
+                isMissingData = true;
             }
             if (AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.RequestParts) && this.GetFirstOrDefault<PartItem, long>() == null)
             {
-                retVal = true;
+                isMissingData = true;
             }
             if (AppConfig.AppFlags.HasFlag(AppConfig.PorterTrackingFlags.AddPostpone) && this.GetFirstOrDefault<PostponeReason, int>() == null)
             {
-                retVal = true;
+                isMissingData = true;
             }
-            return !retVal;
+            return !isMissingData;
         }
         public void InvokePorterSynch(bool isOnline, bool ForceSynch = false)
         {
@@ -263,8 +263,7 @@ namespace PorterTracking.Core
 
             if (mTaskHasFinished)
             {
-                var retValue = await activeCallsTask;
-                return retValue;
+                return await activeCallsTask;
             }
             return false;
         }
@@ -395,14 +394,14 @@ namespace PorterTracking.Core
                                 }
 
                                 // get the corresponding list
-                                object items = AllItems.SingleOrDefault(x => x.Id.Equals(item.Id));
-                                if (items != null)
+                                object storedItem = AllItems.SingleOrDefault(x => x.Id.Equals(item.Id));
+                                if (storedItem != null)
                                 {
                                     foreach (var DataConfingItem in DataConfig.IgnoreExtraAtributesList)
                                     {
                                         if (HasProperty(item, DataConfingItem))
                                         {
-                                            SetPropertyValue(item, DataConfingItem, GetPropValue(items, DataConfingItem));
+                                            SetPropertyValue(item, DataConfingItem, GetPropValue(storedItem, DataConfingItem));
                                         }
                                     }
 
@@ -450,12 +449,12 @@ namespace PorterTracking.Core
             {
                 return null;
             }
-            string TaskServiceResponsexml = SerializationHelper.Instance.DecompressByteArray_ToString(CompressedString);
-            if (string.IsNullOrEmpty(TaskServiceResponsexml))
+            string responseJson = SerializationHelper.Instance.DecompressByteArray_ToString(CompressedString);
+            if (string.IsNullOrEmpty(responseJson))
             {
                 return null;
             }
-            return SerializationHelper.Instance.DeserializeObjectJson<ServiceResponse>(TaskServiceResponsexml);
+            return SerializationHelper.Instance.DeserializeObjectJson<ServiceResponse>(responseJson);
         }
 
         /// <summary>
@@ -481,14 +480,14 @@ namespace PorterTracking.Core
                     // The parsed int is boxed as long when TKey is long, so that the casts
                     // (long)(object)id further down succeed. A boxed int would throw
                     // InvalidCastException there.
-                    var myid = typeof(TKey) == typeof(long) ? (TKey)(object)Convert.ToInt64(id) : (TKey)(object)id;
+                    var typedId = typeof(TKey) == typeof(long) ? (TKey)(object)Convert.ToInt64(id) : (TKey)(object)id;
                     if (typeof(T) == typeof(PorterStatus) || typeof(T) == typeof(Location))
                     {
-                        this.handleSessionUpdateSuccess<T, TKey>(myid, ModType);
+                        this.handleSessionUpdateSuccess<T, TKey>(typedId, ModType);
                     }
                     else if (typeof(T) == typeof(PorterJob))
                     {
-                        this.handlePorterJobUpdateSuccess<T, TKey>(myid, ModType);
+                        this.handlePorterJobUpdateSuccess<T, TKey>(typedId, ModType);
                     }
                 }
             }
@@ -719,30 +718,30 @@ namespace PorterTracking.Core
         /// </summary>
         public void AddDummyDataStackedJob(long ParrentJobTaskId, long pkJobTaskId)
         {
-            PorterJob pdata = new PorterJob();
-            pdata.pkJobTaskId = pkJobTaskId;
-            pdata.fkParentJobId = ParrentJobTaskId;
-            pdata.fkPickUpFromId = 1;
-            pdata.PickupFromLocation = "Car Park Gate 1";
-            pdata.fkDeliverToId = 2;
-            pdata.DeliverToLocation = "Car Park Gate 2";
-            pdata.fkDeliverToZoneId = 5;
-            pdata.fkPickUpFromZoneId = 5;
-            pdata.fkJobTypeId = 3;
-            pdata.JobType = "Pink Slip";
-            pdata.fkTaskStatusId = 2;
-            pdata.taskStartTime = System.DateTime.Now.AddHours(5);
-            pdata.taskDescription = "Dummy Task 1";
-            pdata.fkParentJobId = 161;
-            pdata.Priority = "Very High";
-            pdata.JobEquipment = "The JobEquipment JobEquipment JobEquipment JobEquipment JobEquipment JobEquipment JobEquipment";
+            PorterJob dummyJob = new PorterJob();
+            dummyJob.pkJobTaskId = pkJobTaskId;
+            dummyJob.fkParentJobId = ParrentJobTaskId;
+            dummyJob.fkPickUpFromId = 1;
+            dummyJob.PickupFromLocation = "Car Park Gate 1";
+            dummyJob.fkDeliverToId = 2;
+            dummyJob.DeliverToLocation = "Car Park Gate 2";
+            dummyJob.fkDeliverToZoneId = 5;
+            dummyJob.fkPickUpFromZoneId = 5;
+            dummyJob.fkJobTypeId = 3;
+            dummyJob.JobType = "Pink Slip";
+            dummyJob.SetTaskStatus(JobStatus.Not_Started);
+            dummyJob.taskStartTime = System.DateTime.Now.AddHours(5);
+            dummyJob.taskDescription = "Dummy Task 1";
+            dummyJob.fkParentJobId = 161;
+            dummyJob.Priority = "Very High";
+            dummyJob.JobEquipment = "The JobEquipment JobEquipment JobEquipment JobEquipment JobEquipment JobEquipment JobEquipment";
 
-            pdata.pkUserId = Session.pkUserId;
-            pdata.allowsCancellation = true;
-            pdata.IsStackedJob = true;
+            dummyJob.pkUserId = Session.pkUserId;
+            dummyJob.allowsCancellation = true;
+            dummyJob.IsStackedJob = true;
 
             this.DeleteItem<PorterJob, long>(pkJobTaskId);
-            this.SaveItem<PorterJob, long>(pdata, new ItemSaveConfigs { ShouldLock = true });
+            this.SaveItem<PorterJob, long>(dummyJob, new ItemSaveConfigs { ShouldLock = true });
         }
 
         /// <summary>
@@ -948,13 +947,13 @@ namespace PorterTracking.Core
                   Where(x => x.IsStackedJob && !x.Rejected && !x.droppedTask);
 
                 // Each parent contributes at most one stacked child. The child the porter selected
-                // wins when its status id is neither 7 nor 5. Otherwise the first child is used,
-                // unless every child has status id 7 or 5.
+                // wins unless it is Completed or Cancelled. Otherwise the first child is used,
+                // unless every child is Completed or Cancelled.
                 var GroupedStackedJobs = StackedPendingTasks.GroupBy(pj => pj.fkParentJobId);
                 foreach (var item in GroupedStackedJobs)
                 {
-                    var StackedJobSelected = item.FirstOrDefault(x => x.StackedJobSelected && x.fkTaskStatusId != 7 && x.fkTaskStatusId != 5);
-                    var Allcomplete = item.All(x => x.fkTaskStatusId == 7 || x.fkTaskStatusId == 5);
+                    var StackedJobSelected = item.FirstOrDefault(x => x.StackedJobSelected && x.GetJobStatus() != JobStatus.Completed && x.GetJobStatus() != JobStatus.Cancelled);
+                    var Allcomplete = item.All(x => x.GetJobStatus() == JobStatus.Completed || x.GetJobStatus() == JobStatus.Cancelled);
                     if (StackedJobSelected != null)
                         pendingTasks.Add(StackedJobSelected);
                     else if (!Allcomplete)
@@ -1069,10 +1068,10 @@ namespace PorterTracking.Core
 
             var ResponseEnd = EndTime - System.DateTime.Now;
 
-            var e = System.Convert.ToInt32(ResponseEnd.TotalMinutes);
+            var minutesLeft = System.Convert.ToInt32(ResponseEnd.TotalMinutes);
             if (System.DateTime.Now > StartTime)
             {
-                return e.ToString();
+                return minutesLeft.ToString();
             }
 
             return string.Empty;
@@ -1098,10 +1097,10 @@ namespace PorterTracking.Core
 
             var ResponseEnd = EndTime - System.DateTime.Now;
 
-            var e = System.Convert.ToInt32(ResponseEnd.TotalMinutes);
+            var minutesLeft = System.Convert.ToInt32(ResponseEnd.TotalMinutes);
             if (System.DateTime.Now > StartTime)
             {
-                return e.ToString();
+                return minutesLeft.ToString();
             }
 
             return string.Empty;

@@ -99,10 +99,8 @@ namespace PorterTracking.Core
                 // A freshly created database file reports user_version 0, so every version block
                 // below runs on first setup.
                 long DatabaseVersion = ExecuteScalar<long>("PRAGMA user_version");
-                var total = DB_VERSION;
-
                 //If Database Needs Updated
-                if (total > DatabaseVersion)
+                if (DB_VERSION > DatabaseVersion)
                 {
                     // VERSION 1
                     if (DatabaseVersion < 1)
@@ -227,32 +225,32 @@ namespace PorterTracking.Core
         //Retrieves Single Item By Primary Key (Id)
         public T GetItem<T, TKey>(TKey id) where T : IDataEntity<TKey>, new()
         {
-            var key = typeof(TKey);
+            var keyType = typeof(TKey);
 
             T item;
 
-            if (key == typeof(int))
+            if (keyType == typeof(int))
             {
                 item = GetItemIntKey<T, TKey>(id);
             }
                 
-            else if (key == typeof(System.Guid))
+            else if (keyType == typeof(System.Guid))
             {
                 item = GetItemGuidKey<T, TKey>(id);
             }
-            else if (key == typeof(string))
+            else if (keyType == typeof(string))
             {
                 item = GetItemStringKey<T, TKey>(id);
             }
-            else if (key == typeof(double))
+            else if (keyType == typeof(double))
             {
                 item = GetItemDoubleKey<T, TKey>(id);
             }
-            else if (key == typeof(long))
+            else if (keyType == typeof(long))
             {
                 item = GetItemLongKey<T, TKey>(id);
             }
-            else if (key == typeof(short))
+            else if (keyType == typeof(short))
             {
                 item = GetItemShortKey<T, TKey>(id);
             }
@@ -356,7 +354,7 @@ namespace PorterTracking.Core
         public TKey SaveItem<T, TKey>(T item, ItemSaveConfigs Configs, bool HardReplace = true)
             where T : IDataEntity<TKey>, new()
         {
-            var key = typeof(TKey);
+            var keyType = typeof(TKey);
             TKey value = default(TKey);
 
             // The mutex is taken only when Configs asks for it. Callers that pass null must hold
@@ -378,22 +376,22 @@ namespace PorterTracking.Core
                 }
 
                 //Custom saving methods by Primary Key type
-                else if (key == typeof(int))
+                else if (keyType == typeof(int))
                     value = SaveItemIntKey<T, TKey>(item);
             
-                else if (key == typeof(System.Guid))
+                else if (keyType == typeof(System.Guid))
                     value = SaveItemGuidKey<T, TKey>(item);
 
-                else if (key == typeof(string))
+                else if (keyType == typeof(string))
                     value = SaveItemStringKey<T, TKey>(item);
 
-                else if (key == typeof(double))
+                else if (keyType == typeof(double))
                     value = SaveItemDoubleKey<T, TKey>(item);
 
-                else if (key == typeof(long))
+                else if (keyType == typeof(long))
                     value = SaveItemLongKey<T, TKey>(item);
 
-                else if (key == typeof(short))
+                else if (keyType == typeof(short))
                     value = SaveItemShortKey<T, TKey>(item);
 
                 else

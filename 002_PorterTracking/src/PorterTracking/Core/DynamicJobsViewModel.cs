@@ -71,11 +71,11 @@ namespace PorterTracking.Core
         public List<Location> GetLocations()
         {
             IsBusy = true;
-            List<Location> ls = new List<Location>();
+            List<Location> visibleLocations = new List<Location>();
 
             try
             {
-                var locations = DM.GetItems<Location, Int64>();
+                var allLocations = DM.GetItems<Location, Int64>();
 
                 var UserId = DM.Session.pkUserId;
 
@@ -85,12 +85,12 @@ namespace PorterTracking.Core
                 {
                     // A location with hospital group 0 is shared and shown to every user. Any
                     // other location is shown only to users in the same hospital group.
-                    ls.AddRange(locations.Where(x => x.fkHospitalGroupId == 0 || x.fkHospitalGroupId == CurrentUser.fkHospitalGroupId));
+                    visibleLocations.AddRange(allLocations.Where(x => x.fkHospitalGroupId == 0 || x.fkHospitalGroupId == CurrentUser.fkHospitalGroupId));
                 }
                 else
                 {
                     // With no stored user record, only the shared group-0 locations are offered.
-                    ls.AddRange(locations.Where(x => x.fkHospitalGroupId == 0));
+                    visibleLocations.AddRange(allLocations.Where(x => x.fkHospitalGroupId == 0));
                 }
 
 
@@ -106,7 +106,7 @@ namespace PorterTracking.Core
                 IsBusy = false;
             }
 
-            return ls;
+            return visibleLocations;
         }
 
         /// <summary>
@@ -116,10 +116,10 @@ namespace PorterTracking.Core
         private async Task<List<Location>> GetLocationsAsync()
         {
             IsBusy = true;
-            List<Location> ls = new List<Location>();
+            List<Location> results = new List<Location>();
             try
             {
-                ls.AddRange(GetLocations());
+                results.AddRange(GetLocations());
             }
             catch (Exception ex)
             {
@@ -130,18 +130,18 @@ namespace PorterTracking.Core
                 IsBusy = false;
             }
 
-            return ls;
+            return results;
 
         }
 
         List<PorterStatus> GetPorterStatuses()
         {
             IsBusy = true;
-            List<PorterStatus> ps = new List<PorterStatus>();
+            List<PorterStatus> statuses = new List<PorterStatus>();
 
             try
             {
-                ps.AddRange(DM.GetItems<PorterStatus, Int64>());
+                statuses.AddRange(DM.GetItems<PorterStatus, Int64>());
             }
             catch (Exception ex)
             {
@@ -152,16 +152,16 @@ namespace PorterTracking.Core
                 IsBusy = false;
             }
 
-            return ps;
+            return statuses;
         }
 
         private async Task<List<PorterStatus>> GetPorterStatusesAsync()
         {
             IsBusy = true;
-            List<PorterStatus> ps = new List<PorterStatus>();
+            List<PorterStatus> statuses = new List<PorterStatus>();
             try
             {
-                ps.AddRange(GetPorterStatuses());
+                statuses.AddRange(GetPorterStatuses());
 
                 
             }
@@ -174,7 +174,7 @@ namespace PorterTracking.Core
                 IsBusy = false;
             }
          
-            return ps;
+            return statuses;
         }
 
         public Location GetDefaultLocation()
@@ -188,9 +188,7 @@ namespace PorterTracking.Core
             
             // SingleOrDefault throws if two locations share the session's zone id. That exception
             // is not caught here.
-            var result = Locations.SingleOrDefault(x => x.pkSiteZoneId == pkSiteZoneId);
-
-            return result;
+            return Locations.SingleOrDefault(x => x.pkSiteZoneId == pkSiteZoneId);
         }
 
         public PorterStatus GetPorterCurrentStatus()
@@ -256,9 +254,7 @@ namespace PorterTracking.Core
             {
                 return;
             }
-            Int64 defaultStatusId = defaultStatus.pkStatusId;
-
-            DM.mSynch.SetPorterStatus_Async(IsOnline, session.pkUserId, defaultStatusId, DateTime.Now);
+            DM.mSynch.SetPorterStatus_Async(IsOnline, session.pkUserId, defaultStatus.pkStatusId, DateTime.Now);
         }
 
        
@@ -275,11 +271,11 @@ namespace PorterTracking.Core
             var UserId = DM.Session.pkUserId;
 
 
-            Int64 PorterStatusId = 0;
+            Int64 previousStatusId = 0;
             UserStatus usrStatus = DM.GetUserStatus();
             if (usrStatus != null)
             {
-                PorterStatusId = usrStatus.StatusId;
+                previousStatusId = usrStatus.StatusId;
             }
             else
             {
@@ -288,9 +284,8 @@ namespace PorterTracking.Core
             }
 
             // The previous status is kept so the stored record holds both the new and the old id.
-            var OldStatusId = PorterStatusId;
             usrStatus.StatusId = NewStatusId;
-            usrStatus.PreviousStatusId = OldStatusId;
+            usrStatus.PreviousStatusId = previousStatusId;
             DM.SaveUserStatus(usrStatus);
 
             // Marking the session Modified before saving is what AwaitSessionSynchroniseAsync
@@ -318,16 +313,16 @@ namespace PorterTracking.Core
 
                 await responeReceivedTask;
 
-                var porterStatus = DM.GetUserStatus();
-                if (porterStatus != null)
-                    return porterStatus.StatusId == StatusId;
+                var userStatus = DM.GetUserStatus();
+                if (userStatus != null)
+                    return userStatus.StatusId == StatusId;
                 else return false;
             }
             else
             {
-                var porterStatus = DM.GetUserStatus();
-                if (porterStatus != null)
-                    return porterStatus.StatusId == StatusId;
+                var userStatus = DM.GetUserStatus();
+                if (userStatus != null)
+                    return userStatus.StatusId == StatusId;
                 else return false;
             }
         }
@@ -341,7 +336,7 @@ namespace PorterTracking.Core
         private async Task<bool> AwaitSessionSynchroniseAsync()
         {
 
-            bool CanStop = true;
+            bool keepPolling = true;
             bool HasSessationSynchonise= false;
             do
             {
@@ -349,12 +344,12 @@ namespace PorterTracking.Core
 
                 if (HasSessationSynchonise)
                 {
-                    CanStop = false;
+                    keepPolling = false;
                 }
 
                 await Task.Delay(300);
 
-            } while (CanStop);
+            } while (keepPolling);
 
             return HasSessationSynchonise;
         }
@@ -366,10 +361,7 @@ namespace PorterTracking.Core
 
         public IEnumerable<PorterJob> GetOnHoldTasks()
         {
-            var ptrJbs = DM.GetItems<PorterJob, Int64>();
-            var results =
-                ptrJbs.Where(x => x.OnHold && !x.Rejected && x.GetJobStatus() != JobStatus.Completed);
-            return results;
+            return DM.GetItems<PorterJob, Int64>().Where(x => x.OnHold && !x.Rejected && x.GetJobStatus() != JobStatus.Completed);
         }
 
         public PorterJob GetCurrentTask()
@@ -449,10 +441,10 @@ namespace PorterTracking.Core
                 }
                 Int64 UserId = DM.Session.pkUserId;
 
-                var offlineStatus = PorterStatuses.SingleOrDefault(x => x.description.ToLower().Equals("available"));
-                if (offlineStatus != null)
+                var availableStatus = PorterStatuses.SingleOrDefault(x => x.description.ToLower().Equals("available"));
+                if (availableStatus != null)
                 {
-                    DM.mSynch.SetPorterStatus_Async(IsOnline, UserId, offlineStatus.pkStatusId, DateTime.Now);
+                    DM.mSynch.SetPorterStatus_Async(IsOnline, UserId, availableStatus.pkStatusId, DateTime.Now);
                 }
 
             }

@@ -407,7 +407,7 @@ namespace PorterTracking.Core
         /// </summary>
         public bool IsStackedJob(long fkParentJobId)
         {
-            return DM.GetStackedJobsItemsFromParentJobId(fkParentJobId).Count > 1 ? true : false;
+            return DM.GetStackedJobsItemsFromParentJobId(fkParentJobId).Count > 1;
         }
 
         /// <summary>
@@ -525,9 +525,7 @@ namespace PorterTracking.Core
             currentJob.droppedTask = true;
             currentJob.RejectReasonId = RejectReasonId;
             currentJob.StackedJobSelected = false;
-            // Status id 5 is cancelled, as the inline note says, and it is set directly instead of
-            // through SetTaskStatus.
-            currentJob.fkTaskStatusId = 5; //Cancelled
+            currentJob.SetTaskStatus(JobStatus.Cancelled);
             currentJob.SetEntityState(ClientEntityState.Modified);
             currentJob.AppendModificationType(PorterJob.ModificationType.CancelJob);
             DM.SaveItem<PorterJob, long>(currentJob, new ItemSaveConfigs() { ShouldLock = true }, true);
@@ -560,7 +558,7 @@ namespace PorterTracking.Core
 
             SavedCurrentJob.OnHold = true;
             SavedCurrentJob.SelectedManually = false;
-            SavedCurrentJob.fkTaskStatusId = 6; //OnHold
+            SavedCurrentJob.SetTaskStatus(JobStatus.On_Hold);
             SavedCurrentJob.SetEntityState(ClientEntityState.Modified);
             SavedCurrentJob.AppendModificationType(PorterJob.ModificationType.SetJobOnHold);
             // Both modification types are appended, so two separate sync calls follow.
@@ -713,10 +711,10 @@ namespace PorterTracking.Core
                         {
                             // SingleOrDefault throws when the checklist holds the same location
                             // twice; the catch then empties every entry.
-                            var res = list.SingleOrDefault(x => x.LocationID == item.LocationID && x.LocationType == item.LocationType);
-                            if (res != null)
+                            var existingEntry = list.SingleOrDefault(x => x.LocationID == item.LocationID && x.LocationType == item.LocationType);
+                            if (existingEntry != null)
                             {
-                                var index = list.IndexOf(res);
+                                var index = list.IndexOf(existingEntry);
                                 list.RemoveAt(index);
                                 list.Insert(index, item);
                             }
@@ -747,15 +745,15 @@ namespace PorterTracking.Core
             if (scanned_loction.LocationID != selceted_location.LocationID || scanned_loction.LocationType != selceted_location.LocationType)
                 return false;
 
-            var str = currentJob.CheckListLocationsXML;
+            var checklistXml = currentJob.CheckListLocationsXML;
             var items = new Models.ChecklistLocations();
 
 
-            if (!string.IsNullOrEmpty(str))
+            if (!string.IsNullOrEmpty(checklistXml))
             {
                 try
                 {
-                    items = SerializationHelper.Instance.DeserializeXML<Models.ChecklistLocations>(str);
+                    items = SerializationHelper.Instance.DeserializeXML<Models.ChecklistLocations>(checklistXml);
                 }
                 catch (Exception ex)
                 {
@@ -766,8 +764,8 @@ namespace PorterTracking.Core
             else
                 items.Entries = new Models.ChecklistLocation[0];
 
-            var arr = items.Entries.ToList().SingleOrDefault(x => x.LocationID == scanned_loction.LocationID && x.LocationType == scanned_loction.LocationType);
-            if (arr != null)
+            var matchingEntry = items.Entries.ToList().SingleOrDefault(x => x.LocationID == scanned_loction.LocationID && x.LocationType == scanned_loction.LocationType);
+            if (matchingEntry != null)
             {
                 return true;
             }
@@ -781,14 +779,14 @@ namespace PorterTracking.Core
         /// </summary>
         public string CommitChecklistAnswer(Models.ChecklistLocation model, PorterJob currentJob)
         {
-            var str = currentJob.CheckListLocationsConforms;
+            var conformsXml = currentJob.CheckListLocationsConforms;
             var items = new Models.ChecklistLocations();
 
-            if (!string.IsNullOrEmpty(str))
+            if (!string.IsNullOrEmpty(conformsXml))
             {
                 try
                 {
-                    items = SerializationHelper.Instance.DeserializeXML<Models.ChecklistLocations>(str);
+                    items = SerializationHelper.Instance.DeserializeXML<Models.ChecklistLocations>(conformsXml);
                 }
                 catch (Exception ex)
                 {
@@ -799,13 +797,13 @@ namespace PorterTracking.Core
             else
                 items.Entries = new Models.ChecklistLocation[0];
 
-            var arr = items.Entries.ToList();
+            var entries = items.Entries.ToList();
             // Removing before adding keeps one answer per location, with the latest answer at the
             // end.
-            arr.RemoveAll(x => x.LocationID == model.LocationID && x.LocationType == model.LocationType);
-            arr.Add(model);
+            entries.RemoveAll(x => x.LocationID == model.LocationID && x.LocationType == model.LocationType);
+            entries.Add(model);
             items.Entries = null;
-            items.Entries = arr.ToArray();
+            items.Entries = entries.ToArray();
 
             var XML = SerializationHelper.Instance.SerializeXML(items).ToString();
             currentJob.CheckListLocationsConforms = XML;

@@ -33,7 +33,7 @@ namespace PorterTracking.Core
                     // With ReduceSpace the month is abbreviated, for example "March 05, 9:30:00"
                     // becomes "Mar 05, 9:30:00". The same format is reused for the patient ready
                     // time.
-                    var dateTimeFSpace = !ReduceSpace ? "MMMM dd, H:mm:ss" : "MMM dd, H:mm:ss";
+                    var dateTimeFormat = !ReduceSpace ? "MMMM dd, H:mm:ss" : "MMM dd, H:mm:ss";
 
                     // The task number is shown when present. Otherwise the local primary key is
                     // shown under a different title, so the user can tell which one it is.
@@ -63,10 +63,10 @@ namespace PorterTracking.Core
                     // other non-empty status uses the default colour.
                     if (!string.IsNullOrEmpty(job.patientCovidStatus))
                     {
-                        var clr = ItemColor.Default;
-                        if (job.patientCovidStatus.ToLower() == "positive") { clr = ItemColor.Red; }
-                        if (job.patientCovidStatus.ToLower() == "pending") { clr = ItemColor.Amber; }
-                        ret.Add(new JobAllocationItem() { Title = "Covid Status", Name = job.patientCovidStatus, TextColor = clr });
+                        var color = ItemColor.Default;
+                        if (job.patientCovidStatus.ToLower() == "positive") { color = ItemColor.Red; }
+                        if (job.patientCovidStatus.ToLower() == "pending") { color = ItemColor.Amber; }
+                        ret.Add(new JobAllocationItem() { Title = "Covid Status", Name = job.patientCovidStatus, TextColor = color });
                     }
 
                     ret.Add(new JobAllocationItem() { Title = "Description", Name = job.taskDescription });
@@ -87,7 +87,7 @@ namespace PorterTracking.Core
                         ret.Add(new JobAllocationItem() { Title = "Pickup Bed Number", Name = job.pickupBedNumber });
                     }
 
-                    ret.Add(new JobAllocationItem() { Title = "Time", Name = job.taskStartTime.ToString(dateTimeFSpace) });
+                    ret.Add(new JobAllocationItem() { Title = "Time", Name = job.taskStartTime.ToString(dateTimeFormat) });
 
                     ret.Add(new JobAllocationItem() { Title = "Priority", Name = job.Priority });
                     ret.Add(new JobAllocationItem() { Title = "Task Type", Name = job.JobType });
@@ -136,7 +136,7 @@ namespace PorterTracking.Core
                             ret.Add(new JobAllocationItem() { Title = "Date of Birth", Name = job.DT_Date_Of_Birth.Value.ToString("dd/MM/yyyy") });
 
                         if (job.DT_PatientReadyTime.HasValue)
-                            ret.Add(new JobAllocationItem() { Title = "Patient Ready Time", Name = job.DT_PatientReadyTime.Value.ToString(dateTimeFSpace) });
+                            ret.Add(new JobAllocationItem() { Title = "Patient Ready Time", Name = job.DT_PatientReadyTime.Value.ToString(dateTimeFormat) });
 
                         if (!string.IsNullOrEmpty(job.address))
                             ret.Add(new JobAllocationItem() { Title = "Address", Name = job.address });

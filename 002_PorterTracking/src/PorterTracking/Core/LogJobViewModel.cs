@@ -50,11 +50,11 @@ namespace PorterTracking.Core
                         var JobLogContainer = SerializationHelper.Instance.DeserializeXML<JobLoggingTemplate>(Xml);
                         if (JobLogContainer != null && JobLogContainer.Field.Any())
                         {
-                            foreach (var fItem in JobLogContainer.Field)
+                            foreach (var field in JobLogContainer.Field)
                             {
                                 // Stamps each field with the user's hospital group, which is
                                 // XmlIgnore and so never comes from the template itself.
-                                fItem.fkHospitalGroupId = CurrentUser.fkHospitalGroupId;
+                                field.fkHospitalGroupId = CurrentUser.fkHospitalGroupId;
                             }
                             CurrentTemplateFields.AddRange(JobLogContainer.Field);
                         }
@@ -67,15 +67,15 @@ namespace PorterTracking.Core
                     if (!string.IsNullOrEmpty(job_log_field.OptionList))
                     {
                         // this is a controller that requires data bindings
-                        var _curoptionlist = GetOptionListFromType(job_log_field);
-                        if (_curoptionlist != null)
+                        var optionItems = GetOptionListFromType(job_log_field);
+                        if (optionItems != null)
                         {
-                            List<CheckBox_ListItem> _frmoptionlist = null;
+                            List<CheckBox_ListItem> existingList = null;
                             // The first list loaded for a name is kept; later fields sharing the
                             // same OptionList reuse it.
-                            if (!OptionLists_Dictionary.TryGetValue(job_log_field.OptionList, out _frmoptionlist))
+                            if (!OptionLists_Dictionary.TryGetValue(job_log_field.OptionList, out existingList))
                             {
-                                OptionLists_Dictionary.Add(job_log_field.OptionList, _curoptionlist);
+                                OptionLists_Dictionary.Add(job_log_field.OptionList, optionItems);
                             }
                         }
                     }
@@ -105,10 +105,10 @@ namespace PorterTracking.Core
         /// </summary>
         public List<CheckBox_ListItem> GetOptionListFromTypeFromDictionnary(JobLogField LogField)
         {
-            List<CheckBox_ListItem> _curoptionlist = null;
-            if(OptionLists_Dictionary.TryGetValue(LogField.OptionList, out _curoptionlist))
+            List<CheckBox_ListItem> cachedItems = null;
+            if(OptionLists_Dictionary.TryGetValue(LogField.OptionList, out cachedItems))
             {
-                return _curoptionlist.Select(x => new CheckBox_ListItem(x)).ToList();
+                return cachedItems.Select(x => new CheckBox_ListItem(x)).ToList();
             }
             return new List<CheckBox_ListItem>();
         }
@@ -123,46 +123,45 @@ namespace PorterTracking.Core
         {
             Debug.WriteLine("Loading: " + LogField.OptionList);
             // Option lists are keyed by their OptionList name.
-            var _optn_lst_q = DataManager.Instance.GetItem<JobLog_OptionList, string>(LogField.OptionList);
-            var _items_cont = new List<CheckBox_ListItem>();
+            var optionList = DataManager.Instance.GetItem<JobLog_OptionList, string>(LogField.OptionList);
+            var items = new List<CheckBox_ListItem>();
 
             try
             {
-                if (_optn_lst_q != null)
+                if (optionList != null)
                 {
-                    if (!string.IsNullOrEmpty(_optn_lst_q.OptionListData))
+                    if (!string.IsNullOrEmpty(optionList.OptionListData))
                     {
-                        foreach (var el in XElement.Parse(_optn_lst_q.OptionListData).Elements())
+                        foreach (var el in XElement.Parse(optionList.OptionListData).Elements())
                         {
                             // A missing attribute gives an empty string, which then fails the
                             // numeric parse and drops the element.
-                            var _val = el.Attribute(LogField.DataValue) == null ? string.Empty : el.Attribute(LogField.DataValue).Value;
-                            var _txt = el.Attribute(LogField.DataText) == null ? string.Empty : el.Attribute(LogField.DataText).Value;
+                            var value = el.Attribute(LogField.DataValue) == null ? string.Empty : el.Attribute(LogField.DataValue).Value;
+                            var text = el.Attribute(LogField.DataText) == null ? string.Empty : el.Attribute(LogField.DataText).Value;
                             // read the attribute of fkHospitalGroupId
-                            string strCurr_fkHospitalGroupId = el.Attribute("fkHospitalGroupId") == null ? string.Empty : el.Attribute("fkHospitalGroupId").Value;
+                            string hospitalGroupIdText = el.Attribute("fkHospitalGroupId") == null ? string.Empty : el.Attribute("fkHospitalGroupId").Value;
                             // if there is some values in the fkHospitalGroupID attribute, 
                             // then we have to select only the values for the current user's fkHospitalGroupId
                             Int64 currentHospitalGroupID = 0;
                             // Elements with no or non-numeric hospital group apply to every group;
                             // numeric ones are kept only for the user's group.
-                            if (Int64.TryParse(strCurr_fkHospitalGroupId, out currentHospitalGroupID))
+                            if (Int64.TryParse(hospitalGroupIdText, out currentHospitalGroupID))
                             {
                                 var userid = DM.Session.pkUserId;
                                 var CurrentUser = DM.GetItem<PorterUser, Int64>(userid);
                                 if (currentHospitalGroupID != CurrentUser.fkHospitalGroupId)
                                     continue; // Continue with next element
                             }
-                            Int64 _long_val = 0;
+                            Int64 itemId = 0;
                             // Only elements whose value attribute parses as Int64 become list
                             // items.
-                            if (Int64.TryParse(_val, out _long_val))
+                            if (Int64.TryParse(value, out itemId))
                             {
-                                var _item = new CheckBox_ListItem()
+                                items.Add(new CheckBox_ListItem()
                                 {
-                                    pkItemId = _long_val,
-                                    Title = _txt
-                                };
-                                _items_cont.Add(_item);
+                                    pkItemId = itemId,
+                                    Title = text
+                                });
                             }
                         }
                     }
@@ -172,7 +171,7 @@ namespace PorterTracking.Core
             {
                 LoggingHelper.Log(ex, LoggingHelper.Type.Exception);
             }
-            return _items_cont;
+            return items;
         }
 
 

@@ -18,12 +18,12 @@ namespace PorterTracking.Core
 		/// Never throws, even when saving to the database fails, so it is safe to call from inside
 		/// catch blocks. Type.Ignore and null messages write nothing.
 		/// </summary>
-		public static void Log(string inputLog, Type logType = Type.Info)
+		public static void Log(string message, Type logType = Type.Info)
 		{
 			try {
 			    if (logType == Type.Ignore) return;
 
-				var newLog = CreateLog(inputLog, logType);
+				var newLog = CreateLog(message, logType);
 			    if (newLog == null) return;
 
 				saveLogToDB(newLog);
@@ -38,15 +38,15 @@ namespace PorterTracking.Core
 		/// and also reports the event. Type.Ignore suppresses only the text row. A null exception
 		/// causes a throw on the first line, which the catch swallows.
 		/// </summary>
-		public static void Log(Exception inputLog, Type logType = Type.Exception)
+		public static void Log(Exception exception, Type logType = Type.Exception)
 		{
 		    try
 		    {
-                Log(string.Format("{0} {1} {2} {3}", inputLog.Message, inputLog.Source, inputLog.StackTrace, inputLog.InnerException), logType);
+                Log(string.Format("{0} {1} {2} {3}", exception.Message, exception.Source, exception.StackTrace, exception.InnerException), logType);
 
-                DataManager.Instance.ReportEvent(inputLog);
+                DataManager.Instance.ReportEvent(exception);
 		        
-		        var newLog = CreateLog(inputLog, logType);
+		        var newLog = CreateLog(exception, logType);
 		        if (newLog == null) return;
 
 		        saveLogToDB(newLog);
@@ -68,29 +68,29 @@ namespace PorterTracking.Core
 		{
 		}
 
-		public static Log CreateLog(Exception inputLog, Type logType = Type.Exception)
+		public static Log CreateLog(Exception exception, Type logType = Type.Exception)
 		{
-			if (inputLog == null) {
+			if (exception == null) {
 				return null;
 			}
 
 			return new Log {
-				Message = inputLog.Message,
-				Exception = inputLog,
-				StackTrace = inputLog.StackTrace,
+				Message = exception.Message,
+				Exception = exception,
+				StackTrace = exception.StackTrace,
 				Type = logType,
 				Timestamp = DateTime.Now
 			};
 		}
 
-		public static Log CreateLog(string inputLog, Type logType = Type.Info)
+		public static Log CreateLog(string message, Type logType = Type.Info)
 		{
-			if (inputLog == null) {
+			if (message == null) {
 				return null;
 			}
 
 			return new Log {
-				Message = inputLog,
+				Message = message,
 				Type = logType,
 				Timestamp = DateTime.Now
 			};

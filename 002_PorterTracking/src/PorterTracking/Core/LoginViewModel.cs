@@ -187,11 +187,11 @@ namespace PorterTracking.Core
             // Hashes the entered password with the stored salt and compares the raw bytes of both
             // Base64 values, not the strings. Both values must be valid Base64, or
             // FromBase64String throws and the exception leaves Login.
-            var array1 = Convert.FromBase64String(DM.EncodePassword(Password, user.PasswordSalt));
-            var array2 = Convert.FromBase64String(user.Password);
+            var enteredHash = Convert.FromBase64String(DM.EncodePassword(Password, user.PasswordSalt));
+            var storedHash = Convert.FromBase64String(user.Password);
             // StructuralEqualityComparer compares the two arrays element by element. Plain Equals
             // on arrays would compare references and never match.
-            if (StructuralComparisons.StructuralEqualityComparer.Equals(array1, array2))
+            if (StructuralComparisons.StructuralEqualityComparer.Equals(enteredHash, storedHash))
             {
                 return true;
             }
@@ -545,19 +545,17 @@ namespace PorterTracking.Core
             SaveUserPreferences(userPreferences);
         }
 
-        public void SaveUserPreferences(UserPreferences userprf)
+        public void SaveUserPreferences(UserPreferences preferences)
         {
             // Preferences are always stored under Id 1, so all users on the device share one
             // preferences row.
-            userprf.Id = 1;
-            DM.SaveItem<UserPreferences, long>(userprf, new ItemSaveConfigs { ShouldLock = true }, true);
+            preferences.Id = 1;
+            DM.SaveItem<UserPreferences, long>(preferences, new ItemSaveConfigs { ShouldLock = true }, true);
         }
 
         public UserPreferences GetCurrentUserPreference()
         {
-            var userPrefs = DM.GetCurrentUserPreference();
-
-            return userPrefs;
+            return DM.GetCurrentUserPreference();
         }
 
         #endregion       

@@ -34,18 +34,18 @@ namespace PorterTracking.Core
                 });
                 // Loaded once here and queried repeatedly below, so the counts and replies come
                 // from the same snapshot.
-                var m = DM.GetItems<PorterMessage,long>();
+                var messages = DM.GetItems<PorterMessage,long>();
 
 
                 try
                 {
                     // Ordering by Id before grouping makes First() the earliest message, whose
                     // text becomes the ticket's info text.
-                    var query = m.OrderBy(x => x.Id).GroupBy(x => x.ticketGuid).Select(x => x.First());
+                    var query = messages.OrderBy(x => x.Id).GroupBy(x => x.ticketGuid).Select(x => x.First());
 
                     foreach (PorterMessage msg in query)
                     {
-                        var tkt = new TicketObject
+                        var ticket = new TicketObject
                         {
                             TicketId = msg.ticketGuid,
                             TaskId = msg.fkTaskId,
@@ -60,21 +60,21 @@ namespace PorterTracking.Core
 
                             if (job != null)
                             {
-                                tkt.TaskNumber = job.TaskNumber;
-                                tkt.TaskDescription = job.taskDescription;
+                                ticket.TaskNumber = job.TaskNumber;
+                                ticket.TaskDescription = job.taskDescription;
                             }
 
                         }
-                        tkt.NumberOfMessages = m.Where(x => x.ticketGuid == msg.ticketGuid).Count();
+                        ticket.NumberOfMessages = messages.Where(x => x.ticketGuid == msg.ticketGuid).Count();
                         // Only replies not sent from the device count; the highest Id, meaning the
                         // latest DateOfMessage, is the last reply.
-                        var lastresponse = m.Where(x => x.ticketGuid == msg.ticketGuid && !x.fromDevice).OrderBy(x => x.Id);
+                        var replies = messages.Where(x => x.ticketGuid == msg.ticketGuid && !x.fromDevice).OrderBy(x => x.Id);
                         {
-                            if (lastresponse != null && lastresponse.Any())
-                                tkt.LastMessage = lastresponse.Last().Message;
+                            if (replies != null && replies.Any())
+                                ticket.LastMessage = replies.Last().Message;
                         }
 
-                        ret.Add(tkt);
+                        ret.Add(ticket);
 
                     }
 
@@ -96,12 +96,7 @@ namespace PorterTracking.Core
             return Task.Factory.StartNew(() =>
             {
                 // Keeps only jobs that are active and neither rejected nor dropped.
-                var ret = DataManager.Instance.GetItems<PorterJob, long>().Where(x => x.IsActive && !x.Rejected && !x.droppedTask).ToList();
-
-
-
-
-                return ret;
+                return DataManager.Instance.GetItems<PorterJob, long>().Where(x => x.IsActive && !x.Rejected && !x.droppedTask).ToList();
             });
         }
 
@@ -117,11 +112,11 @@ namespace PorterTracking.Core
             {
                 var ret = new List<ChatObjectBase>();
 
-                var m = this.DM.GetItems<PorterMessage,long>().Where(x => x.ticketGuid == theTicket.TicketId);
+                var ticketMessages = this.DM.GetItems<PorterMessage,long>().Where(x => x.ticketGuid == theTicket.TicketId);
 
                 try
                 {
-                    foreach (PorterMessage msg in m)
+                    foreach (PorterMessage msg in ticketMessages)
                     {
                         if (msg.fromDevice)
                         {
@@ -185,16 +180,8 @@ namespace PorterTracking.Core
                            DateOfMessage=DateTime.Now
 
                 };
-                var ret = false;
-
                 // Reports success only when SaveItem returns a positive count.
-                ret = DM.SaveItem<PorterMessage,long>(NewMessage, new ItemSaveConfigs() { ShouldLock = true }, true) > 0;
-
-
-
-
-
-                return ret;
+                return DM.SaveItem<PorterMessage,long>(NewMessage, new ItemSaveConfigs() { ShouldLock = true }, true) > 0;
 
             });
 
@@ -229,9 +216,9 @@ namespace PorterTracking.Core
 
                     DM.mSynch.CloseInternalMessageAsync_Async(IsOnline, Ticket.TicketId.ToString());
 
-                    var q = DM.GetItems<PorterMessage,long>().Where(x => x.ticketGuid == Ticket.TicketId);
+                    var ticketMessages = DM.GetItems<PorterMessage,long>().Where(x => x.ticketGuid == Ticket.TicketId);
 
-                    DM.DeleteItems<PorterMessage,long>(q);
+                    DM.DeleteItems<PorterMessage,long>(ticketMessages);
 
                 }
                 catch (Exception ex)

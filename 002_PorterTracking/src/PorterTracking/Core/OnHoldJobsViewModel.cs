@@ -20,11 +20,11 @@ namespace PorterTracking.Core
             var userid = DM.Session.pkUserId;
             taskItem.OnHold = false;
             taskItem.SelectedManually = true;
-            // Status 8 for a job not yet started, 3 for one already under way.
+            // A job not yet started goes back to accepted, one already under way to in progress.
             if (!taskItem.JobStarted)
-                taskItem.fkTaskStatusId = 8;
+                taskItem.SetTaskStatus(JobStatus.Accepted_Not_Started);
             else
-                taskItem.fkTaskStatusId = 3;
+                taskItem.SetTaskStatus(JobStatus.In_Progress);
 
             taskItem.SetEntityState(ClientEntityState.Modified);
             taskItem.AppendModificationType(PorterJob.ModificationType.SetJobResume);

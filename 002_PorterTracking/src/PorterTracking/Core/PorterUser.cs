@@ -20,11 +20,11 @@ namespace PorterTracking.Core
 
         /// <summary>
         /// New instances start stamped with the local creation time, active, and with entity state
-        /// 1.
+        /// New.
         /// </summary>
         private DateTime modifiedClient = DateTime.Now;
         private bool isActive = true;
-        private int entityState = 1;
+        private int entityState = (int)ClientEntityState.New;
 
         public event PropertyChangedEventHandler PropertyChanged;
 

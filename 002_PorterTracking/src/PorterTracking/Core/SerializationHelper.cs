@@ -62,13 +62,13 @@ namespace PorterTracking.Core
 
         public T DeserializeObjectJson<T>(String Jsonvalue)
         {
-            T outputString = default(T);
+            T result = default(T);
             try
             {
                 // A parse failure returns default(T), so callers cannot tell it apart from JSON
                 // that is literally null.
-                outputString = JsonConvert.DeserializeObject<T>(Jsonvalue);
-                return outputString;
+                result = JsonConvert.DeserializeObject<T>(Jsonvalue);
+                return result;
             }
             catch (Exception ex)
             {
@@ -76,7 +76,7 @@ namespace PorterTracking.Core
 
             }
 
-            return outputString;
+            return result;
         }
 
 
@@ -92,13 +92,13 @@ namespace PorterTracking.Core
 
         }
 
-        public StringWriter SerializeXML(object o)
+        public StringWriter SerializeXML(object value)
         {
 
-            var xmlSerializer = new XmlSerializer(o.GetType());
+            var xmlSerializer = new XmlSerializer(value.GetType());
 
             var writer = new StringWriter();
-            xmlSerializer.Serialize(writer, o);
+            xmlSerializer.Serialize(writer, value);
             // The writer is returned rather than a string; callers read the XML with ToString().
             return writer;
 
@@ -115,8 +115,7 @@ namespace PorterTracking.Core
                 // own XML text. Rows are kept in document order.
                 foreach (var item in elemnt.Descendants("NewDataSet").Descendants("Table").ToList())
                 {
-                    T obj = DeserializeXML<T>(item.ToString());
-                    listObjects.Add(obj);
+                    listObjects.Add(DeserializeXML<T>(item.ToString()));
 
                 }
             }

@@ -36,7 +36,7 @@ namespace PorterTracking.Core
         public decimal? PartAvailabilityLast = null;
         public string SubmittedPartsResponse = null;
         public string InsertLoggedJobResponse = null;
-        PCLTimer _pageTimer;
+        PCLTimer _staleCallsTimer;
         DateTime LastSynchTimeInvoked;
 
         public SynchronisationHelper()
@@ -46,7 +46,7 @@ namespace PorterTracking.Core
             ActiveWebserviceCalls = new Dictionary<ServiceName, int>();
             // The timer checks every DelayTimeInSeconds (2) seconds whether open calls have gone
             // stale.
-            _pageTimer = new PCLTimer(TimerCallBack, DelayTimeInSeconds);
+            _staleCallsTimer = new PCLTimer(TimerCallBack, DelayTimeInSeconds);
         }
 
         /// <summary>
@@ -192,7 +192,7 @@ namespace PorterTracking.Core
 
         }
 
-        public delegate void SynchResponseReceived(ServiceName e);
+        public delegate void SynchResponseReceived(ServiceName service);
 
         public void IncreaseActiveService(ServiceName service)
         {
@@ -282,8 +282,7 @@ namespace PorterTracking.Core
 
         private void UpdateSynchStatus()
         {
-            var hasActiveCalls = HasActiveCalls();
-            IsSynchronising = hasActiveCalls;
+            IsSynchronising = HasActiveCalls();
         }
 
         public bool HasActiveCalls()
@@ -352,13 +351,13 @@ namespace PorterTracking.Core
 
                 // Only the current user's modified jobs are uploaded; jobs of other users held
                 // locally are left untouched.
-                var portermodifiedjobstack  = DataManager.Instance.GetItems<PorterJob, long>().Where(x => x.GetEntityState() == ClientEntityState.Modified && x.pkUserId == UserId).ToList();
+                var modifiedJobs = DataManager.Instance.GetItems<PorterJob, long>().Where(x => x.GetEntityState() == ClientEntityState.Modified && x.pkUserId == UserId).ToList();
                             
-                if (portermodifiedjobstack.Any())
+                if (modifiedJobs.Any())
                 {
                     HasChanges = true;
-                    var modifiedOrders = new List<string>();
-                    foreach (PorterJob job in portermodifiedjobstack)
+                    var sentStackedJobKeys = new List<string>();
+                    foreach (PorterJob job in modifiedJobs)
                     {
                         var modifications = job.GetModifications();
                         foreach (PorterJob.ModificationType modType in modifications)
@@ -369,7 +368,7 @@ namespace PorterTracking.Core
                             {
                                 if (modType == PorterJob.ModificationType.CancelStackedJob)
                                 {
-                                    var FollowingJobs = portermodifiedjobstack.Where(x => x.IsStackedJob && x.fkParentJobId == job.fkParentJobId).ToList();
+                                    var FollowingJobs = modifiedJobs.Where(x => x.IsStackedJob && x.fkParentJobId == job.fkParentJobId).ToList();
                                     var CurrentJobIndex = FollowingJobs.FindIndex(x => x.Id == job.Id) + 1;
                                     for(int i = CurrentJobIndex; i < FollowingJobs.Count -2; i++)
                                     {
@@ -382,10 +381,10 @@ namespace PorterTracking.Core
                                 // two stacked children of parent 42 both marked AcceptStackedJob
                                 // give one key "42_AcceptStackedJob" and one upload.
                                 var HashKey = string.Format("{0}_{1}", job.fkParentJobId, modType.ToString());
-                                if (!modifiedOrders.Exists(x=> x == HashKey))
+                                if (!sentStackedJobKeys.Exists(x=> x == HashKey))
                                 {
                                     SynchModificationsByType(modType, job);
-                                    modifiedOrders.Add(HashKey);
+                                    sentStackedJobKeys.Add(HashKey);
                                 }
                             }
                             else
@@ -698,8 +697,7 @@ namespace PorterTracking.Core
             if (IsOnline)
             {
                 IncreaseActiveService(ServiceName.StartTaskWithDelay);
-                // The delay minutes are cast to int for the service call.
-                WebServiceManager.RestClient.SetJobStartWithDelayAsync(job.pkUserId, job.pkJobTaskId, job.StartTaskDelayReasonId, (int)job.StartTaskDelayMinutes);
+                WebServiceManager.RestClient.SetJobStartWithDelayAsync(job.pkUserId, job.pkJobTaskId, job.StartTaskDelayReasonId, job.StartTaskDelayMinutes);
             }
         }
 

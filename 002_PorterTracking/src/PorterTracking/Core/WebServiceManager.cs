@@ -87,7 +87,7 @@ namespace PorterTracking.Core
             {
                 Name = "basicHttpBinding",
                 MaxBufferSize = int.MaxValue,
-                MaxReceivedMessageSize = 2147483647,
+                MaxReceivedMessageSize = int.MaxValue,
             };
 
             // Transport mode is applied only for https addresses. An http address keeps the
@@ -95,9 +95,8 @@ namespace PorterTracking.Core
             if (IsHTTPS)
                 basicHttpBinding.Security.Mode = BasicHttpSecurityMode.Transport;
 
-            // The same HTTP_Timeout is used for send, open and receive, truncated to whole seconds
-            // by the int cast.
-            TimeSpan timeout = new TimeSpan(0, 0, (int)AppConfig.HTTP_Timeout);
+            // The same HTTP_Timeout, in seconds, is used for send, open and receive.
+            TimeSpan timeout = new TimeSpan(0, 0, AppConfig.HTTP_Timeout);
             basicHttpBinding.SendTimeout = timeout;
             basicHttpBinding.OpenTimeout = timeout;
             basicHttpBinding.ReceiveTimeout = timeout;
@@ -1102,8 +1101,7 @@ namespace PorterTracking.Core
 
             try
             {
-                decimal result = e.Result;
-                DataManager.Instance.mSynch.PartAvailabilityLast = result;
+                DataManager.Instance.mSynch.PartAvailabilityLast = e.Result;
             }
             catch (Exception ex)
             {
@@ -1317,10 +1315,9 @@ namespace PorterTracking.Core
             // Until this runs, any call's completion event has no handler here, so its result is
             // never stored and its pending-service count is never decreased.
             // The operation timeout comes from OP_Timeout, kept apart from the binding's
-            // HTTP_Timeout. The value is cast to int seconds, so a fractional config value is
-            // truncated. For example, 30.9 becomes 30 seconds. The channel is read only once it
+            // HTTP_Timeout, in seconds. The channel is read only once it
             // is open: reading it earlier opens the factory and the client's own open then fails.
-            RestClient.InnerChannel.OperationTimeout = new System.TimeSpan(0, 0, (int)AppConfig.OP_Timeout);
+            RestClient.InnerChannel.OperationTimeout = new System.TimeSpan(0, 0, AppConfig.OP_Timeout);
             RegisterEvents();
         }
        

@@ -37,35 +37,35 @@ namespace PorterTracking.Core.Configurations
         /// </summary>
         public static string GetCurrentHockeyKeyAndroid()
         {
-            var scheck = AppConfig.CurrentSite;
+            var site = AppConfig.CurrentSite;
             string retkey = HockeyAppKeyAndroid_Dev;
             // ABZalvoVan and ABFenreVo have no keys of their own and use the VelsaVel key, on
             // Android and on iOS.
-            if (scheck == WebServicesConfig.DeploySite.DalraRen)
+            if (site == WebServicesConfig.DeploySite.DalraRen)
             { retkey = HockeyAppKeyAndroid_DalraRen; }
-            else if (scheck == WebServicesConfig.DeploySite.LANRINIX)
+            else if (site == WebServicesConfig.DeploySite.LANRINIX)
             { retkey = HockeyAppKeyAndroid_GarverelLANRINIX; }
-            else if (scheck == WebServicesConfig.DeploySite.Brimedor)
+            else if (site == WebServicesConfig.DeploySite.Brimedor)
             { retkey = HockeyAppKeyAndroid_Brimedor; }
-            else if (scheck == WebServicesConfig.DeploySite.VelsaVel || 
-                scheck == WebServicesConfig.DeploySite.ABZalvoVan || 
-                scheck == WebServicesConfig.DeploySite.ABFenreVo)
+            else if (site == WebServicesConfig.DeploySite.VelsaVel || 
+                site == WebServicesConfig.DeploySite.ABZalvoVan || 
+                site == WebServicesConfig.DeploySite.ABFenreVo)
             { retkey = AppCenterAppKeyAndroid_VelsaVel; }
-            else if (scheck == WebServicesConfig.DeploySite.Norvizo)
+            else if (site == WebServicesConfig.DeploySite.Norvizo)
             { retkey = AppCenterAppKeyAndroid_Norvizo; }
-            else if (scheck == WebServicesConfig.DeploySite.ElriZo)
+            else if (site == WebServicesConfig.DeploySite.ElriZo)
             { retkey = AppCenterAppKeyAndroid_ElriZo; }
-            else if (scheck == WebServicesConfig.DeploySite.Highland)
+            else if (site == WebServicesConfig.DeploySite.Highland)
             { retkey = AppCenterAppKeyAndroid_Highlands; }
-            else if (scheck == WebServicesConfig.DeploySite.Zallero)
+            else if (site == WebServicesConfig.DeploySite.Zallero)
             { retkey = AppCenterAppKeyAndroid_Zallero; }
-            else if (scheck == WebServicesConfig.DeploySite.VelraRa)
+            else if (site == WebServicesConfig.DeploySite.VelraRa)
             { retkey = AppCenterAppKeyAndroid_VelraRa; }
-            else if (scheck == WebServicesConfig.DeploySite.Weldelor)
+            else if (site == WebServicesConfig.DeploySite.Weldelor)
             { retkey = AppCenterAppKeyAndroid_Weldelor; }
-            else if (scheck == WebServicesConfig.DeploySite.MIVENIX)
+            else if (site == WebServicesConfig.DeploySite.MIVENIX)
             { retkey = AppCenterAppKeyAndroid_MIVENIX; }
-            else if (scheck == WebServicesConfig.DeploySite.GalveLin)
+            else if (site == WebServicesConfig.DeploySite.GalveLin)
             { retkey = AppCenterAppKeyAndroid_GalveLin; }
             // Android has no QualeNo branch, so QualeNo gets the Android Dev key.
             return retkey;
@@ -77,19 +77,19 @@ namespace PorterTracking.Core.Configurations
         /// </summary>
         public static string GetCurrentHockeyKeyiOS()
         {
-            var scheck = AppConfig.CurrentSite;
+            var site = AppConfig.CurrentSite;
             string retkey = HockeyAppKeyiOS_Dev;
-            if (scheck == WebServicesConfig.DeploySite.QualeNo)
+            if (site == WebServicesConfig.DeploySite.QualeNo)
             { retkey = AppCenterAppKeyiOS_QualeNo; }
-            else if (scheck == WebServicesConfig.DeploySite.Norvizo)
+            else if (site == WebServicesConfig.DeploySite.Norvizo)
             { retkey = AppCenterAppKeyiOS_Norvizo; }
-            else if (scheck == WebServicesConfig.DeploySite.VelsaVel || 
-                scheck == WebServicesConfig.DeploySite.ABZalvoVan || 
-                scheck == WebServicesConfig.DeploySite.ABFenreVo)
+            else if (site == WebServicesConfig.DeploySite.VelsaVel || 
+                site == WebServicesConfig.DeploySite.ABZalvoVan || 
+                site == WebServicesConfig.DeploySite.ABFenreVo)
             { retkey = AppCenterAppKeyiOS_VelsaVel; }
-            else if (scheck == WebServicesConfig.DeploySite.Weldelor)
+            else if (site == WebServicesConfig.DeploySite.Weldelor)
             { retkey = AppCenterAppKeyiOS_Weldelor; }
-            else if (scheck == WebServicesConfig.DeploySite.GalveLin)
+            else if (site == WebServicesConfig.DeploySite.GalveLin)
             { retkey = AppCenterAppKeyiOS_GalveLin; }
             
             return retkey;

@@ -37,16 +37,15 @@ namespace PorterTracking.Core.ViewModels
         public async Task<List<PartItem>> GetParts()
         {
             // The local read runs on a worker task so the caller can await it.
-            var ret = await Task.Factory.StartNew(delegate ()
+            return await Task.Factory.StartNew(delegate ()
             {
-                var parsl = DM.GetItems<PartItem, long>().ToList();
-                if (parsl == null)
+                var parts = DM.GetItems<PartItem, long>().ToList();
+                if (parts == null)
                 {
-                    parsl = new List<PartItem>();
+                    parts = new List<PartItem>();
                 }
-                return parsl;
+                return parts;
             });
-            return ret;
         }
 
         public void PostponeTask(long JobTaskId, long PostponeReasonId, RequestPartsFailed[] FailedPartsList, string TimeSheet)
