@@ -123,23 +123,23 @@ namespace PorterTracking.Android
 
         public void InflateFragment<T>() where T : Fragment, new()
         {
-            FragmentTransaction ft = SupportFragmentManager.BeginTransaction();
+            FragmentTransaction removeTransaction = SupportFragmentManager.BeginTransaction();
             // Every fragment in the container is removed, in one immediate commit, before the new
             // one is added. The container therefore holds only the new fragment.
-            RemoveFragments(ft);
+            RemoveFragments(removeTransaction);
 
             Fragment fragment = new T();
-            var ft2 = SupportFragmentManager.BeginTransaction();
-            ft2.Add(Resource.Id.fragment_container, fragment).CommitNow();
+            var addTransaction = SupportFragmentManager.BeginTransaction();
+            addTransaction.Add(Resource.Id.fragment_container, fragment).CommitNow();
 
         }
 
         public void InflateFragment(Fragment fragment)
         {
-            FragmentTransaction ft = SupportFragmentManager.BeginTransaction();
-            RemoveFragments(ft);
-            var ft2 = SupportFragmentManager.BeginTransaction();
-            ft2.Add(Resource.Id.fragment_container, fragment).CommitNow();
+            FragmentTransaction removeTransaction = SupportFragmentManager.BeginTransaction();
+            RemoveFragments(removeTransaction);
+            var addTransaction = SupportFragmentManager.BeginTransaction();
+            addTransaction.Add(Resource.Id.fragment_container, fragment).CommitNow();
         }
 
         public void RemoveFragments(FragmentTransaction ft)
@@ -184,8 +184,7 @@ namespace PorterTracking.Android
                 // and any exception stays inside the returned task.
                 Task.Factory.StartNew<Task>(async delegate
                 {
-                    bool Result = await DataManager.Instance.mSynch.SynchPorterItems_Async();
-                    return;
+                    await DataManager.Instance.mSynch.SynchPorterItems_Async();
                 });
             }
             else

@@ -36,25 +36,24 @@ namespace PorterTracking.Android
       var itemView = LayoutInflater.From(parent.Context).
         Inflate(Resource.Layout.scheduledtasks_item, parent, false);
 
-      var vh = new ScheduledTasks_ItemHolder(itemView, OnClick);
-      return vh;
+      return new ScheduledTasks_ItemHolder(itemView, OnClick);
     }
 
     public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
     {
       var _holder = holder as ScheduledTasks_ItemHolder;
-      var x = Items[position];
+      var logEntry = Items[position];
 
       // The FromHtml overload that takes flags exists only from API 24; older devices use the
       // one-argument form.
-      if ((int)Build.VERSION.SdkInt >= 24)
+      if (Build.VERSION.SdkInt >= BuildVersionCodes.N)
       {
         // Legacy mode keeps the older handling of the <br/> and <b> tags built below.
-        _holder.DescriptionTextView.TextFormatted = global::Android.Text.Html.FromHtml(GetDescriptionFromLogContainer(x.Container), global::Android.Text.FromHtmlOptions.ModeLegacy);
+        _holder.DescriptionTextView.TextFormatted = global::Android.Text.Html.FromHtml(GetDescriptionFromLogContainer(logEntry.Container), global::Android.Text.FromHtmlOptions.ModeLegacy);
       }
       else
       {
-        _holder.DescriptionTextView.TextFormatted = global::Android.Text.Html.FromHtml(GetDescriptionFromLogContainer(x.Container));
+        _holder.DescriptionTextView.TextFormatted = global::Android.Text.Html.FromHtml(GetDescriptionFromLogContainer(logEntry.Container));
       }
 
       _holder.RejectTextView.Visibility = ViewStates.Gone;

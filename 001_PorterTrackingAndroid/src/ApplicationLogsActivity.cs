@@ -104,8 +104,6 @@ namespace PorterTracking.Android
           string FtpFileName = string.Format("PorterTracking_{0}_{1}.db", AppConfig.CurrentSite,
             DateTime.Now.ToString("yy_MM_ddTHH_mm_ss"));
 
-          string FTP_FileLocation = $"ftp://ftp.example/Uploads/PorterTracking_Uploads//{FtpFileName}";
-
           var FTPUploader = new SFTP_LIB.SFTP();
           // Uploads the database file itself under the "PorterTracking" target with the generated
           // name.

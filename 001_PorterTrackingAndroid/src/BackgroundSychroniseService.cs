@@ -71,7 +71,7 @@ namespace PorterTracking.Android
         protected static System.Timers.Timer TaskVibrateTimer { get; set; }
 
         // the current (scheduled) task for porter
-        private PorterJob CurrentJob { get; set; }
+        private PorterJob LastKnownJob { get; set; }
         // the ids of the scheduled tasks already known for porter
         private List<long> ScheduledJobsIds { get; set; }
 
@@ -93,7 +93,7 @@ namespace PorterTracking.Android
             InitMediaPlayer();
 
             // get the current job for this porter (if there is one)
-            CurrentJob = DataManager.Instance.GetCurrentTask();
+            LastKnownJob = DataManager.Instance.GetCurrentTask();
 
             // will this do a notification and / or vibrate and / or sound
             CheckForTaskUpdates();
@@ -194,8 +194,7 @@ namespace PorterTracking.Android
             // Resetting both types to NoNewTask means the next check will not count the current
             // job state as a change from an older state.
             CurrentNotificationType = LastNotificationType = UpdateType.NoNewTask;
-            var NotificationCatpion = "Help Desk running";
-            StartForeground<DynamicJobsActivity>(NotificationCatpion, false);
+            StartForeground<DynamicJobsActivity>("Help Desk running", false);
         }
 
         /// <summary>
@@ -372,15 +371,15 @@ namespace PorterTracking.Android
 
             // A change of current job (appeared, replaced or gone) takes priority, and scheduled
             // jobs are not examined on that pass.
-            if (currentJob != null && CurrentJob == null)
+            if (currentJob != null && LastKnownJob == null)
             {
                 JobChanged = true;
             }
-            else if (currentJob != null && CurrentJob != null && currentJob.pkJobTaskId != CurrentJob.pkJobTaskId)
+            else if (currentJob != null && LastKnownJob != null && currentJob.pkJobTaskId != LastKnownJob.pkJobTaskId)
             {
                 JobChanged = true;
             }
-            else if (currentJob == null && CurrentJob != null)
+            else if (currentJob == null && LastKnownJob != null)
             {
                 JobChanged = true;
             }
@@ -461,7 +460,7 @@ namespace PorterTracking.Android
             }
 
             // capture the last job so that we can check if future checks result in a change ..
-            CurrentJob = currentJob;
+            LastKnownJob = currentJob;
             LastNotificationType = CurrentNotificationType;
         }
 

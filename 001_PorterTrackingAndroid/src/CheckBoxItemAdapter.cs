@@ -46,9 +46,7 @@ namespace PorterTracking.Android
 
             this.parent = parent;
            
-            LocationItemHolder vh = new LocationItemHolder(itemView, OnClick);
-
-            return vh;
+            return new LocationItemHolder(itemView, OnClick);
         }
 
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)

@@ -8,7 +8,6 @@ using System.Timers;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
-using Android.Graphics.Drawables;
 using Android.OS;
 using Android.Support.Design.Widget;
 using Android.Support.V4.View;
@@ -242,8 +241,7 @@ namespace PorterTracking.Android
             PagerAdapter.NotifyDataSetChangedEnded += (sender, e) =>
             {
                 SetUpCustomTabViews();
-                var tmpCurrentIndex = PagerView.CurrentItem;
-                PagerView.SetCurrentItem(tmpCurrentIndex, false);
+                PagerView.SetCurrentItem(PagerView.CurrentItem, false);
 
                 tabLayout.ScrollTo(PagerViewScrollX, 0); 
             };
@@ -265,9 +263,9 @@ namespace PorterTracking.Android
         #region Auto Synch
         private void InitAutoSynch()
         {
-            Intent stopIntent = new Intent("com.renralia.portertracking.Start");
-            stopIntent.SetPackage("com.renralia.portertracking");
-            StartService(stopIntent);
+            Intent serviceIntent = new Intent("com.renralia.portertracking.Start");
+            serviceIntent.SetPackage("com.renralia.portertracking");
+            StartService(serviceIntent);
         }
         #endregion
 
@@ -285,8 +283,8 @@ namespace PorterTracking.Android
                 {
                     var instanceID = FirebaseInstanceId.Instance;
                     instanceID.DeleteInstanceId();
-                    var s = instanceID.Token;
-                    var t = instanceID.GetToken(GetString(Resource.String.gcm_defaultSenderId), "FCM");
+                    _ = instanceID.Token;
+                    _ = instanceID.GetToken(GetString(Resource.String.gcm_defaultSenderId), "FCM");
                 }
                 catch (Exception ex)
                 {
@@ -325,9 +323,9 @@ namespace PorterTracking.Android
                     HideHUD();
                     try
                     {
-                        Intent stopIntent = new Intent("com.renralia.portertracking.Update");
-                        stopIntent.SetPackage("com.renralia.portertracking");
-                        StartService(stopIntent);
+                        Intent serviceIntent = new Intent("com.renralia.portertracking.Update");
+                        serviceIntent.SetPackage("com.renralia.portertracking");
+                        StartService(serviceIntent);
                     }
                     catch (Exception ex)
                     {
@@ -403,9 +401,7 @@ namespace PorterTracking.Android
 
                 if (currentFragment != null)
                 {
-                    bool result = currentFragment.ShouldHandleBackButton();
-
-                    if (result == true)
+                    if (currentFragment.ShouldHandleBackButton())
                     {
                         OnBackButtonPressed?.Invoke(null, EventArgs.Empty);
                         return;
@@ -540,11 +536,11 @@ namespace PorterTracking.Android
                     }
                 }
 
-                var previouseJobWasActive = CurrentJob != null && CurrentJob.Rejected;
-                var currentJobStatus = job != null && job.acceptedTask;
+                var previousJobWasRejected = CurrentJob != null && CurrentJob.Rejected;
+                var currentJobAccepted = job != null && job.acceptedTask;
                 // Stops the alarm when the caller asks, when there is no job, when the job is
                 // already accepted, or when the previously applied job was rejected.
-                if (StopNotification || job == null || currentJobStatus || previouseJobWasActive) StopNotificationSound();
+                if (StopNotification || job == null || currentJobAccepted || previousJobWasRejected) StopNotificationSound();
 
                 RunOnUiThread(() =>
                 {
@@ -850,7 +846,7 @@ namespace PorterTracking.Android
                             else
                             {
                                 // A null drawable clears the connectivity warning icon.
-                                menu.SetIcon((Drawable)null);
+                                menu.SetIcon(null);
                             }
                         }
 
@@ -882,7 +878,7 @@ namespace PorterTracking.Android
             {
                 var selection = new CheckBox_ListItem
                 {
-                    pkItemId = (long)defaultLocation.pkSiteZoneId
+                    pkItemId = defaultLocation.pkSiteZoneId
                 };
                 SetLocationSelection(selection);
             }
@@ -1002,8 +998,8 @@ namespace PorterTracking.Android
                 return;
             }
 
-            var selectedLocationIndex = curLocation?.pkSiteZoneId;
-            LocView.SetAdapterItems(LocView.GetCheckboxItems<Location, long>(ViewModel.Locations, selectedLocationIndex));
+            var selectedLocationId = curLocation?.pkSiteZoneId;
+            LocView.SetAdapterItems(LocView.GetCheckboxItems<Location, long>(ViewModel.Locations, selectedLocationId));
             LocView.SetTitle("Select your Location");
 
             AlertDialog.Builder builder = new AlertDialog.Builder(this);
@@ -1068,12 +1064,12 @@ namespace PorterTracking.Android
                 return;
             }
 
-            var selectedLocationIndex = curPorterStatus?.pkStatusId;
+            var selectedStatusId = curPorterStatus?.pkStatusId;
 
             // Offline cannot be picked by hand; it is compared in lower case.
             var porterStatuses = ViewModel.PorterStatuses.Where(x => x.description.ToLower() != "offline").ToList();
 
-            LocView.SetAdapterItems(LocView.GetCheckboxItems<PorterStatus, long>(porterStatuses, selectedLocationIndex));
+            LocView.SetAdapterItems(LocView.GetCheckboxItems<PorterStatus, long>(porterStatuses, selectedStatusId));
             LocView.SetTitle("Select your Status");
 
             AlertDialog.Builder builder = new AlertDialog.Builder(this);
@@ -1189,16 +1185,16 @@ namespace PorterTracking.Android
 
         void StartComfortBreakCounter()
         {
-            Intent stopIntent = new Intent("com.renralia.portertracking.StartConfortBreakCounter");
-            stopIntent.SetPackage("com.renralia.portertracking");
-            StartService(stopIntent);
+            Intent serviceIntent = new Intent("com.renralia.portertracking.StartConfortBreakCounter");
+            serviceIntent.SetPackage("com.renralia.portertracking");
+            StartService(serviceIntent);
         }
 
         void StartMealBreakCounter()
         {
-            Intent stopIntent = new Intent("com.renralia.portertracking.StartMealBreakCounter");
-            stopIntent.SetPackage("com.renralia.portertracking");
-            StartService(stopIntent);
+            Intent serviceIntent = new Intent("com.renralia.portertracking.StartMealBreakCounter");
+            serviceIntent.SetPackage("com.renralia.portertracking");
+            StartService(serviceIntent);
         }
 
         void StopPorterBreakCounter()
@@ -1253,8 +1249,8 @@ namespace PorterTracking.Android
                     igrListView.SetLayoutManager(llm);
                 }
                 jobTitle.Text = emergencyJob.taskDescription;
-                var items = new JobsAllocationViewModel();
-                var igrTaskItems = await items.GetItemsFromJob(emergencyJob, true);
+                var allocationViewModel = new JobsAllocationViewModel();
+                var igrTaskItems = await allocationViewModel.GetItemsFromJob(emergencyJob, true);
                 if (EmergencyTaskDialog != null && EmergencyTaskDialog.IsShowing) return;
                 var igrListAdapter = new JobAllocationItemsAdapter(igrTaskItems);
                 igrListView.SetAdapter(igrListAdapter);
@@ -1493,7 +1489,7 @@ namespace PorterTracking.Android
             _dialog.Show();
         }
 
-        internal void ShowBreakAwaitDialog(PorterStatus match)
+        internal void ShowBreakAwaitDialog(PorterStatus mealBreakStatus)
         {
             View view = LayoutInflater.Inflate(Resource.Layout.dialog_task_progress, null);
 
@@ -1530,8 +1526,8 @@ namespace PorterTracking.Android
 
                 // Sets the requested status first, then waits up to 20000 ms for the helpdesk
                 // response. A false result is shown as declined.
-                ViewModel.SetPorterCurrentStatus(match, IsOnline);
-                var awaitResult = await ViewModel.AwaitForStatusResponse((long)match.pkStatusId, 20000);
+                ViewModel.SetPorterCurrentStatus(mealBreakStatus, IsOnline);
+                var awaitResult = await ViewModel.AwaitForStatusResponse(mealBreakStatus.pkStatusId, 20000);
 
                 ProgressBar.Visibility = ViewStates.Gone;
                 if (awaitResult)
@@ -1608,16 +1604,16 @@ namespace PorterTracking.Android
             };
             LocView.ButtonChoose.Click += (sender, e) =>
             {
-                var SelectedJob = LocView.GetSelectedItem();
+                var selectedItem = LocView.GetSelectedItem();
 
-                if (SelectedJob == null)
+                if (selectedItem == null)
                 {
                     ShowAlertOK("Please select a task to start.", true);
                     return;
                 }
 
                 // The choice matches on Id, while the list items were built from pkJobTaskId.
-                var job = CurrentScheduledJobs.SingleOrDefault(x => x.Id == SelectedJob.pkItemId);
+                var job = CurrentScheduledJobs.SingleOrDefault(x => x.Id == selectedItem.pkItemId);
 
                 if (job != null)
                 {

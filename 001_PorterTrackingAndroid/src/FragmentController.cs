@@ -25,7 +25,7 @@ namespace PorterTracking.Android
         {
             get
             {
-                return controller == null ? (this.Activity as Activity) : controller;
+                return controller == null ? this.Activity : controller;
             }
             set
             {

@@ -115,16 +115,16 @@ namespace PorterTracking.Android
 
 		public void CopyProperties (object src, object dest)
 		{
-			Type tdest = dest.GetType ();
+			Type destType = dest.GetType ();
 			foreach (var p in src.GetType ().GetProperties ()) {
 				try {
 					var getMethod = p.GetGetMethod ();
-					var setMethod = tdest.GetProperty (p.Name).GetSetMethod ();
-					var obj = getMethod.Invoke (src, null);
-					if (obj != null && dest != null && setMethod != null)
-						setMethod.Invoke (dest, new object [] { obj });
-				} catch (Exception x) {
-					LoggingHelper.Log (x, LoggingHelper.Type.Exception);
+					var setMethod = destType.GetProperty (p.Name).GetSetMethod ();
+					var value = getMethod.Invoke (src, null);
+					if (value != null && dest != null && setMethod != null)
+						setMethod.Invoke (dest, new object [] { value });
+				} catch (Exception ex) {
+					LoggingHelper.Log (ex, LoggingHelper.Type.Exception);
 					continue;
 				}
 			}
@@ -147,18 +147,18 @@ namespace PorterTracking.Android
 		{
 			byte [] bytes = Encoding.Unicode.GetBytes (pass);
 			byte [] saltBytes = Convert.FromBase64String (salt);
-			byte [] rv = new byte [saltBytes.Length + bytes.Length];
-			byte [] inArray = null;
+			byte [] saltedPassword = new byte [saltBytes.Length + bytes.Length];
+			byte [] hash = null;
 
-			Buffer.BlockCopy (saltBytes, 0, rv, 0, saltBytes.Length);
+			Buffer.BlockCopy (saltBytes, 0, saltedPassword, 0, saltBytes.Length);
 
-			Buffer.BlockCopy (bytes, 0, rv, saltBytes.Length, bytes.Length);
+			Buffer.BlockCopy (bytes, 0, saltedPassword, saltBytes.Length, bytes.Length);
 
 			SHA1Managed sha = new SHA1Managed ();
 
-			inArray = sha.ComputeHash (rv);
+			hash = sha.ComputeHash (saltedPassword);
 
-			return Convert.ToBase64String (inArray);
+			return Convert.ToBase64String (hash);
 		}
 
 		public BasicHttpBinding CreateBasicHttp (bool IsHTTPS)
@@ -166,14 +166,14 @@ namespace PorterTracking.Android
 			BasicHttpBinding basic = new BasicHttpBinding {
 				Name = "basicHttpBinding",
 				MaxBufferSize = Int32.MaxValue,
-				MaxReceivedMessageSize = 2147483647
+				MaxReceivedMessageSize = Int32.MaxValue
 			};
 
 			if (IsHTTPS)
 				basic.Security.Mode = BasicHttpSecurityMode.Transport;
 
 			basic.Security.Transport.ClientCredentialType = HttpClientCredentialType.Basic;
-			TimeSpan timeout = new TimeSpan (0, (int)AppConfig.HTTP_Timeout, 0);
+			TimeSpan timeout = new TimeSpan (0, AppConfig.HTTP_Timeout, 0);
 			basic.SendTimeout = timeout;
 			basic.OpenTimeout = timeout;
 			basic.ReceiveTimeout = timeout;
@@ -254,18 +254,18 @@ namespace PorterTracking.Android
 		{
 			byte [] bytes = Encoding.Unicode.GetBytes (pass);
 			byte [] saltBytes = Convert.FromBase64String (salt);
-			byte [] rv = new byte [saltBytes.Length + bytes.Length];
-			byte [] inArray = null;
+			byte [] saltedPassword = new byte [saltBytes.Length + bytes.Length];
+			byte [] hash = null;
 
-			Buffer.BlockCopy (saltBytes, 0, rv, 0, saltBytes.Length);
+			Buffer.BlockCopy (saltBytes, 0, saltedPassword, 0, saltBytes.Length);
 
-			Buffer.BlockCopy (bytes, 0, rv, saltBytes.Length, bytes.Length);
+			Buffer.BlockCopy (bytes, 0, saltedPassword, saltBytes.Length, bytes.Length);
 
 			SHA1Managed sha = new SHA1Managed ();
 
-			inArray = sha.ComputeHash (rv);
+			hash = sha.ComputeHash (saltedPassword);
 
-			return Convert.ToBase64String (inArray);
+			return Convert.ToBase64String (hash);
 		}
 		#endregion
 	}

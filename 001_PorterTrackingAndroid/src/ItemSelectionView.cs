@@ -81,13 +81,13 @@ namespace PorterTracking.Android
             _recyclerView.SetAdapter(adapter);
         }
 
-        private void Adapter_ItemClick(object sender, int e)
+        private void Adapter_ItemClick(object sender, int position)
         {
             if(OneClickSelect)
             {
                 if (ItemClick != null)
                 {
-                    ItemClick(this, e);
+                    ItemClick(this, position);
                 }
                 else if(ItemClickItemId != null)
                 {
@@ -97,7 +97,7 @@ namespace PorterTracking.Android
 
                     // The position comes from the adapter's own click, so it indexes that
                     // adapter's Items.
-                    var item = adapter.Items.ElementAt(e);
+                    var item = adapter.Items.ElementAt(position);
                     if (item == null) { return; }
                     ItemClickItemId(this, item.pkItemId);   
                 }
@@ -203,7 +203,7 @@ namespace PorterTracking.Android
             // If several items share SelectedItemId, SingleOrDefault throws, and the caller then
             // returns an empty list. Ids must be numeric, since they are compared after
             // Convert.ToInt64.
-            var item = SelectedItemId != null ? lstItems.SingleOrDefault(x => Convert.ToInt64(x.Id) == SelectedItemId) : default(T);
+            var selectedItem = SelectedItemId != null ? lstItems.SingleOrDefault(x => Convert.ToInt64(x.Id) == SelectedItemId) : default(T);
 
             foreach (var _lvItem in lstItems)
             {
@@ -217,7 +217,7 @@ namespace PorterTracking.Android
                     ParentId = _item.fkParentId != null ? Convert.ToInt64(_item.fkParentId) : ParentId;
                 }
                 var CBItem = new CheckBox_ListItem { Title = _item.CheckItemName, pkItemId = Convert.ToInt64(_item.Id), fkParentId = ParentId };
-                if (item != null && Convert.ToInt64(item.Id) == Convert.ToInt64(_item.Id))
+                if (selectedItem != null && Convert.ToInt64(selectedItem.Id) == Convert.ToInt64(_item.Id))
                 {
                     CBItem.Selected = true;
                 }

@@ -43,8 +43,7 @@ namespace PorterTracking.Android
         {
 			View itemView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.item_checkpoints_active, parent, false);
 			ParentViewGroup = parent;
-			LocationItemHolder vh = new LocationItemHolder(itemView, (int pos) => OnClick(pos));
-            return vh;
+			return new LocationItemHolder(itemView, (int pos) => OnClick(pos));
         }
 
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)

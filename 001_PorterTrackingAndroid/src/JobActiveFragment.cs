@@ -276,11 +276,11 @@ namespace PorterTracking.Android
                 ButtonComplete.Enabled = false;
                 ButtonComplete.Alpha = 0.5f;
 
-                var tempcheck = ViewModel.GetCheckListItems(currentJob);
+                var checkList = ViewModel.GetCheckListItems(currentJob);
                 // Complete is enabled only when every checklist entry has a Conforms value,
                 // whether scanned ("1") or skipped ("0"). With no checklist at all, hasconfirms is
                 // false and Complete stays disabled.
-                var hasconfirms = tempcheck?.Entries != null && tempcheck.Entries
+                var hasconfirms = checkList?.Entries != null && checkList.Entries
                     .ToList()
                     .All(x => !string.IsNullOrEmpty(x.Conforms));
 
@@ -290,10 +290,10 @@ namespace PorterTracking.Android
                     ButtonComplete.Alpha = 1f;
                 }
 
-                // This dereferences tempcheck without the null guard used on the line above.
+                // This dereferences checkList without the null guard used on the line above.
                 // Checklist rows accept clicks only while the job is Active, so the list is
                 // read-only in any other state.
-                Source = new JobActiveCheckListAdapter(tempcheck.Entries.ToList(), currentJob.GetJobStatus() == JobStatus.In_Progress);
+                Source = new JobActiveCheckListAdapter(checkList.Entries.ToList(), currentJob.GetJobStatus() == JobStatus.In_Progress);
 
                 if (currentJob.GetJobStatus() == JobStatus.In_Progress)
                 {
@@ -548,24 +548,24 @@ namespace PorterTracking.Android
 
             // Item id 3 is never added to this list, so that branch is only reachable if the view
             // reports such an id. Every choice ends by dismissing the dialog.
-            LocView.ItemClickItemId += async (object sender, long e) =>
+            LocView.ItemClickItemId += async (object sender, long itemId) =>
             {
-                if (e == (long)2)
+                if (itemId == 2)
                 {
                     _dialog.Dismiss();
                 }
-                else if (e == (long)3)
+                else if (itemId == 3)
                 {
                     ShowChecklistCommentsPopup(model, model.Conforms == "0");
                 }
-                else if (e == (long)1)
+                else if (itemId == 1)
                 {
                     // Choosing "Unable to scan" marks the location as skipped ("0") before the
                     // comment popup opens, and a comment is then mandatory.
                     model.Conforms = "0";
                     ShowChecklistCommentsPopup(model, true);
                 }
-                else if (e == (long)0)
+                else if (itemId == 0)
                 {
                     // The scan runs without being awaited. The dialog is dismissed straight away
                     // and the scan result updates the list by itself later.
@@ -632,16 +632,15 @@ namespace PorterTracking.Android
                 // The QR payload is expected to be JSON describing a ChecklistLocation. If the
                 // payload does not parse, the exception is logged, the porter is told the code
                 // does not match, and the location stays unanswered.
-                var result = SerializationHelper.Instance.DeserializeObjectJson<ChecklistLocation>(scannerResult.BarcodeValue);
-                var _result = ViewModel.QRLocationExist(result, model, currentJob);
-                if (_result)
+                var scannedLocation = SerializationHelper.Instance.DeserializeObjectJson<ChecklistLocation>(scannerResult.BarcodeValue);
+                var locationMatches = ViewModel.QRLocationExist(scannedLocation, model, currentJob);
+                if (locationMatches)
                 {
                     // Only a matched scan marks the location as conforming ("1"). The answer is
                     // committed and the returned conformance is stored on the job before the list
                     // is rebuilt.
                     model.Conforms = "1";
-                    var jobcheck = ViewModel.CommitChecklistAnswer(model, currentJob);
-                    currentJob.CheckListLocationsConforms = jobcheck;
+                    currentJob.CheckListLocationsConforms = ViewModel.CommitChecklistAnswer(model, currentJob);
                     LoadDataForPorterJob(currentJob);
                 }
                 else
@@ -701,8 +700,7 @@ namespace PorterTracking.Android
                     return;
                 }
                 model.Comments = comments;
-                var jobcheck = ViewModel.CommitChecklistAnswer(model, currentJob);
-                currentJob.CheckListLocationsConforms = jobcheck;
+                currentJob.CheckListLocationsConforms = ViewModel.CommitChecklistAnswer(model, currentJob);
                 LoadDataForPorterJob(currentJob);
                 _dialog?.Dismiss();
 
@@ -1039,7 +1037,7 @@ namespace PorterTracking.Android
                 // (0 or less).
                 if (currentJob.HasOrder && currentJob.orderHasMissingItems)
                 {
-                    var postponereasonId = currentJob.DefaultPostponeMissingItemsID > 0 ? (int)currentJob.DefaultPostponeMissingItemsID : 1;
+                    var postponereasonId = currentJob.DefaultPostponeMissingItemsID > 0 ? currentJob.DefaultPostponeMissingItemsID : 1;
                     PostponeJob(postponereasonId, "Missing Items");
                     return;
                 }
@@ -1094,16 +1092,16 @@ namespace PorterTracking.Android
 
         void ButtonRequestParts_Click(object sender, EventArgs e)
         {
-            var activity = new Intent(Controller, typeof(RequestPartsActivity));
-            activity.PutExtra("TaskId", currentJob.pkJobTaskId);
-            activity.PutExtra("UserId", currentJob.pkUserId);
-            activity.PutExtra("JobType", currentJob.JobType);
-            activity.PutExtra("JobComments", currentJob.Comments);
+            var requestPartsIntent = new Intent(Controller, typeof(RequestPartsActivity));
+            requestPartsIntent.PutExtra("TaskId", currentJob.pkJobTaskId);
+            requestPartsIntent.PutExtra("UserId", currentJob.pkUserId);
+            requestPartsIntent.PutExtra("JobType", currentJob.JobType);
+            requestPartsIntent.PutExtra("JobComments", currentJob.Comments);
             // The button is disabled while the parts screen is open to stop a second launch. It is
             // re-enabled in OnActivityResult for any request code.
             ButtonRequestParts.Enabled = false;
             ButtonRequestParts.Alpha = 0.6f;
-            StartActivityForResult(activity, REQUESTCODE_RP);
+            StartActivityForResult(requestPartsIntent, REQUESTCODE_RP);
         }
 
         public override void OnActivityResult(int requestCode, int resultCode, Intent data)
@@ -1201,12 +1199,12 @@ namespace PorterTracking.Android
                 // of using the ModType that was passed in.
                 if (currentJob.requirePorterJobCompletionComments)
                 {
-                    PorterJob.ModificationType models = PorterJob.ModificationType.TaskFinished;
+                    PorterJob.ModificationType completionType = PorterJob.ModificationType.TaskFinished;
                     if (currentJob.isSecurity)
                     {
-                        models = PorterJob.ModificationType.TaskSecurityFinished;
+                        completionType = PorterJob.ModificationType.TaskSecurityFinished;
                     }
-                    ShowJobCompletionCommentsPopup(models);
+                    ShowJobCompletionCommentsPopup(completionType);
                 }
                 else
                 {
@@ -1377,8 +1375,8 @@ namespace PorterTracking.Android
 
         private void ShowCancelDialog()
         {
-            View postponeView = Activity.LayoutInflater.Inflate(Resource.Layout.dialog_selection, null);
-            ItemSelectionView LocView = postponeView.FindViewById<ItemSelectionView>(Resource.Id.Selection_View);
+            View cancelView = Activity.LayoutInflater.Inflate(Resource.Layout.dialog_selection, null);
+            ItemSelectionView LocView = cancelView.FindViewById<ItemSelectionView>(Resource.Id.Selection_View);
 
             var items = LocView.GetCheckboxItems<TaskRejectReason, int>(ViewModel.GetJobCancelReasons());
             // Cancel reasons use the expandable adapter. The rest of the flow matches the postpone
@@ -1387,10 +1385,10 @@ namespace PorterTracking.Android
             LocView.SetTitle("Select a cancel reason");
             LocView.HideSelectionButtons(false);
 
-            AlertDialog.Builder postponeTasksDialog = new AlertDialog.Builder(Activity);
-            postponeTasksDialog.SetCancelable(false);
-            postponeTasksDialog.SetView(postponeView);
-            var _dialog = postponeTasksDialog.Create();
+            AlertDialog.Builder cancelDialogBuilder = new AlertDialog.Builder(Activity);
+            cancelDialogBuilder.SetCancelable(false);
+            cancelDialogBuilder.SetView(cancelView);
+            var _dialog = cancelDialogBuilder.Create();
 
             LocView.ButtonCancel.Click += delegate
             {

@@ -36,8 +36,7 @@ namespace PorterTracking.Android
             View itemView = LayoutInflater.From(parent.Context)
                 .Inflate(Resource.Layout.iteminue_single_field, parent, false);
             ParentViewGroup = parent;    
-            var vh = new JobActiveItems_ItemHolder(itemView, OnClick);
-            return vh;
+            return new JobActiveItems_ItemHolder(itemView, OnClick);
         }
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
         {

@@ -39,15 +39,14 @@ namespace PorterTracking.Android
 
 			// A serialized job in the arguments replaces the job passed to the constructor, so the
 			// job survives fragment re-creation.
-			var CurrentJob = Arguments.GetString("CurrentJob");
-			if (!string.IsNullOrEmpty(CurrentJob))
-				currentJob = SerializationHelper.Instance.DeserializeObjectJson<PorterJob>(CurrentJob);
+			var currentJobJson = Arguments.GetString("CurrentJob");
+			if (!string.IsNullOrEmpty(currentJobJson))
+				currentJob = SerializationHelper.Instance.DeserializeObjectJson<PorterJob>(currentJobJson);
 		}
 
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
-			View view = inflater.Inflate(Resource.Layout.Fragment_active_stackedjobs, container, false);
-			return view;
+			return inflater.Inflate(Resource.Layout.Fragment_active_stackedjobs, container, false);
 		}
 
         public override void OnViewCreated(View view, Bundle savedInstanceState)

@@ -238,10 +238,10 @@ namespace PorterTracking.Android
                 }
                 // SingleOrDefault throws if two reasons share the same Id; no match falls back to
                 // a plain rejection with the selected id.
-                var RejectReason = TaskRejectReasons.SingleOrDefault(x => x.Id == rejectReason.pkItemId);
+                var selRejectReason = TaskRejectReasons.SingleOrDefault(x => x.Id == rejectReason.pkItemId);
                 // A custom typed reason is asked for only when the chosen reason allows it and the
                 // job is not stacked; stacked jobs are rejected with the preset reason alone.
-                if (RejectReason != null && RejectReason.allowCustomReason && !currentJob.IsStackedJob)
+                if (selRejectReason != null && selRejectReason.allowCustomReason && !currentJob.IsStackedJob)
                 {
                     RejectJobWithCustomReason(rejectReason.pkItemId);
                 }

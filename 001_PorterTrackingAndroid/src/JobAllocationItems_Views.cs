@@ -50,8 +50,7 @@ namespace PorterTracking.Android
         {
             View itemView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.jobs_details_items, parent, false);
             ParentViewGroup = parent;
-            var vh = new JobAllocationItems_ItemHolder(itemView, OnClick);
-            return vh;
+            return new JobAllocationItems_ItemHolder(itemView, OnClick);
         }
 
         // The ViewHolder object describes an item view with metadata about its place within the RecyclerView. Next we implement the
@@ -59,13 +58,13 @@ namespace PorterTracking.Android
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
         {
             var itemHolder = holder as JobAllocationItems_ItemHolder;
-            JobAllocationItem tmpItem = Items[position];
+            JobAllocationItem item = Items[position];
 
             itemHolder.NameTextView.Click -= NameTextView_Click;
-            itemHolder.TitleTextView.Text = String.IsNullOrEmpty(tmpItem.Name) ? tmpItem.Title : tmpItem.Title + ": ";
-            itemHolder.NameTextView.Text = tmpItem.Name;
+            itemHolder.TitleTextView.Text = String.IsNullOrEmpty(item.Name) ? item.Title : item.Title + ": ";
+            itemHolder.NameTextView.Text = item.Name;
 
-            if (tmpItem.IsPopup)
+            if (item.IsPopup)
             {
                 itemHolder.NameTextView.Text = "View";
                 itemHolder.NameTextView.SetTextColor(new Color(6, 69, 173)); // dark blue
@@ -74,11 +73,11 @@ namespace PorterTracking.Android
             }
             else
             {
-                if (tmpItem.TextColor == ItemColor.Red)
+                if (item.TextColor == ItemColor.Red)
                     itemHolder.NameTextView.SetTextColor(Color.Red);
-                else if (tmpItem.TextColor == ItemColor.Amber)
+                else if (item.TextColor == ItemColor.Amber)
                     itemHolder.NameTextView.SetTextColor(new Color(255, 194, 0));
-                else if (tmpItem.TextColor == ItemColor.Default)
+                else if (item.TextColor == ItemColor.Default)
                     itemHolder.NameTextView.SetTextColor(new Color(129, 129, 129));
             }
         }
@@ -99,18 +98,18 @@ namespace PorterTracking.Android
         /// <param name="e"></param>
         private void NameTextView_Click(object sender, System.EventArgs e)
         {
-            var titleTextView = sender as TextView;
+            var nameTextView = sender as TextView;
 
-            int position = (int)titleTextView.Tag;
+            int position = (int)nameTextView.Tag;
 
-            JobAllocationItem tmpItem = Items[position];
-            switch(tmpItem.PopupType)
+            JobAllocationItem item = Items[position];
+            switch(item.PopupType)
             {
                 case PopupType.JobInstructions:
-                    this.ShowJobInstructionsPopup(tmpItem.Name);
+                    this.ShowJobInstructionsPopup(item.Name);
                     break;
                 case PopupType.CheckList:
-                    this.ShowChecklistPopup(tmpItem.Name);
+                    this.ShowChecklistPopup(item.Name);
                     break;
                 default:
                     break;

@@ -35,8 +35,7 @@ namespace PorterTracking.Android
 
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
-			View view = inflater.Inflate(Resource.Layout.Fragment_jobsawaitingallocation_onhold, container, false);
-			return view;
+			return inflater.Inflate(Resource.Layout.Fragment_jobsawaitingallocation_onhold, container, false);
 		}
 
 		public override void InitInterfaceViews()

@@ -532,9 +532,9 @@ namespace PorterTracking.Android
             RunOnUiThread(() =>
             {
                 PasswordText.Text = string.Empty;
-                var dynamicJobActivity = new Intent(this, typeof(DynamicJobsActivity));
-                dynamicJobActivity.PutExtra("ShouldInitializeFireBase", true);
-                StartActivity(dynamicJobActivity);
+                var dynamicJobsIntent = new Intent(this, typeof(DynamicJobsActivity));
+                dynamicJobsIntent.PutExtra("ShouldInitializeFireBase", true);
+                StartActivity(dynamicJobsIntent);
             });
         }
 
@@ -581,10 +581,10 @@ namespace PorterTracking.Android
 
             LocView.SetAdapterItems(ViewModel.GetSettingsItems(GetIconDictionary()), false);
 
-            AlertDialog.Builder builder1 = new AlertDialog.Builder(this);
-            builder1.SetCancelable(true);
-            builder1.SetView(layout);
-            var _dialog = builder1.Create();
+            AlertDialog.Builder builder = new AlertDialog.Builder(this);
+            builder.SetCancelable(true);
+            builder.SetView(layout);
+            var _dialog = builder.Create();
 
             // One click both handles the choice and closes the dialog, since OneClickSelect is
             // set.
@@ -668,10 +668,10 @@ namespace PorterTracking.Android
             AlertToneValue.Text = string.IsNullOrEmpty(Preferences.AlertTone) ? GetDefaultSoundTitleForType(RingtoneType.Alarm) : GetDefaultSoundTitleForURI(Preferences.AlertTone, RingtoneType.Alarm);
             NotificationToneValue.Text = string.IsNullOrEmpty(Preferences.NotificationTone) ? GetDefaultSoundTitleForType(RingtoneType.Notification) : GetDefaultSoundTitleForURI(Preferences.NotificationTone, RingtoneType.Notification);
 
-            AlertDialog.Builder builder1 = new AlertDialog.Builder(this);
-            builder1.SetCancelable(false);
-            builder1.SetView(layout);
-            var _dialog = builder1.Create();
+            AlertDialog.Builder builder = new AlertDialog.Builder(this);
+            builder.SetCancelable(false);
+            builder.SetView(layout);
+            var _dialog = builder.Create();
 
             // Each checkbox change is saved at once. There is no separate save button.
             VibrateOnTaskAlocationCheckBox.CheckedChange += (sender, e) =>
@@ -727,18 +727,16 @@ namespace PorterTracking.Android
             }
 
             var songUri = global::Android.Net.Uri.Parse(UriString);
-            var FormerSong = RingtoneManager.GetRingtone(this, songUri);
-            string rString = FormerSong.GetTitle(this);
-            return rString;
+            var ringtone = RingtoneManager.GetRingtone(this, songUri);
+            return ringtone.GetTitle(this);
            
         }
 
         string GetDefaultSoundTitleForType(RingtoneType rtype)
         {
             var songUri = RingtoneManager.GetDefaultUri(rtype);
-            var FormerSong = RingtoneManager.GetRingtone(this, songUri);
-            string rString = FormerSong.GetTitle(this);
-            return rString;
+            var ringtone = RingtoneManager.GetRingtone(this, songUri);
+            return ringtone.GetTitle(this);
         }
 
         /// <summary>
@@ -753,10 +751,10 @@ namespace PorterTracking.Android
             TextView linkTextView = layout.FindViewById<TextView>(Resource.Id.linkTextView);
             VersionLabel.Text = this.VersionLabel.Text;
 
-            AlertDialog.Builder builder1 = new AlertDialog.Builder(this);
-            builder1.SetCancelable(false);
-            builder1.SetView(layout);
-            var _dialog = builder1.Create();
+            AlertDialog.Builder builder = new AlertDialog.Builder(this);
+            builder.SetCancelable(false);
+            builder.SetView(layout);
+            var _dialog = builder.Create();
 
             okButton.Click += (sender, e) =>
             {
@@ -873,28 +871,28 @@ namespace PorterTracking.Android
             TextView ErrorsTextView = layout.FindViewById<TextView>(Resource.Id.CurrentErrorValue);
             TextView CurrentErrorLabel = layout.FindViewById<TextView>(Resource.Id.CurrentError);
 
-            // A zero-based index into TheList, shown to the user as index + 1.
-            int currentErrorId = 0;
-            var TheList = DataManager.Instance.mSynch.ErrorList;
+            // A zero-based index into errors, shown to the user as index + 1.
+            int currentErrorIndex = 0;
+            var errors = DataManager.Instance.mSynch.ErrorList;
             // The header always reads error 1, even when the list is empty, for example "1 of 0".
-            ErrorsTextView.Text = string.Format("Showing error {0} of {1}:", 1, TheList.Count);
+            ErrorsTextView.Text = string.Format("Showing error {0} of {1}:", 1, errors.Count);
             // Paging buttons are hidden when there are 0 or 1 errors.
-            if (TheList.Count <= 1)
+            if (errors.Count <= 1)
             {
                 NextButton.Visibility = BackButton.Visibility = ViewStates.Gone;
             }
 
-            if (TheList.Any())
+            if (errors.Any())
             {
                 // The inner exception message is shown when there is one, since it usually says
                 // more.
-                CurrentErrorLabel.Text = TheList.First().InnerException == null ? TheList.First().Message : TheList.First().InnerException.Message;
+                CurrentErrorLabel.Text = errors.First().InnerException == null ? errors.First().Message : errors.First().InnerException.Message;
             }
 
-            AlertDialog.Builder builder1 = new AlertDialog.Builder(_Context);
-            builder1.SetCancelable(false);
-            builder1.SetView(layout);
-            var dialog = builder1.Create();
+            AlertDialog.Builder builder = new AlertDialog.Builder(_Context);
+            builder.SetCancelable(false);
+            builder.SetView(layout);
+            var dialog = builder.Create();
 
             CloseButton.Click += (sender, e) =>
             {
@@ -908,11 +906,11 @@ namespace PorterTracking.Android
             {
                 // Stops at the last index. With 3 errors, Next goes no further than index 2, shown
                 // as "3 of 3".
-                if (currentErrorId < TheList.Count - 1)
+                if (currentErrorIndex < errors.Count - 1)
                 {
-                    currentErrorId++;
-                    CurrentErrorLabel.Text = TheList.ElementAt(currentErrorId).InnerException == null ? TheList.ElementAt(currentErrorId).Message : TheList.ElementAt(currentErrorId).InnerException.Message;
-                    ErrorsTextView.Text = string.Format("Showing error {0} of {1}: ", currentErrorId + 1, TheList.Count);
+                    currentErrorIndex++;
+                    CurrentErrorLabel.Text = errors.ElementAt(currentErrorIndex).InnerException == null ? errors.ElementAt(currentErrorIndex).Message : errors.ElementAt(currentErrorIndex).InnerException.Message;
+                    ErrorsTextView.Text = string.Format("Showing error {0} of {1}: ", currentErrorIndex + 1, errors.Count);
                 }
 
 
@@ -920,11 +918,11 @@ namespace PorterTracking.Android
 
             BackButton.Click += (sender, e) =>
             {
-                if (currentErrorId > 0)
+                if (currentErrorIndex > 0)
                 {
-                    currentErrorId--;
-                    CurrentErrorLabel.Text = TheList.ElementAt(currentErrorId).InnerException == null ? TheList.ElementAt(currentErrorId).Message : TheList.ElementAt(currentErrorId).InnerException.Message;
-                    ErrorsTextView.Text = string.Format("Showing error {0} of {1}:", currentErrorId + 1, TheList.Count);
+                    currentErrorIndex--;
+                    CurrentErrorLabel.Text = errors.ElementAt(currentErrorIndex).InnerException == null ? errors.ElementAt(currentErrorIndex).Message : errors.ElementAt(currentErrorIndex).InnerException.Message;
+                    ErrorsTextView.Text = string.Format("Showing error {0} of {1}:", currentErrorIndex + 1, errors.Count);
                 }
 
             };

@@ -79,12 +79,12 @@ namespace PorterTracking.Android
         {
             try
             {
-                var CABBasket22 = PreferenceManager.GetDefaultSharedPreferences(Application.Context);
-                var CABBasket = CABBasket22.Edit();
-                CABBasket.PutString(Key, TheValue);
+                var preferences = PreferenceManager.GetDefaultSharedPreferences(Application.Context);
+                var editor = preferences.Edit();
+                editor.PutString(Key, TheValue);
                 // Apply writes to disk in the background; failures there are not seen by this
                 // catch.
-                CABBasket.Apply();
+                editor.Apply();
             }
             catch (System.Exception ex)
             {
@@ -94,9 +94,8 @@ namespace PorterTracking.Android
 
         public static string GetStringFromPreference(string Key)
         {
-            var CABBasket22 = PreferenceManager.GetDefaultSharedPreferences(Application.Context);
-            var result = CABBasket22.GetString(Key, string.Empty);
-            return result;
+            var preferences = PreferenceManager.GetDefaultSharedPreferences(Application.Context);
+            return preferences.GetString(Key, string.Empty);
         }
     }
 

@@ -72,8 +72,7 @@ namespace PorterTracking.Android
 
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
-			View view = inflater.Inflate(Resource.Layout.Fragment_messages, container, false);
-			return view;
+			return inflater.Inflate(Resource.Layout.Fragment_messages, container, false);
 		}
 
 		public override void OnViewCreated(View view, Bundle savedInstanceState)

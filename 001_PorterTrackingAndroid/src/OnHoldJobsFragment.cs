@@ -42,11 +42,11 @@ namespace PorterTracking.Android
             {
                 // The "OnHoldJobs" argument holds the job list as JSON. If it is missing or empty,
                 // Items stays null and no list is shown.
-                string taskJson = Arguments.GetString("OnHoldJobs");
+                string onHoldJobsJson = Arguments.GetString("OnHoldJobs");
 
-                if (!string.IsNullOrEmpty(taskJson))
+                if (!string.IsNullOrEmpty(onHoldJobsJson))
                 {
-                    Items = SerializationHelper.Instance.DeserializeObjectJson<IEnumerable<PorterJob>>(taskJson);
+                    Items = SerializationHelper.Instance.DeserializeObjectJson<IEnumerable<PorterJob>>(onHoldJobsJson);
                 }
             }
         }

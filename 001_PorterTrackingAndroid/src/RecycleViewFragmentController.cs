@@ -47,11 +47,11 @@ namespace PorterTracking.Android
 			}
 		}
 
-        public void ShowDialog(string Title)
+        public void ShowDialog(string message)
         {
             var alert = new global::Android.App.AlertDialog.Builder(base.Activity);
             alert.SetTitle("Help Desk");
-            alert.SetMessage(Title);
+            alert.SetMessage(message);
             alert.SetPositiveButton("OK", (senderAlert, args) =>
             {
             });
@@ -97,16 +97,16 @@ namespace PorterTracking.Android
                 if (DelayCheckBox.Checked)
                 {
                     var item = LocView.GetSelectedItem();
-                    var tempTime = DelayMinutesTextView.Text;
+                    var delayMinutesText = DelayMinutesTextView.Text;
                     // Int16.Parse throws on non-numeric input or on values outside the short range
                     // (above 32767), so those inputs are not caught by this check. A delay must be
                     // above 0 minutes and needs a reason.
-                    if (item == null || string.IsNullOrEmpty(DelayMinutesTextView.Text) || Int16.Parse(tempTime) <= 0)
+                    if (item == null || string.IsNullOrEmpty(DelayMinutesTextView.Text) || Int16.Parse(delayMinutesText) <= 0)
                     {
                         ShowDialog("Delay in minutes and a reason must be provided");
                         return;
                     }
-                    AcceptWithDelay(item.pkItemId, Int16.Parse(tempTime));
+                    AcceptWithDelay(item.pkItemId, Int16.Parse(delayMinutesText));
                 }
                 else
                 {

@@ -190,22 +190,19 @@ namespace PorterTracking.Android
         public string GetScheduledTabsTitle()
         {
             int scheduledCount = ScheduledJobs == null ? 0 : ScheduledJobs.Count();
-            string title = string.Format("{0} ({1})", TabTitles.ElementAt(ScheduledTapPos), scheduledCount);
-            return title;
+            return string.Format("{0} ({1})", TabTitles.ElementAt(ScheduledTapPos), scheduledCount);
         }
 
         public string GetMessagesTitle()
         {
             int CountMessages = DataManager.Instance.GetItems<PorterMessage, long>().Count();
-            string title = string.Format("{0} ({1})", TabTitles.ElementAt(MessagesPos), CountMessages);
-            return title;
+            return string.Format("{0} ({1})", TabTitles.ElementAt(MessagesPos), CountMessages);
         }
 
         public string GetOnHoldTapTitle()
         {
             int onHoldCount = OnHoldJobs == null ? 0 : OnHoldJobs.Count();
-            string title = string.Format("{0} ({1})", TabTitles.ElementAt(OnHoldTapPos), onHoldCount);
-            return title;
+            return string.Format("{0} ({1})", TabTitles.ElementAt(OnHoldTapPos), onHoldCount);
         }
 
         public void UpdateTapTitle(PorterJob CurrentJob, TextView TabTextView, int TapPos)
@@ -252,7 +249,7 @@ namespace PorterTracking.Android
                         SetSheduledTasksFormatedTitle(TabTextView);
                         break;
                     case int n when (n == OnHoldTapPos):
-                        GetOnHoldTabsTitle(TabTextView);
+                        SetOnHoldTasksFormatedTitle(TabTextView);
                         break;
                 }
             }
@@ -268,11 +265,10 @@ namespace PorterTracking.Android
             TabTextView.SetTextColor(Color.Black);
         }
 
-        void GetOnHoldTabsTitle(TextView TabTextView)
+        void SetOnHoldTasksFormatedTitle(TextView TabTextView)
         {
             int onHoldCount = OnHoldJobs == null ? 0 : OnHoldJobs.Count();
-            string title = string.Format("{0} ({1})", TabTitles.ElementAt(OnHoldTapPos), onHoldCount);
-            TabTextView.Text = title;
+            TabTextView.Text = string.Format("{0} ({1})", TabTitles.ElementAt(OnHoldTapPos), onHoldCount);
             TabTextView.SetTextColor(Color.Black);
         }
 
@@ -491,8 +487,7 @@ namespace PorterTracking.Android
             parentVG = parent;
             View itemView = LayoutInflater.From(parent.Context).
                         Inflate(Resource.Layout.item_taskview_layout, parent, false);
-            ScheduledTasks_ItemHolder vh = new ScheduledTasks_ItemHolder(itemView, OnClick);
-            return vh;
+            return new ScheduledTasks_ItemHolder(itemView, OnClick);
         }
 
         public override void OnBindViewHolder(global::Android.Support.V7.Widget.RecyclerView.ViewHolder holder, int position)
@@ -502,7 +497,7 @@ namespace PorterTracking.Android
 
             // From API 24 the one-argument FromHtml overload is deprecated, so the mode is passed
             // explicitly; older devices still need the legacy call.
-            if ((int)Build.VERSION.SdkInt >= 24)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.N)
             {
                 viewHolder.DescriptionTextView.TextFormatted = global::Android.Text.Html.FromHtml(GetDescriptionFromJob(model), FromHtmlOptions.ModeLegacy);
             }

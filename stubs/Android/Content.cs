@@ -213,7 +213,7 @@ namespace Android.OS
     public interface IBinder { }
     public class Binder : Java.Lang.Object, IBinder { }
 
-    public enum BuildVersionCodes { M = 23, O = 26 }
+    public enum BuildVersionCodes { M = 23, N = 24, O = 26 }
     public static class Build
     {
         public static class VERSION { public static BuildVersionCodes SdkInt => (BuildVersionCodes)Host.SdkInt; }

@@ -96,8 +96,7 @@ namespace PorterTracking.Android.Activities
         }
 		public List<CheckBox_ListItem> GetOptionListFromType(JobLogField LogField)
 		{
-			List<CheckBox_ListItem> OptionListItemFromLogFieldType = new List<CheckBox_ListItem>(ViewModel.GetOptionListFromTypeFromDictionnary(LogField));
-			return OptionListItemFromLogFieldType;
+			return new List<CheckBox_ListItem>(ViewModel.GetOptionListFromTypeFromDictionnary(LogField));
 		}
 		public string GetOptionListItemDescriptionFromId(JobLogField LogField)
 		{
@@ -283,7 +282,7 @@ namespace PorterTracking.Android.Activities
 					else if (isInsertSucceeded)
 					{
 						string responseString = deserResponse.Status.ElementAt(1);
-						ResponseTextView.Text = string.Format("Job created successfully.");
+						ResponseTextView.Text = "Job created successfully.";
 
 						return true;
 					}

@@ -165,7 +165,6 @@ namespace PorterTracking.Android.Activities
 
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            var Selectedid = item.ItemId;
             OnBackPressed();
             return true;
         }
@@ -374,8 +373,7 @@ namespace PorterTracking.Android.Activities
                 }
 
                 //format the time sheet like 00:00
-                var timesheet = string.Format("{0}:{1}", TimeHoursEditText.Text.Trim(), TimeMinutesEditText.Text.Trim());
-                TimeSheet = timesheet;
+                TimeSheet = string.Format("{0}:{1}", TimeHoursEditText.Text.Trim(), TimeMinutesEditText.Text.Trim());
                 // The confirm dialog opens before this one closes, so the order flow continues
                 // with TimeSheet already set.
                 ShowConfirmDialog();
@@ -431,8 +429,8 @@ namespace PorterTracking.Android.Activities
                         // The first Status entry selects the outcome. The meaning of the later
                         // entries depends on it. On failure, entry 1 holds the error text. On
                         // success, entry 2 holds the order id. On success with missing parts,
-                        // entries 1 to 4 hold the order id, a task id, a reason and the missing
-                        // parts as JSON.
+                        // entries 1 to 4 hold the task id, the order id, a postpone reason and the
+                        // missing parts as JSON.
                         var HasFailed = json.Status.ElementAt(0).ToLower().Equals("failed");
                         var AllSuccess = json.Status.ElementAt(0).ToLower().Equals("success");
                         var SuccessWithMissingParts = json.Status.ElementAt(0).ToLower().Equals("successwithmissingparts");
@@ -464,7 +462,7 @@ namespace PorterTracking.Android.Activities
                                 // covers only the note. For example, with 100 characters of
                                 // message text, the span runs from 100 to the new end of the text.
                                 var length = ResponseTextView.Text.Length;
-                                ResponseTextView.Text = ResponseTextView.Text + string.Format("\n\nNote: AdHoc items may not be available.");
+                                ResponseTextView.Text = ResponseTextView.Text + "\n\nNote: AdHoc items may not be available.";
                                 var sStr = new SpannableString(ResponseTextView.Text);
                                 // SetText with a Spannable buffer is needed here, because
                                 // assigning Text would drop the span.
@@ -514,8 +512,8 @@ namespace PorterTracking.Android.Activities
                         }
                         else if (SuccessWithMissingParts)
                         {
-                            var OrderId = json.Status.ElementAt(1);
-                            var PostTaskID = json.Status.ElementAt(2);
+                            var TaskIdText = json.Status.ElementAt(1);
+                            var OrderId = json.Status.ElementAt(2);
                             var Reason = json.Status.ElementAt(3);
                             var MissingParts = json.Status.ElementAt(4);
                             var failedparts = SerializationHelper.Instance.DeserializeObjectJson<RequestPartsFailed[]>(MissingParts);
@@ -537,25 +535,25 @@ namespace PorterTracking.Android.Activities
                             ResponseTextView.Text = ResultMessage;
                             // Both values keep their defaults (1 and the job task id) when the
                             // server field is empty or does not parse, because TryParse writes 0
-                            // on failure. For example, a Reason of "abc" leaves postTaskId at 0,
+                            // on failure. For example, a Reason of "abc" leaves postponeReasonId at 0,
                             // not 1.
-                            var postTaskId = 1L;
-                            var OrderNumber = JobTaskId;
+                            var postponeReasonId = 1L;
+                            var postponedTaskId = JobTaskId;
 
                             if (!string.IsNullOrEmpty(Reason))
                             {
-                                long.TryParse(Reason, out postTaskId);
+                                long.TryParse(Reason, out postponeReasonId);
                             }
 
-                            if (!string.IsNullOrEmpty(OrderId))
+                            if (!string.IsNullOrEmpty(TaskIdText))
                             {
-                                long.TryParse(OrderId, out OrderNumber);
+                                long.TryParse(TaskIdText, out postponedTaskId);
                             }
 
                             // TimeSheet is set only when the time dialog was saved. Otherwise it
                             // is the empty string from ShowSignOffTime, or null if that dialog
                             // never opened.
-                            ViewModel.PostponeTask(OrderNumber, postTaskId, failedparts, TimeSheet);
+                            ViewModel.PostponeTask(postponedTaskId, postponeReasonId, failedparts, TimeSheet);
                             return true;
                         }
                         else

@@ -246,7 +246,7 @@ namespace PorterTracking.Android.Adapters
 
         void ShowOptionListPicker(JobLogField model, int pos, List<CheckBox_ListItem> items)
         {
-            View LocView = ((Activity)Controller).LayoutInflater.Inflate(Resource.Layout.ItemSelectionView, null);
+            View LocView = Controller.LayoutInflater.Inflate(Resource.Layout.ItemSelectionView, null);
 
             ItemSelectionView LocationView = LocView.FindViewById<ItemSelectionView>(Resource.Id.ItemSelectionView);
             if (LocationView == null)
@@ -331,8 +331,7 @@ namespace PorterTracking.Android.Adapters
 
         void ShowTimeDialog(JobLogField model, int CellPos, DateTime TheSelectedDate)
         {
-            DateTime timeDefault = TheSelectedDate;
-            bool format = true;
+            bool is24HourView = true;
             // The time picker uses a 24-hour clock, but the stored text uses a 12-hour clock with
             // AM/PM, such as "05 March 2024 02:30 PM".
             TimePickerDialog dialog = new TimePickerDialog(Controller, (o, e) =>
@@ -342,7 +341,7 @@ namespace PorterTracking.Android.Adapters
                 model.Conforms = dateTime.ToString("dd MMMM yyyy hh:mm tt");
 
                 NotifyItemChanged(CellPos);
-            }, timeDefault.Hour, timeDefault.Minute, format);
+            }, TheSelectedDate.Hour, TheSelectedDate.Minute, is24HourView);
             dialog.Show();
 
         }

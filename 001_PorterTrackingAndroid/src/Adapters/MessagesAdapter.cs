@@ -44,28 +44,28 @@ namespace PorterTracking.Android.Adapters
         {
             switch (viewType)
             {
-                case 0:
+                case ChatObjectBase.INPUT_OBJECT:
                     {
-                        View Cell1 = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.item_chat_input, parent, false);
-                        return new MessageInput_ViewHolder(Cell1, OnClick);
+                        View inputView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.item_chat_input, parent, false);
+                        return new MessageInput_ViewHolder(inputView, OnClick);
                     }
-                case 2:
+                case ChatObjectBase.ACTION_OBJECT:
                     {
-                        View Cell2 = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.item_chat_action, parent, false);
-                        return new MessageAction_ViewHolder(Cell2, OnClick);
+                        View actionView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.item_chat_action, parent, false);
+                        return new MessageAction_ViewHolder(actionView, OnClick);
                     }
-                case 3:
+                case ChatObjectBase.ACTION_INFO:
                     {
-                        View Cell3 = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.item_chat_info, parent, false);
-                        return new MessageInfo_ViewHolder(Cell3, OnClick);
+                        View infoView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.item_chat_info, parent, false);
+                        return new MessageInfo_ViewHolder(infoView, OnClick);
                     }
                 // Any unknown type gets the response layout, but OnBindViewHolder has no default
                 // case, so such a row is left unbound.
-                case 1:
+                case ChatObjectBase.RESPONSE_OBJECT:
                 default:
                     {
-                        View Cell4 = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.item_chat_response, parent, false);
-                        return new MessageResponse_ViewHolder(Cell4, OnClick);
+                        View responseView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.item_chat_response, parent, false);
+                        return new MessageResponse_ViewHolder(responseView, OnClick);
                     }
             }
         }
@@ -74,22 +74,22 @@ namespace PorterTracking.Android.Adapters
         {
             switch(holder.ItemViewType)
             {
-                case 0:
+                case ChatObjectBase.INPUT_OBJECT:
                     {
                         ConfigureInputCell(holder as MessageInput_ViewHolder, position);
                         break;
                     }
-                case 1:
+                case ChatObjectBase.RESPONSE_OBJECT:
                     {
                         ConfigureResponseCell(holder as MessageResponse_ViewHolder, position);
                         break;
                     }
-                case 2:
+                case ChatObjectBase.ACTION_OBJECT:
                     {
                         ConfigureActionCell(holder as MessageAction_ViewHolder, position);
                         break;
                     }
-                case 3:
+                case ChatObjectBase.ACTION_INFO:
                     {
                         ConfigureInfoCell(holder as MessageInfo_ViewHolder, position);
                         break;
@@ -103,8 +103,8 @@ namespace PorterTracking.Android.Adapters
         /// </summary>
         private void ConfigureInfoCell(MessageInfo_ViewHolder ViewHolder , int position)
         {
-            var Object = Items.ElementAt(position);
-            if(Object is ChatInfo info)
+            var chatObject = Items.ElementAt(position);
+            if(chatObject is ChatInfo info)
             {
                 ViewHolder.TheText.Text = info.Text;
             }
@@ -112,8 +112,8 @@ namespace PorterTracking.Android.Adapters
 
         private void ConfigureActionCell(MessageAction_ViewHolder ViewHolder, int position)
         {
-            var Object = Items.ElementAt(position);
-            if (Object is ChatAction action)
+            var chatObject = Items.ElementAt(position);
+            if (chatObject is ChatAction action)
             {
                 ViewHolder.TheText.Text = action.Text;
             }
@@ -121,8 +121,8 @@ namespace PorterTracking.Android.Adapters
 
         private void ConfigureResponseCell(MessageResponse_ViewHolder ViewHolder, int position)
         {
-            var Object = Items.ElementAt(position);
-            if (Object is ChatResponse response)
+            var chatObject = Items.ElementAt(position);
+            if (chatObject is ChatResponse response)
             {
                 ViewHolder.TheText.Text = response.Text;
             }
@@ -130,8 +130,8 @@ namespace PorterTracking.Android.Adapters
 
         private void ConfigureInputCell(MessageInput_ViewHolder ViewHolder, int position)
         {
-            var Object = Items.ElementAt(position);
-            if (Object is ChatInput input)
+            var chatObject = Items.ElementAt(position);
+            if (chatObject is ChatInput input)
             {
                 ViewHolder.TheText.Text = input.Text;
             }
@@ -146,7 +146,7 @@ namespace PorterTracking.Android.Adapters
             var item = Items.ElementAt(position);
             
             // messages control
-            if(item.GetChatType() == 2)
+            if(item.GetChatType() == ChatObjectBase.ACTION_OBJECT)
             {
                 Controler.ShowTickets();
             }

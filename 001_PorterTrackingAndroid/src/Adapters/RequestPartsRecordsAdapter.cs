@@ -176,7 +176,7 @@ namespace PorterTracking.Android.Adapters
 
         private async void ShowPartsSelectionDialog()
         {
-            LayoutInflater inflater = (LayoutInflater)Controller.LayoutInflater;
+            LayoutInflater inflater = Controller.LayoutInflater;
             View inputView = inflater.Inflate(Resource.Layout.AvailableParts_AlertDialog, null);
 
             AvailablePartsView LocView = inputView.FindViewById<AvailablePartsView>(Resource.Id.AvailablePartsView);
@@ -233,7 +233,7 @@ namespace PorterTracking.Android.Adapters
 
         private void ShowEditAdhodItemDialog(PartItem item, int EditItemPosition = 0)
         {
-            LayoutInflater inflater = (LayoutInflater)Controller.LayoutInflater;
+            LayoutInflater inflater = Controller.LayoutInflater;
             View inputView = inflater.Inflate(Resource.Layout.AddAdHoc_AlertDialog, null);
 
             Button Close = inputView.FindViewById<Button>(Resource.Id.Close);
@@ -303,7 +303,7 @@ namespace PorterTracking.Android.Adapters
         /// </summary>
         private void ShowPartsAvailabilityDialog(PartItem item, bool IsEdit, int EditItemPosition = 0)
         {
-            LayoutInflater inflater = (LayoutInflater)Controller.LayoutInflater;
+            LayoutInflater inflater = Controller.LayoutInflater;
             View inputView = inflater.Inflate(Resource.Layout.CheckPartAvailability_AlertDialog, null);
 
             TextView ItemNameTextView = inputView.FindViewById<TextView>(Resource.Id.ItemNameTextView);

@@ -58,7 +58,7 @@ namespace PorterTracking.Android.Adapters
                 return 0;
             }
             // Always yields 1, the plain part row type.
-            return position = 1;
+            return 1;
         }
 
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
@@ -157,7 +157,7 @@ namespace PorterTracking.Android.Adapters
         /// </summary>
         void ShowRequestAdhodItemDialog()
         {
-            View LocView = ((Activity)(Controller.Controller)).LayoutInflater.Inflate(Resource.Layout.RequestPartsAdhocView, null);
+            View LocView = Controller.Controller.LayoutInflater.Inflate(Resource.Layout.RequestPartsAdhocView, null);
 
             Button ButtonOK = LocView.FindViewById<Button>(Resource.Id.button_ok);
             Button ButtonCancel = LocView.FindViewById<Button>(Resource.Id.button_cancel);

@@ -40,8 +40,7 @@ namespace PorterTracking.Android.Adapters
                 Resource.Layout.StackedJobsAllocationCell_View, parent, false);
             
             //Create Item Holder
-            var itemHolder = new StackedJobsAllocationItem_ItemsHolder(itemView, OnClick);
-            return itemHolder;
+            return new StackedJobsAllocationItem_ItemsHolder(itemView, OnClick);
         }
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
         {

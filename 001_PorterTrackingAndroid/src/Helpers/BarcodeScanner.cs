@@ -41,11 +41,9 @@ namespace PorterTracking.Android.Helpers
 					};
 				}
 
-				string ResultBarcode = result.Text;
-
 				return new BarcodeScannerResult()
 				{
-					BarcodeValue = ResultBarcode,
+					BarcodeValue = result.Text,
 					CameraUnsupportedMessage = string.Empty
 				};
 			}

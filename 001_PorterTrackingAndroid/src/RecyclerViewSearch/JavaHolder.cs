@@ -53,8 +53,7 @@ namespace RecyclerViewSearch
                 return null;
             }
             
-            var v = new JavaHolder(value);
-            return v;
+            return new JavaHolder(value);
         }
     }
 }
